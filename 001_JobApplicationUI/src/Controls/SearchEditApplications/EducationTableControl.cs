@@ -1,0 +1,31 @@
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using System.Web.SessionState;
+
+using BaseClasses;
+using BaseClasses.Data;
+using BaseClasses.Utils;
+using BaseClasses.Web.UI.WebControls;
+
+using JobApplication.Business;
+using JobApplication.Data;
+
+
+namespace JobApplication.UI.Controls.SearchEditApplications
+{
+// Code for the EducationTableControl Table Control
+public class EducationTableControl : BaseEducationTableControl
+{
+	/// <summary>
+	/// Adds no behaviour of its own; everything this control does comes from
+	/// BaseEducationTableControl.
+	/// </summary>
+	public EducationTableControl()
+	{
+	}
+}
+
+}

@@ -1,0 +1,1 @@
+<%@ Reference Control="~/Controls/ShowDepartments/BaseJobOpeningsTableControl.ascx" %>

@@ -1,0 +1,17 @@
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+using JobApplication.Business.Helper;
+using Resources;
+
+namespace JobApplication.UI.Controls.ShowJobOpeningsTable
+{
+    /// <summary>
+    /// Adds nothing; all behaviour is inherited from BaseJobOpeningsTableControl.
+    /// </summary>
+    public class JobOpeningsTableControl : BaseJobOpeningsTableControl
+    {
+        public JobOpeningsTableControl()
+        { }
+    }
+}

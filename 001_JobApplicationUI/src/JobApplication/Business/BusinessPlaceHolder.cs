@@ -1,0 +1,9 @@
+namespace JobApplication.Business
+{
+    public class BusinessPlaceHolder
+    {
+        public BusinessPlaceHolder()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace JobApplication.Data
+{
+    public class DataPlaceHolder
+    {
+        public DataPlaceHolder()
+        {
+        }
+    }
+}
