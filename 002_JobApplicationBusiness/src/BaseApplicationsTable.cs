@@ -487,7 +487,7 @@ JobOpeningIDColumn.CodeName = "JobOpeningID";
   public static string GetSum(BaseColumn col, WhereClause where, OrderBy orderBy, int pageIndex, int pageSize)
   {
    BaseClasses.Data.SqlBuilderColumnSelection sqlColumns = new BaseClasses.Data.SqlBuilderColumnSelection(false, false);
-   sqlColumns.AddColumn(col, BaseClasses.Data.SqlBuilderColumnOperation.OperationType.SUM);
+   sqlColumns.AddColumn(col, BaseClasses.Data.SqlBuilderColumnOperation.OperationType.Sum);
    // Statistics come back as a string, formatted by the provider; the page arguments limit which
    // rows the aggregate covers.
    return ApplicationsTable.Instance.GetColumnStatistics(sqlColumns, where.GetFilter(), orderBy, pageIndex, pageSize);
@@ -498,7 +498,7 @@ JobOpeningIDColumn.CodeName = "JobOpeningID";
    BaseClasses.Data.SqlBuilderColumnSelection sqlColumns = new BaseClasses.Data.SqlBuilderColumnSelection(false, false);
    // COUNT uses the same statistics path as SUM, so the count is also returned as text and must be
    // parsed by the caller.
-   sqlColumns.AddColumn(col, BaseClasses.Data.SqlBuilderColumnOperation.OperationType.COUNT);
+   sqlColumns.AddColumn(col, BaseClasses.Data.SqlBuilderColumnOperation.OperationType.Count);
    return ApplicationsTable.Instance.GetColumnStatistics(sqlColumns, where.GetFilter(), orderBy, pageIndex, pageSize);
   }
   #endregion
@@ -696,8 +696,8 @@ JobOpeningIDColumn.CodeName = "JobOpeningID";
           foreach (BaseColumn column in columns)
           {
              String value = a.GetValue(index).ToString();
-            // Mapping tables key their elements by UniqueName, all other tables by InternalName.
-            if(ApplicationsTable.Instance.TableDefinition.TableType == TableDefinition.TableTypes.Mapping)
+            // Views key their elements by UniqueName, all other tables by InternalName.
+            if(ApplicationsTable.Instance.TableDefinition.TableType == TableDefinition.TableTypes.View)
               keyValue.AddElement(column.UniqueName, value);
             else
               keyValue.AddElement(column.InternalName, value);

@@ -13,7 +13,6 @@ namespace JobApplication.Business
 
 	using JobApplication.Business;
 	using JobApplication.Data;
-	using JobApplication.Data.Schema;
 
 	#endregion
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Reflection;
 
+using BaseClasses;
 using BaseClasses.Data;
 
 using JobApplication.Data;

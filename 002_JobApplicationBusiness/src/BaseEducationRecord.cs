@@ -5,7 +5,6 @@ using System.Data.OleDb;
 using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;
-using BaseClasses.Format;
 
 namespace JobApplication.Business
 {

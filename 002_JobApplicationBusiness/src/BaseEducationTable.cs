@@ -11,12 +11,10 @@ namespace JobApplication.Business
 	using BaseClasses.Data;
 	using BaseClasses.Data.SqlProvider;
 	using BaseClasses.Configuration;
-	using BaseClasses.Web.UI.WebControls;
 	using BaseClasses.Utils;
 
 	using JobApplication.Business;
 	using JobApplication.Data;
-	using JobApplication.Data.Schema;
 
 	#endregion
 
@@ -879,9 +877,9 @@ namespace JobApplication.Business
 						{
 							string val = arr.GetValue(i).ToString();
 
-							// Primary key tables name key elements by unique name, other table
+							// Views name key elements by unique name, other table
 							// types by internal name.
-							if (EducationTable.Instance.TableDefinition.TableType == TableDefinition.TableTypes.PrimaryKeyTable)
+							if (EducationTable.Instance.TableDefinition.TableType == TableDefinition.TableTypes.View)
 							{
 								kv.AddElement(col.UniqueName, val);
 							}

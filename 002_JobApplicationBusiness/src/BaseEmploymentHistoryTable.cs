@@ -455,7 +455,7 @@ namespace JobApplication.Business
       // The selection carries a SUM operation, so the result is one aggregate value returned as a
       // string rather than a list of rows.
       SqlBuilderColumnSelection sumCol = new SqlBuilderColumnSelection(false, false);
-      sumCol.AddColumn(col, SqlBuilderColumnOperation.OperationType.SUM);
+      sumCol.AddColumn(col, SqlBuilderColumnOperation.OperationType.Sum);
       return EmploymentHistoryTable.Instance.GetColumnStatistics(sumCol, 
           where.GetFilter(), orderBy, pageIndex, pageSize);
     } // GetSum()
@@ -465,7 +465,7 @@ namespace JobApplication.Business
     {
       // Same as GetSum but counts the column's values; the variable name is reused from GetSum.
       SqlBuilderColumnSelection sumCol = new SqlBuilderColumnSelection(false, false);
-      sumCol.AddColumn(col, SqlBuilderColumnOperation.OperationType.COUNT);
+      sumCol.AddColumn(col, SqlBuilderColumnOperation.OperationType.Count);
       return EmploymentHistoryTable.Instance.GetColumnStatistics(sumCol, 
           where.GetFilter(), orderBy, pageIndex, pageSize);
     } // GetCount()
@@ -630,7 +630,7 @@ namespace JobApplication.Business
               // Views are keyed by each column's unique name and base tables by its internal name,
               // so the element name must match the table type or the lookup will not find the
               // record.
-              if (EmploymentHistoryTable.Instance.TableDefinition.TableType == TableDefinition.TableTypes.VIEW) 
+              if (EmploymentHistoryTable.Instance.TableDefinition.TableType == TableDefinition.TableTypes.View) 
               {
                 keyValue.AddElement(col.UniqueName, colValueString);
               } 

@@ -7,9 +7,6 @@ using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;
 using BaseClasses.Configuration;
-using BaseClasses.Client;
-using BaseClasses.Web.UI.WebControls;
-using BaseClasses.Resources;
 using BaseClasses.Utils;
 
 using JobApplication.Data;
@@ -556,9 +553,9 @@ public class BaseJobOpeningsTable : PrimaryKeyTable
 					{
 						String colValue = valueArray.GetValue(count).ToString();
 						
-						// Access query tables address key elements by the column's unique name,
+						// Views address key elements by the column's unique name,
 						// every other table type by its internal name.
-						if (JobOpeningsTable.Instance.TableDefinition.TableType == TableDefinition.TableTypes.AccessQuery) 
+						if (JobOpeningsTable.Instance.TableDefinition.TableType == TableDefinition.TableTypes.View) 
 						{
 							pkValue.AddElement(column.UniqueName, colValue);
 

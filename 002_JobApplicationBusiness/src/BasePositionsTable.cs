@@ -515,7 +515,7 @@ namespace JobApplication.Business
 			// The whole selection is one SUM over col, limited by the same filter, order and
 			// paging as GetRecords; the result comes back as a string.
 			SqlBuilderColumnSelection colsSelection = new SqlBuilderColumnSelection(false, false);
-			colsSelection.AddColumn(col, SqlBuilderColumnOperation.OperationType.OPERATION_TYPE_SUM);
+			colsSelection.AddColumn(col, SqlBuilderColumnOperation.OperationType.Sum);
 			return PositionsTable.Instance.GetColumnStatistics(colsSelection, where.GetFilter(), orderBy, pageIndex, pageSize);
 		}
 
@@ -539,7 +539,7 @@ namespace JobApplication.Business
 		{
 			// COUNT here counts the rows in the requested page, not the distinct values of col.
 			SqlBuilderColumnSelection colsSelection = new SqlBuilderColumnSelection(false, false);
-			colsSelection.AddColumn(col, SqlBuilderColumnOperation.OperationType.OPERATION_TYPE_COUNT);
+			colsSelection.AddColumn(col, SqlBuilderColumnOperation.OperationType.Count);
 			return PositionsTable.Instance.GetColumnStatistics(colsSelection, where.GetFilter(), orderBy, pageIndex, pageSize);
 		}
 
@@ -756,9 +756,9 @@ namespace JobApplication.Business
 							// columns, and the array needs at least one entry per column, or
 							// GetValue throws.
 							string keyVal = a.GetValue(idx).ToString();
-							// Import tables use the columns' unique names as keys; other table
+							// Views use the columns' unique names as keys; other table
 							// types use their internal names.
-							if (PositionsTable.Instance.TableDefinition.TableType == TableDefinition.TableTypes.Import)
+							if (PositionsTable.Instance.TableDefinition.TableType == TableDefinition.TableTypes.View)
 							{
 								kval.AddElement(col.UniqueName, keyVal);
 							}

@@ -9,8 +9,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
 using BaseClasses;
-using BaseClasses.Web.UI.WebControls;
-using BaseClasses.Security;
 using BaseClasses.Utils;
 using BaseClasses.Data;
 
