@@ -3,7 +3,6 @@ using System.Collections;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using AjaxControlToolkit;
 using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Utils;
@@ -278,6 +277,11 @@ namespace JobApplication.UI {
         }
 
         protected virtual void ClearControlsFromSession() {}
+
+        // Finds a control with this ID inside this control; null when there is none.
+        public Control FindControlRecursively(string id) {
+            return MiscUtils.FindControlRecursively(this, id);
+        }
 
         // Session Helper functions       
         public void SaveToSession(Control control, string value) {

@@ -3,7 +3,6 @@ using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using BaseClasses.Web.UI.WebControls;
 
 namespace JobApplication.UI
 {

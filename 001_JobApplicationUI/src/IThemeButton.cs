@@ -2,7 +2,6 @@ using System.Web;
 using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using BaseClasses.Web.UI.WebControls;
 
 namespace JobApplication.UI
 {

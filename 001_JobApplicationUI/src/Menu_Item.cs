@@ -9,10 +9,8 @@ using System.Web.SessionState;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using BaseClasses;
-using BaseClasses.Resources;
 using BaseClasses.Utils;
 using BaseClasses.Data;
-using BaseClasses.Web.UI.WebControls;
 
 using JobApplication.Business;
 using JobApplication.Data;

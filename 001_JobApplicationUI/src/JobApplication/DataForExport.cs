@@ -1,6 +1,5 @@
 using System;
 using BaseClasses.Data;
-using CarlosAg.ExcelXmlWriter;
 using System.Collections;
 using System.Web;
 

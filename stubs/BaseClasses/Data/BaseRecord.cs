@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Web;
 
 namespace BaseClasses.Data
 {
@@ -94,6 +95,13 @@ namespace BaseClasses.Data
             id.AddElement(((BaseColumn)parent.TableDefinition.PrimaryKey.Columns[0]).InternalName, column.FormatValue(value));
             System.Collections.ArrayList found = parent.GetRecordList(parent.KeyFilter(id), null, BaseTable.MIN_PAGE_NUMBER, BaseTable.MIN_BATCH_SIZE);
             return found.Count > 0 ? (BaseRecord)found[0] : null;
+        }
+
+        /// <summary>The address of the page that sends the field's stored value (an image); the names arrive encrypted.</summary>
+        public string FormatImageUrl(BaseColumn column, string table, string field, string record)
+        {
+            return "../Shared/ExportFieldValue.aspx?Table=" + HttpUtility.UrlEncode(table) + "&Field=" + HttpUtility.UrlEncode(field)
+                + "&Record=" + HttpUtility.UrlEncode(record);
         }
 
         public virtual KeyValue GetID()

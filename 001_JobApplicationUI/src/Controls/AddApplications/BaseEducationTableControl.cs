@@ -21,7 +21,7 @@ using System.Collections.Generic;
 /// for the "EducationTableControl" custom control class.
 /// </summary>
 /// 
-public class BaseEducationTableControl : JobApplication.UI.Controls.AddApplications.BaseApplicationTableControl
+public class BaseEducationTableControl : JobApplication.UI.BaseApplicationTableControl
 {
         #region Class Members
   

@@ -8,7 +8,6 @@ using BaseClasses;
 using BaseClasses.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Utils;
 using System.Data.Common;
 using System.Data.SqlClient;

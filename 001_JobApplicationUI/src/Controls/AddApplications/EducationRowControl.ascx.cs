@@ -1,10 +1,8 @@
 namespace JobApplication.UI.Controls.AddApplications
 {
   using BaseClasses.Data;
-  using BaseClasses.Web.UI.WebControls;
   using JobApplication.Business;
 
-  using Resources;
 
   /// <summary>
   /// EducationRow Record based user control.

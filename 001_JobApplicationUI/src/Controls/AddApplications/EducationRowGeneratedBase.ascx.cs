@@ -11,7 +11,6 @@ namespace JobApplication.UI.Controls.AddApplications
   using JobApplication.UI;
   using JobApplication.Business;
   
-  using Resources;
   #endregion
 
   /// <summary>

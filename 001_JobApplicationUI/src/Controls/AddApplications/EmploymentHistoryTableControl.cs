@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using JobApplication.Data;
 using JobApplication.Business;
 using System.Data.SqlClient;
-using JobApplication.Data.Bases;
 
 
 namespace JobApplication.UI.Controls.AddApplications

@@ -6,12 +6,10 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Data;
 using BaseClasses.Utils;
 using Microsoft.VisualBasic;
 using BaseClasses;
-using BaseClasses.Resources;
 using JobApplication.Business;
 using JobApplication.Data;
 

@@ -11,7 +11,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using BaseClasses.Utils;
-using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Data.SqlProvider;
 using JobApplication.Business;
 using JobApplication.UI;

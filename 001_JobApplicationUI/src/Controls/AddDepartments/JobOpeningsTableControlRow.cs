@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using BaseClasses;
-using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Data;
 using BaseClasses.Utils;
 using JobApplication.Business;

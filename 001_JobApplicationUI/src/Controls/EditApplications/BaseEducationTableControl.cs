@@ -13,8 +13,6 @@ using System.Web.UI.HtmlControls;
 using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;
-using BaseClasses.Web.UI;
-using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Utils;
 
 using JobApplication.Business;

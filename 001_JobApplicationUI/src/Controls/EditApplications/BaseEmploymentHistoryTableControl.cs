@@ -11,7 +11,6 @@ namespace JobApplication.UI.Controls.EditApplications {
   using BaseClasses.Utils;
   using System.Data;
   using System.Data.Common;
-  using AjaxControlToolkit;
   using BaseClasses.Data;
   using JobApplication;
   

@@ -1,6 +1,5 @@
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using BaseClasses.Web.UI.WebControls;
 using JobApplication.UI;
 namespace JobApplication.UI.Controls.EditApplications
 {

@@ -2,7 +2,6 @@
 
 using JobApplication.Business;
 using JobApplication.Data;
-using Utility = JobApplication.Business.Utility;
 
 #endregion
 

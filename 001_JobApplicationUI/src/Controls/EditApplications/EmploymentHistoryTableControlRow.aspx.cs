@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using BaseClasses.Web.UI.WebControls;
 using JobApplication.UI;
 
 namespace JobApplication.UI.Controls.EditApplications

@@ -12,7 +12,6 @@ using System.Data.Common;
 using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;
-using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Utils;
 
 using JobApplication.Business;
@@ -552,10 +551,10 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
           // Word-start mode: a name matches if it begins with the text, or contains a separator
           // followed by the text.
           if (StringUtils.InvariantLCase(AutoTypeAheadSearch).Equals("wordsstartingwithsearchstring")){
-                    search_WhereClause.iOR(ApplicationsTable.FirstName, BaseFilter.ComparisonOperator.BeginsWith, modifiedSearchString, true, false);
+                    search_WhereClause.iOR(ApplicationsTable.FirstName, BaseFilter.ComparisonOperator.Starts_With, modifiedSearchString, true, false);
                     search_WhereClause.iOR(ApplicationsTable.FirstName, BaseFilter.ComparisonOperator.Contains, AutoTypeAheadWordSeparators + modifiedSearchString, true, false);
 
-                    search_WhereClause.iOR(ApplicationsTable.LastName, BaseFilter.ComparisonOperator.BeginsWith, modifiedSearchString, true, false);
+                    search_WhereClause.iOR(ApplicationsTable.LastName, BaseFilter.ComparisonOperator.Starts_With, modifiedSearchString, true, false);
                     search_WhereClause.iOR(ApplicationsTable.LastName, BaseFilter.ComparisonOperator.Contains, AutoTypeAheadWordSeparators + modifiedSearchString, true, false);
           } else {
                     search_WhereClause.iOR(ApplicationsTable.FirstName, BaseFilter.ComparisonOperator.Contains, modifiedSearchString, true, false);

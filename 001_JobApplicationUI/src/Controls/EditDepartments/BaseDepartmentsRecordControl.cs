@@ -11,7 +11,6 @@ using System.Web.UI.WebControls;
 using BaseClasses;
 using BaseClasses.Utils;
 using BaseClasses.Data;
-using BaseClasses.Web.UI.WebControls;
 
 using JobApplication.Business;
 using JobApplication.Data;

@@ -13,13 +13,11 @@ using JobApplication.UI;
 using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;
-using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Utils;
 
 using JobApplication.Business;
 using JobApplication.Data;
 
-using TableDef = JobApplication.Data.JobOpeningsTable;
 #endregion
 
   

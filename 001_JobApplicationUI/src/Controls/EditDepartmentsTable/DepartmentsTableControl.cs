@@ -12,8 +12,6 @@ using BaseClasses;
 using BaseClasses.Utils;
 using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;
-using BaseClasses.Web.UI.WebControls;
-using BaseClasses.Web.UI;
 
 using JobApplication.Business;
 using JobApplication.Data;

@@ -9,10 +9,8 @@ using System.Web.UI.WebControls;
 using JobApplication.Data;
 using JobApplication.Business;
 using System.Web.UI.HtmlControls;
-using AjaxControlToolkit;
 using BaseClasses;
 using BaseClasses.Utils;
-using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Data;
 
 namespace JobApplication.UI.Controls.EmailPositionsTable

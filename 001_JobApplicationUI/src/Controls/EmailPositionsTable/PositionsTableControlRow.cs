@@ -10,7 +10,6 @@ namespace JobApplication.UI.Controls.EmailPositionsTable
   using System.Web.UI.WebControls.WebParts;
   using BaseClasses;
   using BaseClasses.Data;
-  using BaseClasses.Web.UI.WebControls;
   using BaseClasses.Utils;
   
   using JobApplication.Business;

@@ -11,7 +11,6 @@ using BaseClasses.Utils;
 using BaseClasses.Data.SqlProvider;
 using JobApplication.Business;
 using JobApplication.Data;
-using JobApplication.Data.Validation;
 using Utils = BaseClasses.Utils;
 
   #endregion

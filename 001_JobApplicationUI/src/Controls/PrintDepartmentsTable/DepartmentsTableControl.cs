@@ -7,7 +7,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Xml.XPath;
 using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;
-using Report;
 
 namespace JobApplication.UI.Controls.PrintDepartmentsTable
 {

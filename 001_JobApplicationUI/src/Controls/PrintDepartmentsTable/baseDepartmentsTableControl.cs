@@ -15,8 +15,6 @@ using BaseClasses.Configuration;
 using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;
 using BaseClasses.Utils;
-using BaseClasses.Web.UI;
-using BaseClasses.Web.UI.WebControls;
 
 using JobApplication.Data;
 using JobApplication.Business;

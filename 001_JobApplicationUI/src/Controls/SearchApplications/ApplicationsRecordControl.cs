@@ -4,7 +4,6 @@ using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;
 using BaseClasses.Utils;
-using BaseClasses.Web.UI.WebControls;
 using JobApplication.Business;
 using JobApplication.Data;
 

@@ -1083,9 +1083,9 @@ namespace JobApplication.UI.Controls.SearchApplications
                 // In word-start mode a row matches when a name begins with the text or has it
                 // right after a separator. Otherwise a plain contains test is used.
                 if (StringUtils.InvariantLCase(AutoTypeAheadSearch).Equals("wordsstartingwithsearchstring")) {
-                    search_clause_ApplicationsSearch.iOR(JobApplication.Business.ApplicationsTable.FirstName, BaseFilter.ComparisonOperator.StartsWith, searchStr_ApplicationsSearch, true, false);
+                    search_clause_ApplicationsSearch.iOR(JobApplication.Business.ApplicationsTable.FirstName, BaseFilter.ComparisonOperator.Starts_With, searchStr_ApplicationsSearch, true, false);
                     search_clause_ApplicationsSearch.iOR(JobApplication.Business.ApplicationsTable.FirstName, BaseFilter.ComparisonOperator.Contains, AutoTypeAheadWordSeparators + searchStr_ApplicationsSearch, true, false);
-                    search_clause_ApplicationsSearch.iOR(JobApplication.Business.ApplicationsTable.LastName, BaseFilter.ComparisonOperator.StartsWith, searchStr_ApplicationsSearch, true, false);
+                    search_clause_ApplicationsSearch.iOR(JobApplication.Business.ApplicationsTable.LastName, BaseFilter.ComparisonOperator.Starts_With, searchStr_ApplicationsSearch, true, false);
                     search_clause_ApplicationsSearch.iOR(JobApplication.Business.ApplicationsTable.LastName, BaseFilter.ComparisonOperator.Contains, AutoTypeAheadWordSeparators + searchStr_ApplicationsSearch, true, false);
                 } else {
                     search_clause_ApplicationsSearch.iOR(JobApplication.Business.ApplicationsTable.FirstName, BaseFilter.ComparisonOperator.Contains, searchStr_ApplicationsSearch, true, false);

@@ -13,7 +13,6 @@ using BaseClasses;
 using BaseClasses.Utils;
 using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;
-using BaseClasses.Web.UI.WebControls;
 
 using JobApplication.UI;
 using JobApplication.Business;
@@ -1179,14 +1178,14 @@ protected virtual void Control_PreRender(object sender, System.EventArgs e)
       ReportTools.ReportCreator.PDFReport reportObj = new ReportTools.ReportCreator.PDFReport();
       reportObj.SpecificReportFileName = this.Page.Server.MapPath("SearchApplications.EducationPDFButton.report");
       reportObj.Title = "Education";
-      reportObj.AddColumn(BaseEducationTable.SchoolName.Name, ReportTools.Shared.ReportEnum.Align.LEFT, "${SchoolName}", ReportTools.Shared.ReportEnum.Align.LEFT, 30f);
-      reportObj.AddColumn(BaseEducationTable.SchoolLocation.Name, ReportTools.Shared.ReportEnum.Align.LEFT, "${SchoolLocation}", ReportTools.Shared.ReportEnum.Align.LEFT, 30f);
-      reportObj.AddColumn(BaseEducationTable.AttendedFrom.Name, ReportTools.Shared.ReportEnum.Align.LEFT, "${AttendedFrom}", ReportTools.Shared.ReportEnum.Align.LEFT, 20f);
-      reportObj.AddColumn(BaseEducationTable.AttendedTo.Name, ReportTools.Shared.ReportEnum.Align.LEFT, "${AttendedTo}", ReportTools.Shared.ReportEnum.Align.LEFT, 20f);
-      reportObj.AddColumn(BaseEducationTable.CreditHoursCompleted.Name, ReportTools.Shared.ReportEnum.Align.RIGHT, "${CreditHoursCompleted}", ReportTools.Shared.ReportEnum.Align.RIGHT, 20f);
-      reportObj.AddColumn(BaseEducationTable.Graduate.Name, ReportTools.Shared.ReportEnum.Align.LEFT, "${Graduate}", ReportTools.Shared.ReportEnum.Align.LEFT, 15f);
-      reportObj.AddColumn(BaseEducationTable.Major.Name, ReportTools.Shared.ReportEnum.Align.LEFT, "${Major}", ReportTools.Shared.ReportEnum.Align.LEFT, 30f);
-      reportObj.AddColumn(BaseEducationTable.Minor.Name, ReportTools.Shared.ReportEnum.Align.LEFT, "${Minor}", ReportTools.Shared.ReportEnum.Align.LEFT, 30f);
+      reportObj.AddColumn(BaseEducationTable.SchoolName.Name, ReportTools.Shared.ReportEnum.Align.Left, "${SchoolName}", ReportTools.Shared.ReportEnum.Align.Left, 30f);
+      reportObj.AddColumn(BaseEducationTable.SchoolLocation.Name, ReportTools.Shared.ReportEnum.Align.Left, "${SchoolLocation}", ReportTools.Shared.ReportEnum.Align.Left, 30f);
+      reportObj.AddColumn(BaseEducationTable.AttendedFrom.Name, ReportTools.Shared.ReportEnum.Align.Left, "${AttendedFrom}", ReportTools.Shared.ReportEnum.Align.Left, 20f);
+      reportObj.AddColumn(BaseEducationTable.AttendedTo.Name, ReportTools.Shared.ReportEnum.Align.Left, "${AttendedTo}", ReportTools.Shared.ReportEnum.Align.Left, 20f);
+      reportObj.AddColumn(BaseEducationTable.CreditHoursCompleted.Name, ReportTools.Shared.ReportEnum.Align.Right, "${CreditHoursCompleted}", ReportTools.Shared.ReportEnum.Align.Right, 20f);
+      reportObj.AddColumn(BaseEducationTable.Graduate.Name, ReportTools.Shared.ReportEnum.Align.Left, "${Graduate}", ReportTools.Shared.ReportEnum.Align.Left, 15f);
+      reportObj.AddColumn(BaseEducationTable.Major.Name, ReportTools.Shared.ReportEnum.Align.Left, "${Major}", ReportTools.Shared.ReportEnum.Align.Left, 30f);
+      reportObj.AddColumn(BaseEducationTable.Minor.Name, ReportTools.Shared.ReportEnum.Align.Left, "${Minor}", ReportTools.Shared.ReportEnum.Align.Left, 30f);
       int chunkSize = 5000;
       int totalRowsExported = 0;
       
@@ -1220,14 +1219,14 @@ protected virtual void Control_PreRender(object sender, System.EventArgs e)
           {
 
             // Add row to the report.
-            reportObj.AddData("${SchoolName}", rec.Format(BaseEducationTable.SchoolName), ReportTools.Shared.ReportEnum.Align.LEFT, 100);
-            reportObj.AddData("${SchoolLocation}", rec.Format(BaseEducationTable.SchoolLocation), ReportTools.Shared.ReportEnum.Align.LEFT, 100);
-            reportObj.AddData("${AttendedFrom}", rec.Format(BaseEducationTable.AttendedFrom), ReportTools.Shared.ReportEnum.Align.LEFT, 100);
-            reportObj.AddData("${AttendedTo}", rec.Format(BaseEducationTable.AttendedTo), ReportTools.Shared.ReportEnum.Align.LEFT, 100);
-            reportObj.AddData("${CreditHoursCompleted}", rec.Format(BaseEducationTable.CreditHoursCompleted), ReportTools.Shared.ReportEnum.Align.RIGHT, 100);
-            reportObj.AddData("${Graduate}", rec.Format(BaseEducationTable.Graduate), ReportTools.Shared.ReportEnum.Align.LEFT, 100);
-            reportObj.AddData("${Major}", rec.Format(BaseEducationTable.Major), ReportTools.Shared.ReportEnum.Align.LEFT, 100);
-            reportObj.AddData("${Minor}", rec.Format(BaseEducationTable.Minor), ReportTools.Shared.ReportEnum.Align.LEFT, 100);
+            reportObj.AddData("${SchoolName}", rec.Format(BaseEducationTable.SchoolName), ReportTools.Shared.ReportEnum.Align.Left, 100);
+            reportObj.AddData("${SchoolLocation}", rec.Format(BaseEducationTable.SchoolLocation), ReportTools.Shared.ReportEnum.Align.Left, 100);
+            reportObj.AddData("${AttendedFrom}", rec.Format(BaseEducationTable.AttendedFrom), ReportTools.Shared.ReportEnum.Align.Left, 100);
+            reportObj.AddData("${AttendedTo}", rec.Format(BaseEducationTable.AttendedTo), ReportTools.Shared.ReportEnum.Align.Left, 100);
+            reportObj.AddData("${CreditHoursCompleted}", rec.Format(BaseEducationTable.CreditHoursCompleted), ReportTools.Shared.ReportEnum.Align.Right, 100);
+            reportObj.AddData("${Graduate}", rec.Format(BaseEducationTable.Graduate), ReportTools.Shared.ReportEnum.Align.Left, 100);
+            reportObj.AddData("${Major}", rec.Format(BaseEducationTable.Major), ReportTools.Shared.ReportEnum.Align.Left, 100);
+            reportObj.AddData("${Minor}", rec.Format(BaseEducationTable.Minor), ReportTools.Shared.ReportEnum.Align.Left, 100);
             reportObj.WriteRow();
           }
 
@@ -1318,14 +1317,14 @@ protected virtual void Control_PreRender(object sender, System.EventArgs e)
       ReportTools.ReportCreator.WordReport reportObj = new ReportTools.ReportCreator.WordReport();
       reportObj.SpecificReportFileName = this.Page.Server.MapPath("SearchApplications.EducationWordButton.word");
       reportObj.Title = "Education";
-      reportObj.AddColumn(BaseEducationTable.SchoolName.Name, ReportTools.Shared.ReportEnum.Align.LEFT, "${SchoolName}", ReportTools.Shared.ReportEnum.Align.LEFT, 30f);
-      reportObj.AddColumn(BaseEducationTable.SchoolLocation.Name, ReportTools.Shared.ReportEnum.Align.LEFT, "${SchoolLocation}", ReportTools.Shared.ReportEnum.Align.LEFT, 30f);
-      reportObj.AddColumn(BaseEducationTable.AttendedFrom.Name, ReportTools.Shared.ReportEnum.Align.LEFT, "${AttendedFrom}", ReportTools.Shared.ReportEnum.Align.LEFT, 20f);
-      reportObj.AddColumn(BaseEducationTable.AttendedTo.Name, ReportTools.Shared.ReportEnum.Align.LEFT, "${AttendedTo}", ReportTools.Shared.ReportEnum.Align.LEFT, 20f);
-      reportObj.AddColumn(BaseEducationTable.CreditHoursCompleted.Name, ReportTools.Shared.ReportEnum.Align.RIGHT, "${CreditHoursCompleted}", ReportTools.Shared.ReportEnum.Align.RIGHT, 20f);
-      reportObj.AddColumn(BaseEducationTable.Graduate.Name, ReportTools.Shared.ReportEnum.Align.LEFT, "${Graduate}", ReportTools.Shared.ReportEnum.Align.LEFT, 15f);
-      reportObj.AddColumn(BaseEducationTable.Major.Name, ReportTools.Shared.ReportEnum.Align.LEFT, "${Major}", ReportTools.Shared.ReportEnum.Align.LEFT, 30f);
-      reportObj.AddColumn(BaseEducationTable.Minor.Name, ReportTools.Shared.ReportEnum.Align.LEFT, "${Minor}", ReportTools.Shared.ReportEnum.Align.LEFT, 30f);
+      reportObj.AddColumn(BaseEducationTable.SchoolName.Name, ReportTools.Shared.ReportEnum.Align.Left, "${SchoolName}", ReportTools.Shared.ReportEnum.Align.Left, 30f);
+      reportObj.AddColumn(BaseEducationTable.SchoolLocation.Name, ReportTools.Shared.ReportEnum.Align.Left, "${SchoolLocation}", ReportTools.Shared.ReportEnum.Align.Left, 30f);
+      reportObj.AddColumn(BaseEducationTable.AttendedFrom.Name, ReportTools.Shared.ReportEnum.Align.Left, "${AttendedFrom}", ReportTools.Shared.ReportEnum.Align.Left, 20f);
+      reportObj.AddColumn(BaseEducationTable.AttendedTo.Name, ReportTools.Shared.ReportEnum.Align.Left, "${AttendedTo}", ReportTools.Shared.ReportEnum.Align.Left, 20f);
+      reportObj.AddColumn(BaseEducationTable.CreditHoursCompleted.Name, ReportTools.Shared.ReportEnum.Align.Right, "${CreditHoursCompleted}", ReportTools.Shared.ReportEnum.Align.Right, 20f);
+      reportObj.AddColumn(BaseEducationTable.Graduate.Name, ReportTools.Shared.ReportEnum.Align.Left, "${Graduate}", ReportTools.Shared.ReportEnum.Align.Left, 15f);
+      reportObj.AddColumn(BaseEducationTable.Major.Name, ReportTools.Shared.ReportEnum.Align.Left, "${Major}", ReportTools.Shared.ReportEnum.Align.Left, 30f);
+      reportObj.AddColumn(BaseEducationTable.Minor.Name, ReportTools.Shared.ReportEnum.Align.Left, "${Minor}", ReportTools.Shared.ReportEnum.Align.Left, 30f);
 
       WhereClause wc = null;
       wc = CreateWhereClause();
@@ -1359,14 +1358,14 @@ protected virtual void Control_PreRender(object sender, System.EventArgs e)
           {
 
             // Add row to the report.
-            reportObj.AddData("${SchoolName}", rec.Format(BaseEducationTable.SchoolName), ReportTools.Shared.ReportEnum.Align.LEFT, 100);
-            reportObj.AddData("${SchoolLocation}", rec.Format(BaseEducationTable.SchoolLocation), ReportTools.Shared.ReportEnum.Align.LEFT, 100);
-            reportObj.AddData("${AttendedFrom}", rec.Format(BaseEducationTable.AttendedFrom), ReportTools.Shared.ReportEnum.Align.LEFT, 100);
-            reportObj.AddData("${AttendedTo}", rec.Format(BaseEducationTable.AttendedTo), ReportTools.Shared.ReportEnum.Align.LEFT, 100);
-            reportObj.AddData("${CreditHoursCompleted}", rec.Format(BaseEducationTable.CreditHoursCompleted), ReportTools.Shared.ReportEnum.Align.RIGHT, 100);
-            reportObj.AddData("${Graduate}", rec.Format(BaseEducationTable.Graduate), ReportTools.Shared.ReportEnum.Align.LEFT, 100);
-            reportObj.AddData("${Major}", rec.Format(BaseEducationTable.Major), ReportTools.Shared.ReportEnum.Align.LEFT, 100);
-            reportObj.AddData("${Minor}", rec.Format(BaseEducationTable.Minor), ReportTools.Shared.ReportEnum.Align.LEFT, 100);
+            reportObj.AddData("${SchoolName}", rec.Format(BaseEducationTable.SchoolName), ReportTools.Shared.ReportEnum.Align.Left, 100);
+            reportObj.AddData("${SchoolLocation}", rec.Format(BaseEducationTable.SchoolLocation), ReportTools.Shared.ReportEnum.Align.Left, 100);
+            reportObj.AddData("${AttendedFrom}", rec.Format(BaseEducationTable.AttendedFrom), ReportTools.Shared.ReportEnum.Align.Left, 100);
+            reportObj.AddData("${AttendedTo}", rec.Format(BaseEducationTable.AttendedTo), ReportTools.Shared.ReportEnum.Align.Left, 100);
+            reportObj.AddData("${CreditHoursCompleted}", rec.Format(BaseEducationTable.CreditHoursCompleted), ReportTools.Shared.ReportEnum.Align.Right, 100);
+            reportObj.AddData("${Graduate}", rec.Format(BaseEducationTable.Graduate), ReportTools.Shared.ReportEnum.Align.Left, 100);
+            reportObj.AddData("${Major}", rec.Format(BaseEducationTable.Major), ReportTools.Shared.ReportEnum.Align.Left, 100);
+            reportObj.AddData("${Minor}", rec.Format(BaseEducationTable.Minor), ReportTools.Shared.ReportEnum.Align.Left, 100);
             reportObj.WriteRow();
           }
 

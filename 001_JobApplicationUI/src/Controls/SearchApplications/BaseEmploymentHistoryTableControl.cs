@@ -15,7 +15,6 @@ using System.Text.RegularExpressions;
 using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Utils;
-using BaseClasses.Web.UI.WebControls;
 
 using JobApplication.Business;
 using JobApplication.Data;
@@ -1119,11 +1118,11 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
                 report.SpecificReportFileName = Page.Server.MapPath("SearchApplications.EmploymentHistoryPDFButton.report");
 
                 report.Title = "EmploymentHistory";
-    		    report.AddColumn(EmploymentHistoryTable.EmployerName.Name, ReportTools.Shared.ReportEnum.Align.noalign, "${EmployerName}", ReportTools.Shared.ReportEnum.Align.noalign, 28);
-    		    report.AddColumn(EmploymentHistoryTable.EmployerLocation.Name, ReportTools.Shared.ReportEnum.Align.noalign, "${EmployerLocation}", ReportTools.Shared.ReportEnum.Align.noalign, 30);
-    		    report.AddColumn(EmploymentHistoryTable.DateStarted.Name, ReportTools.Shared.ReportEnum.Align.noalign, "${DateStarted}", ReportTools.Shared.ReportEnum.Align.noalign, 20);
-    		    report.AddColumn(EmploymentHistoryTable.DateLeft.Name, ReportTools.Shared.ReportEnum.Align.noalign, "${DateLeft}", ReportTools.Shared.ReportEnum.Align.noalign, 20);
-    		    report.AddColumn(EmploymentHistoryTable.JobTitle.Name, ReportTools.Shared.ReportEnum.Align.noalign, "${JobTitle}", ReportTools.Shared.ReportEnum.Align.noalign, 28);
+    		    report.AddColumn(EmploymentHistoryTable.EmployerName.Name, ReportTools.Shared.ReportEnum.Align.NotSet, "${EmployerName}", ReportTools.Shared.ReportEnum.Align.NotSet, 28);
+    		    report.AddColumn(EmploymentHistoryTable.EmployerLocation.Name, ReportTools.Shared.ReportEnum.Align.NotSet, "${EmployerLocation}", ReportTools.Shared.ReportEnum.Align.NotSet, 30);
+    		    report.AddColumn(EmploymentHistoryTable.DateStarted.Name, ReportTools.Shared.ReportEnum.Align.NotSet, "${DateStarted}", ReportTools.Shared.ReportEnum.Align.NotSet, 20);
+    		    report.AddColumn(EmploymentHistoryTable.DateLeft.Name, ReportTools.Shared.ReportEnum.Align.NotSet, "${DateLeft}", ReportTools.Shared.ReportEnum.Align.NotSet, 20);
+    		    report.AddColumn(EmploymentHistoryTable.JobTitle.Name, ReportTools.Shared.ReportEnum.Align.NotSet, "${JobTitle}", ReportTools.Shared.ReportEnum.Align.NotSet, 28);
     		    int iRecordCount = 5000;
                 int iRecordIndex = 0;
 
@@ -1151,11 +1150,11 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
                     if (records != null && records.Length > 0 && wc.RunQuery) {
                         foreach (EmploymentHistoryRecord rec in records)
                         {
-                            report.AddData("${EmployerName}", rec.Format(EmploymentHistoryTable.EmployerName), ReportTools.Shared.ReportEnum.Align.noalign, 100);
-                            report.AddData("${EmployerLocation}", rec.Format(EmploymentHistoryTable.EmployerLocation), ReportTools.Shared.ReportEnum.Align.noalign, 100);
-                            report.AddData("${DateStarted}", rec.Format(EmploymentHistoryTable.DateStarted), ReportTools.Shared.ReportEnum.Align.noalign, 100);
-                            report.AddData("${DateLeft}", rec.Format(EmploymentHistoryTable.DateLeft), ReportTools.Shared.ReportEnum.Align.noalign, 100);
-                            report.AddData("${JobTitle}", rec.Format(EmploymentHistoryTable.JobTitle), ReportTools.Shared.ReportEnum.Align.noalign, 100);
+                            report.AddData("${EmployerName}", rec.Format(EmploymentHistoryTable.EmployerName), ReportTools.Shared.ReportEnum.Align.NotSet, 100);
+                            report.AddData("${EmployerLocation}", rec.Format(EmploymentHistoryTable.EmployerLocation), ReportTools.Shared.ReportEnum.Align.NotSet, 100);
+                            report.AddData("${DateStarted}", rec.Format(EmploymentHistoryTable.DateStarted), ReportTools.Shared.ReportEnum.Align.NotSet, 100);
+                            report.AddData("${DateLeft}", rec.Format(EmploymentHistoryTable.DateLeft), ReportTools.Shared.ReportEnum.Align.NotSet, 100);
+                            report.AddData("${JobTitle}", rec.Format(EmploymentHistoryTable.JobTitle), ReportTools.Shared.ReportEnum.Align.NotSet, 100);
                             report.WriteRow();
                         }
                         startingIndex++;
@@ -1247,11 +1246,11 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
                 report.SpecificReportFileName = Page.Server.MapPath("SearchApplications.EmploymentHistoryWordButton.word");
 
                 report.Title = "EmploymentHistory";
-                report.AddColumn(EmploymentHistoryTable.EmployerName.Name, ReportTools.Shared.ReportEnum.Align.noalign, "${EmployerName}", ReportTools.Shared.ReportEnum.Align.noalign, 28);
-                report.AddColumn(EmploymentHistoryTable.EmployerLocation.Name, ReportTools.Shared.ReportEnum.Align.noalign, "${EmployerLocation}", ReportTools.Shared.ReportEnum.Align.noalign, 30);
-                report.AddColumn(EmploymentHistoryTable.DateStarted.Name, ReportTools.Shared.ReportEnum.Align.noalign, "${DateStarted}", ReportTools.Shared.ReportEnum.Align.noalign, 20);
-                report.AddColumn(EmploymentHistoryTable.DateLeft.Name, ReportTools.Shared.ReportEnum.Align.noalign, "${DateLeft}", ReportTools.Shared.ReportEnum.Align.noalign, 20);
-                report.AddColumn(EmploymentHistoryTable.JobTitle.Name, ReportTools.Shared.ReportEnum.Align.noalign, "${JobTitle}", ReportTools.Shared.ReportEnum.Align.noalign, 28);
+                report.AddColumn(EmploymentHistoryTable.EmployerName.Name, ReportTools.Shared.ReportEnum.Align.NotSet, "${EmployerName}", ReportTools.Shared.ReportEnum.Align.NotSet, 28);
+                report.AddColumn(EmploymentHistoryTable.EmployerLocation.Name, ReportTools.Shared.ReportEnum.Align.NotSet, "${EmployerLocation}", ReportTools.Shared.ReportEnum.Align.NotSet, 30);
+                report.AddColumn(EmploymentHistoryTable.DateStarted.Name, ReportTools.Shared.ReportEnum.Align.NotSet, "${DateStarted}", ReportTools.Shared.ReportEnum.Align.NotSet, 20);
+                report.AddColumn(EmploymentHistoryTable.DateLeft.Name, ReportTools.Shared.ReportEnum.Align.NotSet, "${DateLeft}", ReportTools.Shared.ReportEnum.Align.NotSet, 20);
+                report.AddColumn(EmploymentHistoryTable.JobTitle.Name, ReportTools.Shared.ReportEnum.Align.NotSet, "${JobTitle}", ReportTools.Shared.ReportEnum.Align.NotSet, 28);
                 WhereClause wc = null;
                 wc = this.CreateWhereClause();
                 OrderBy orderBy = this.CreateOrderBy();
@@ -1275,11 +1274,11 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
                     if (records != null && records.Length > 0 && wc.RunQuery) {
                         foreach (EmploymentHistoryRecord rec in records)
                         {
-                                    report.AddData("${EmployerName}", rec.Format(EmploymentHistoryTable.EmployerName), ReportTools.Shared.ReportEnum.Align.noalign, 100);
-                                    report.AddData("${EmployerLocation}", rec.Format(EmploymentHistoryTable.EmployerLocation), ReportTools.Shared.ReportEnum.Align.noalign, 100);
-                                    report.AddData("${DateStarted}", rec.Format(EmploymentHistoryTable.DateStarted), ReportTools.Shared.ReportEnum.Align.noalign, 100);
-                                    report.AddData("${DateLeft}", rec.Format(EmploymentHistoryTable.DateLeft), ReportTools.Shared.ReportEnum.Align.noalign, 100);
-                                    report.AddData("${JobTitle}", rec.Format(EmploymentHistoryTable.JobTitle), ReportTools.Shared.ReportEnum.Align.noalign, 100);
+                                    report.AddData("${EmployerName}", rec.Format(EmploymentHistoryTable.EmployerName), ReportTools.Shared.ReportEnum.Align.NotSet, 100);
+                                    report.AddData("${EmployerLocation}", rec.Format(EmploymentHistoryTable.EmployerLocation), ReportTools.Shared.ReportEnum.Align.NotSet, 100);
+                                    report.AddData("${DateStarted}", rec.Format(EmploymentHistoryTable.DateStarted), ReportTools.Shared.ReportEnum.Align.NotSet, 100);
+                                    report.AddData("${DateLeft}", rec.Format(EmploymentHistoryTable.DateLeft), ReportTools.Shared.ReportEnum.Align.NotSet, 100);
+                                    report.AddData("${JobTitle}", rec.Format(EmploymentHistoryTable.JobTitle), ReportTools.Shared.ReportEnum.Align.NotSet, 100);
                             report.WriteRow();
                         }
                         iSheetIndex++;

@@ -1,8 +1,6 @@
 #region " JobApplication.UI.Controls.SearchApplications.EmploymentHistoryTableControl "
 using JobApplication.Data;
 using JobApplication.Business;
-using Resources;
-using Common.Enums;
 
 namespace JobApplication.UI.Controls.SearchApplications {
 	///<summary>

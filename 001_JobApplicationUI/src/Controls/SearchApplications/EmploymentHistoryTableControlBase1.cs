@@ -3,6 +3,7 @@
 using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Utils;
+using Utils = BaseClasses.Utils;
 
 using JobApplication.Business;
 using JobApplication.Data;

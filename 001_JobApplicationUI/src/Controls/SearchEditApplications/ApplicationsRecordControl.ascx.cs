@@ -1,10 +1,8 @@
 namespace JobApplication.UI.Controls.SearchEditApplications
 {
   using BaseClasses.Data;
-  using BaseClasses.Web.UI.WebControls;
   using JobApplication.Business;
 
-  using Resources;
 
   /// <summary>
   /// ApplicationsRecordControl Record based user control.

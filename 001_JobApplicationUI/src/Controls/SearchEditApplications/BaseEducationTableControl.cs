@@ -17,7 +17,6 @@ using BaseClasses.Data.SqlProvider;
 using JobApplication.Data;
 using JobApplication.Business;
 using BaseClasses.Utils;
-using BaseClasses.Web.UI.WebControls;
 
 
 #endregion
@@ -63,7 +62,7 @@ namespace JobApplication.UI.Controls.SearchEditApplications
 
 
 
-public class BaseEducationTableControl : JobApplication.UI.Controls.SearchEditApplications.BaseApplicationTableControl
+public class BaseEducationTableControl : JobApplication.UI.BaseApplicationTableControl
 {
         
 

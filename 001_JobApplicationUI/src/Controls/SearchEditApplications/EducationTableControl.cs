@@ -8,7 +8,6 @@ using System.Web.SessionState;
 using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Utils;
-using BaseClasses.Web.UI.WebControls;
 
 using JobApplication.Business;
 using JobApplication.Data;

@@ -10,7 +10,6 @@ using BaseClasses;
 using BaseClasses.Utils;
 using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;
-using BaseClasses.Web.UI.WebControls;
 using JobApplication.Data;
 using JobApplication.Business;
 

@@ -8,7 +8,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using BaseClasses;
-using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;
 using BaseClasses.Utils;
@@ -559,7 +558,7 @@ public class BasePositionsRecordControl : BaseApplicationRecordControl
 						// Selected titles are ORed together, and the group is then ANDed with the
 						// text search. For example, selecting "Clerk" and "Manager" matches either
 						// title.
-						wcTitleFilter.iOR(BasePositionsTable.Title, BaseFilter.ComparisonOperator.EqualsEquals,TitleFilterSelectedValue, false, false);
+						wcTitleFilter.iOR(BasePositionsTable.Title, BaseFilter.ComparisonOperator.EqualsTo,TitleFilterSelectedValue, false, false);
 					}
 				}
 				wc.iAND(wcTitleFilter);
@@ -599,10 +598,10 @@ public class BasePositionsRecordControl : BaseApplicationRecordControl
 				// limits the results to that ID0.
 				if (KeyValue.IsXmlKey(qsID))
 				{    ParentPKValues = KeyValue.XmlToKey(qsID);
-					wc.iAND(BasePositionsTable.ID0, BaseClasses.Data.BaseFilter.ComparisonOperator.EqualsEquals,((object)(ParentPKValues.GetColumnValue(BasePositionsTable.ID0))).ToString());
+					wc.iAND(BasePositionsTable.ID0, BaseClasses.Data.BaseFilter.ComparisonOperator.EqualsTo,((object)(ParentPKValues.GetColumnValue(BasePositionsTable.ID0))).ToString());
 					}
 				else
-				{    wc.iAND(BasePositionsTable.ID0, BaseClasses.Data.BaseFilter.ComparisonOperator.EqualsEquals,qsID);}
+				{    wc.iAND(BasePositionsTable.ID0, BaseClasses.Data.BaseFilter.ComparisonOperator.EqualsTo,qsID);}
 				
 
 				return wc;
@@ -709,7 +708,7 @@ public class BasePositionsRecordControl : BaseApplicationRecordControl
 					else
 					{
 						TitleFilterSelectedValue = stringOption; 	
-						wcTitleFilter.iOR(BasePositionsTable.Title, BaseFilter.ComparisonOperator.EqualsEquals,TitleFilterSelectedValue, false, false);
+						wcTitleFilter.iOR(BasePositionsTable.Title, BaseFilter.ComparisonOperator.EqualsTo,TitleFilterSelectedValue, false, false);
 						i = i+1;
 					}
 				}
@@ -728,10 +727,10 @@ public class BasePositionsRecordControl : BaseApplicationRecordControl
 				KeyValue ParentPKValues;
 				if (KeyValue.IsXmlKey(qsID))
 				{    ParentPKValues = KeyValue.XmlToKey(qsID);
-					wc.iAND(BasePositionsTable.ID0, BaseClasses.Data.BaseFilter.ComparisonOperator.EqualsEquals,((object)(ParentPKValues.GetColumnValue(BasePositionsTable.ID0))).ToString());
+					wc.iAND(BasePositionsTable.ID0, BaseClasses.Data.BaseFilter.ComparisonOperator.EqualsTo,((object)(ParentPKValues.GetColumnValue(BasePositionsTable.ID0))).ToString());
 					}
 				else
-				{    wc.iAND(BasePositionsTable.ID0, BaseClasses.Data.BaseFilter.ComparisonOperator.EqualsEquals,qsID);}
+				{    wc.iAND(BasePositionsTable.ID0, BaseClasses.Data.BaseFilter.ComparisonOperator.EqualsTo,qsID);}
 				
 				return wc;
             }

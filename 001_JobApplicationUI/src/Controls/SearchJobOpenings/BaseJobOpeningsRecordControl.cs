@@ -13,7 +13,6 @@ using System.Text.RegularExpressions;
 
 using BaseClasses;
 using BaseClasses.Data;
-using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Utils;
 
 using JobApplication;
@@ -816,7 +815,7 @@ this.JobOpeningsFilterButton.Button.Click += new EventHandler(this.JobOpeningsFi
       System.DateTime	openDateFromFilterAsDate = BaseClasses.Data.DateParser.ParseDate(openDateFromFilterAsString, "G");
         
       openDateFromFilterAsString = openDateFromFilterAsDate.ToShortDateString() + " 00:00:00";
-      wc.iAND(JobOpeningsTable.OpenDate, BaseClasses.Data.BaseFilter.ComparisonOperator.GreaterThanOrEqualsTo, openDateFromFilterAsString, false, false);
+      wc.iAND(JobOpeningsTable.OpenDate, BaseClasses.Data.BaseFilter.ComparisonOperator.Greater_Than_Or_Equal, openDateFromFilterAsString, false, false);
     }
 
   
@@ -826,7 +825,7 @@ this.JobOpeningsFilterButton.Button.Click += new EventHandler(this.JobOpeningsFi
       System.DateTime	openDateToFilterAsDate = BaseClasses.Data.DateParser.ParseDate(openDateToFilterAsString, "G");
         
       openDateToFilterAsString  = openDateToFilterAsDate.ToShortDateString() + " 23:59:59";
-      wc.iAND(JobOpeningsTable.OpenDate, BaseClasses.Data.BaseFilter.ComparisonOperator.LessThanOrEqualsTo, openDateToFilterAsString, false, false);
+      wc.iAND(JobOpeningsTable.OpenDate, BaseClasses.Data.BaseFilter.ComparisonOperator.Less_Than_Or_Equal, openDateToFilterAsString, false, false);
     }
 
   
@@ -958,7 +957,7 @@ this.JobOpeningsFilterButton.Button.Click += new EventHandler(this.JobOpeningsFi
             System.DateTime	openDateFromFilterAsDate = BaseClasses.Data.DateParser.ParseDate(OpenDateFromFilterAjaxSessionVar, "G");
         
             OpenDateFromFilterAjaxSessionVar = openDateFromFilterAsDate.ToShortDateString() + " 00:00:00";
-            wc.iAND(JobOpeningsTable.OpenDate, BaseClasses.Data.BaseFilter.ComparisonOperator.GreaterThanOrEqualsTo, OpenDateFromFilterAjaxSessionVar, false, false);
+            wc.iAND(JobOpeningsTable.OpenDate, BaseClasses.Data.BaseFilter.ComparisonOperator.Greater_Than_Or_Equal, OpenDateFromFilterAjaxSessionVar, false, false);
         }
 
         string OpenDateToFilterAjaxSessionVar = (string)HttpContext.Current.Session[HttpContext.Current.Session.SessionID + directory1 + "OpenDateToFilter_Ajax"];
@@ -966,7 +965,7 @@ this.JobOpeningsFilterButton.Button.Click += new EventHandler(this.JobOpeningsFi
             System.DateTime	openDateToFilterAsDate = BaseClasses.Data.DateParser.ParseDate(OpenDateToFilterAjaxSessionVar, "G");
         
             OpenDateToFilterAjaxSessionVar  = openDateToFilterAsDate.ToShortDateString() + " 23:59:59";
-            wc.iAND(JobOpeningsTable.OpenDate, BaseClasses.Data.BaseFilter.ComparisonOperator.LessThanOrEqualsTo, OpenDateToFilterAjaxSessionVar, false, false);
+            wc.iAND(JobOpeningsTable.OpenDate, BaseClasses.Data.BaseFilter.ComparisonOperator.Less_Than_Or_Equal, OpenDateToFilterAjaxSessionVar, false, false);
         }
 
         string QueryStringAjax = HttpContext.Current.Session["QueryString in SearchJobOpenings"] as string;

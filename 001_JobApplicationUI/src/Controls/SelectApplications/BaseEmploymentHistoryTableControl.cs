@@ -10,7 +10,6 @@ using System.Web.UI.HtmlControls;
 using System.Text.RegularExpressions;
 
 using BaseClasses;
-using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Data;
 using BaseClasses.Utils;
 
@@ -1192,16 +1191,16 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
 				wc = CreateWhereClause();
 				OrderBy orderBy = null;
 				orderBy = CreateOrderBy();
-				JobApplication.UI.ExportDataToExcel rce = new JobApplication.UI.ExportDataToExcel(JobApplication.Business.EmploymentHistoryTable.Instance, 
+				JobApplication.ExportDataToExcel rce = new JobApplication.ExportDataToExcel(JobApplication.Business.EmploymentHistoryTable.Instance, 
 						        wc,
 						        orderBy);
 				// The date columns use "Short Date" and the text columns use "Default", in the
 				// same order as the CSV export.
-				rce.AddColumn(new JobApplication.UI.ExcelColumn(JobApplication.Business.BaseEmploymentHistoryTable.EmployerName,"Default"));
-				rce.AddColumn(new JobApplication.UI.ExcelColumn(JobApplication.Business.BaseEmploymentHistoryTable.EmployerLocation,"Default"));
-				rce.AddColumn(new JobApplication.UI.ExcelColumn(JobApplication.Business.BaseEmploymentHistoryTable.DateStarted,"Short Date"));
-				rce.AddColumn(new JobApplication.UI.ExcelColumn(JobApplication.Business.BaseEmploymentHistoryTable.DateLeft,"Short Date"));
-				rce.AddColumn(new JobApplication.UI.ExcelColumn(JobApplication.Business.BaseEmploymentHistoryTable.JobTitle,"Default"));
+				rce.AddColumn(new JobApplication.ExcelColumn(JobApplication.Business.BaseEmploymentHistoryTable.EmployerName,"Default"));
+				rce.AddColumn(new JobApplication.ExcelColumn(JobApplication.Business.BaseEmploymentHistoryTable.EmployerLocation,"Default"));
+				rce.AddColumn(new JobApplication.ExcelColumn(JobApplication.Business.BaseEmploymentHistoryTable.DateStarted,"Short Date"));
+				rce.AddColumn(new JobApplication.ExcelColumn(JobApplication.Business.BaseEmploymentHistoryTable.DateLeft,"Short Date"));
+				rce.AddColumn(new JobApplication.ExcelColumn(JobApplication.Business.BaseEmploymentHistoryTable.JobTitle,"Default"));
 				rce.Export(Page.Response);
 				this.Page.CommitTransaction(sender);
 			}

@@ -9,11 +9,9 @@ using System.Web.UI.HtmlControls;
 using System.Data.OleDb;
 using JobApplication.Data;
 using JobApplication.Business;
-using JobApplication.Security;
 using BaseClasses.Utils;
 using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;
-using BaseClasses.Web.UI.WebControls;
 
 namespace JobApplication.UI.Controls.SelectApplications
 {

@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using JobApplication.Business;
-using Component;
 namespace JobApplication.UI.Controls.SelectEditPositions
 {
     /// <summary>

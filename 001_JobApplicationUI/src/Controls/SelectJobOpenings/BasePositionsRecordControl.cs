@@ -840,10 +840,10 @@ PositionsTable.Instance.InnerFilter = null;
     return null;
   }
 
-  public new JobApplication.UI.Controls.SelectJobOpenings.BaseApplicationPage Page {
+  public new JobApplication.UI.BaseApplicationPage Page {
     get { 
       // The cast throws InvalidCastException if the hosting page is not a BaseApplicationPage.
-      return ((JobApplication.UI.Controls.SelectJobOpenings.BaseApplicationPage)(base.Page));
+      return ((JobApplication.UI.BaseApplicationPage)(base.Page));
 }
   }
   

@@ -12,11 +12,8 @@ using BaseClasses;
 using BaseClasses.Utils;
 using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;
-using BaseClasses.Web.UI.WebControls;
 using FredCK.FCKeditorV2;
 
-using ReportTools.ReportGenerator;
-using BaseClasses.Web.UI;
 using JobApplication.Business;
 using JobApplication.Data;
 
@@ -25,7 +22,7 @@ namespace JobApplication.UI.Controls.ShowApplications
 // Base class for the EducationTableControl control on the ShowApplications page.
 // Do not modify this class. Instead change the class
 // <see cref="EducationTableControl"/>.
-public class BaseEducationTableControl : JobApplication.UI.Controls.ShowApplications.BaseApplicationTableControl
+public class BaseEducationTableControl : JobApplication.UI.BaseApplicationTableControl
 {
 
 private string parentSelectedKeyValue;

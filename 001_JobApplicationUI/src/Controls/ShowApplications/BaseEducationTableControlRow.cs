@@ -14,11 +14,8 @@ using System.Web.UI.HtmlControls;
 using BaseClasses;
 using BaseClasses.Utils;
 using BaseClasses.Data;
-using BaseClasses.Security;
-using BaseClasses.Web.UI;
 using JobApplication.Business;
 using JobApplication.Data;
-using JobApplication.Data.Common;
 #endregion
 
 namespace JobApplication.UI.Controls.ShowApplications

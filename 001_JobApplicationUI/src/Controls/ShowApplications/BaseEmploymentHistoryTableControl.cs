@@ -9,8 +9,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Text.RegularExpressions;
 using BaseClasses;
-using BaseClasses.Web.UI;
-using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Data;
 using BaseClasses.Utils;
 using BaseClasses.Data.SqlProvider;

@@ -6,8 +6,6 @@ using System.Web;
 
 using JobApplication.Business;
 using BaseClasses.Data;
-using BaseClasses.Web.UI;
-using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Utils;
 
 using BaseClasses;

@@ -16,7 +16,6 @@ namespace JobApplication.UI.Controls.ShowApplicationsRecordInTable
   using BaseClasses;
   using BaseClasses.Utils;
   using BaseClasses.Data;
-  using BaseClasses.Web.UI.WebControls;
 
   using JobApplication.Business;
   using JobApplication.Data;

@@ -9,9 +9,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using BaseClasses.Web.UI.WebControls;
 using BaseClasses;
 using BaseClasses.Utils;
+using Utils = BaseClasses.Utils;
 using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;		
 using JobApplication.Business;
@@ -104,7 +104,7 @@ public class BaseApplicationsTableControlRow : BaseApplicationRecordControl
     public virtual void LoadData()
     {
         
-        JobApplication.UI.Controls.JobOpeningsRecordControl ctl = (JobApplication.UI.Controls.JobOpeningsRecordControl)FindControlRecursively("JobOpeningsRecordControl");
+        JobApplication.UI.Controls.ShowApplicationsRecordInTable.JobOpeningsRecordControl ctl = (JobApplication.UI.Controls.ShowApplicationsRecordInTable.JobOpeningsRecordControl)FindControlRecursively("JobOpeningsRecordControl");
         ctl.DataChanged = true;
 
       if (this.RecordUniqueId != null && this.RecordUniqueId.Length > 0) {
@@ -161,7 +161,7 @@ public class BaseApplicationsTableControlRow : BaseApplicationRecordControl
             RecordUniqueId = DataSource.GetID().ToXmlString();
         }
     
-        JobApplication.UI.Controls.JobOpeningsRecordControl ctlJobOpeningsRecordControl = (JobApplication.UI.Controls.JobOpeningsRecordControl)FindControlRecursively("JobOpeningsRecordControl");
+        JobApplication.UI.Controls.ShowApplicationsRecordInTable.JobOpeningsRecordControl ctlJobOpeningsRecordControl = (JobApplication.UI.Controls.ShowApplicationsRecordInTable.JobOpeningsRecordControl)FindControlRecursively("JobOpeningsRecordControl");
         ctlJobOpeningsRecordControl.LoadData();
         ctlJobOpeningsRecordControl.DataBind();
 
@@ -485,7 +485,7 @@ public class BaseApplicationsTableControlRow : BaseApplicationRecordControl
         this.DataChanged = true;
         this.ResetData = true;
         
-        JobApplication.UI.Controls.JobOpeningsRecordControl JobOpeningsRecordControl1 = (JobApplication.UI.Controls.JobOpeningsRecordControl)FindControlRecursively("JobOpeningsRecordControl");
+        JobApplication.UI.Controls.ShowApplicationsRecordInTable.JobOpeningsRecordControl JobOpeningsRecordControl1 = (JobApplication.UI.Controls.ShowApplicationsRecordInTable.JobOpeningsRecordControl)FindControlRecursively("JobOpeningsRecordControl");
         JobOpeningsRecordControl1.SaveData();        
     }
 
@@ -804,10 +804,10 @@ public class BaseApplicationsTableControlRow : BaseApplicationRecordControl
     }
   }
 
-  public JobApplication.UI.Controls.JobOpeningsRecordControl JobOpeningsRecordControl
+  public JobApplication.UI.Controls.ShowApplicationsRecordInTable.JobOpeningsRecordControl JobOpeningsRecordControl
   {
     get {
-      return ((JobApplication.UI.Controls.JobOpeningsRecordControl)(FindControlRecursively("JobOpeningsRecordControl")));
+      return ((JobApplication.UI.Controls.ShowApplicationsRecordInTable.JobOpeningsRecordControl)(FindControlRecursively("JobOpeningsRecordControl")));
     }
   }
 

@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 using System.Web;
 using JobApplication.Business;
 using BaseClasses.Data;
-using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Utils;
 
 #endregion

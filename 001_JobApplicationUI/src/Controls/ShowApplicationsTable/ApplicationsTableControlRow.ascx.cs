@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 
 using JobApplication.Data;
 using JobApplication.UI;
-using DataAccessLayer;
 
 namespace JobApplication.UI.Controls.ShowApplicationsTable
 {

@@ -8,7 +8,6 @@ using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;
 using BaseClasses.Utils;
-using BaseClasses.Web.UI.WebControls;
 
 using JobApplication.UI;
 using JobApplication.Business;

@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using BaseClasses;
 using BaseClasses.Data;
-using BaseClasses.Web.UI.WebControls;
 
 namespace JobApplication.UI.Controls.ShowApplicationsTableInSeparateRow
 {

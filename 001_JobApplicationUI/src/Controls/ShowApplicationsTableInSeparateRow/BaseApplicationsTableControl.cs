@@ -9,7 +9,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using BaseClasses.Utils;
 using BaseClasses.Data;
-using BaseClasses.Resources;
 using ReportTools.ReportCreator;
 using ReportTools.Shared;
 using JobApplication.UI;

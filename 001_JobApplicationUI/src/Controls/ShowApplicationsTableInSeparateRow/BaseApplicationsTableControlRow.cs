@@ -9,7 +9,7 @@ using BaseClasses.Data;
 using BaseClasses.Utils;
 using JobApplication.Business;
 using JobApplication.Data;
-using FormulaEvaluator = JobApplication.Data.FormulaEvaluator;
+using FormulaEvaluator = JobApplication.UI.FormulaEvaluator;
 
 namespace JobApplication.UI.Controls.ShowApplicationsTableInSeparateRow
 {

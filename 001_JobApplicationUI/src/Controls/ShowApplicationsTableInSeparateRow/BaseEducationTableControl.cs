@@ -13,9 +13,7 @@ using BaseClasses.Data.SqlProvider;
 using BaseClasses.Utils;
 
 using JobApplication.Business;
-using BaseError = BaseClasses.BaseError;
 using StringUtils = BaseClasses.Utils.StringUtils;
-using ValidatorCollection = BaseClasses.Web.UI.WebControls.ValidatorCollection;
 
 namespace JobApplication.UI.Controls.ShowApplicationsTableInSeparateRow
 {

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Utils;
-using BaseClasses.Web.UI.WebControls;
 using JobApplication.Business;
 using JobApplication.UI;
 using JobApplication.Data;

@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using JobApplication.BusinessLogicLayer;
 
 namespace JobApplication.UI.Controls.ShowApplicationsTableInTable
 {

@@ -14,7 +14,6 @@ using System.Text.RegularExpressions;
 using BaseClasses;
 using BaseClasses.Utils;
 using BaseClasses.Data;
-using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Data.SqlProvider;
 using JobApplication.Business;
 using JobApplication.Data;
@@ -586,13 +585,13 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
           // Together the range includes both whole end days. ToShortDateString follows the current
           // culture.
           dateString = dateTime.ToShortDateString() + " 00:00:00";
-          wc.iAND(ApplicationsTable.AvaliableToStart, BaseFilter.ComparisonOperator.GreaterThanEquals, dateString, false, false);
+          wc.iAND(ApplicationsTable.AvaliableToStart, BaseFilter.ComparisonOperator.Greater_Than_Or_Equal, dateString, false, false);
         }
         
         if (MiscUtils.IsValueSelected(this.AvaliableToStartToFilter)) {
           string dateString = MiscUtils.GetSelectedValue(this.AvaliableToStartToFilter, GetFromSession(this.AvaliableToStartToFilter));
           dateString = BaseClasses.Data.DateParser.ParseDate(dateString, "G").ToShortDateString() +" 23:59:59";
-          wc.iAND(ApplicationsTable.AvaliableToStart, BaseFilter.ComparisonOperator.LessThanEquals, dateString, false, false);
+          wc.iAND(ApplicationsTable.AvaliableToStart, BaseFilter.ComparisonOperator.Less_Than_Or_Equal, dateString, false, false);
         }
         
         if (MiscUtils.IsValueSelected(this.CityFilter)) {
@@ -675,7 +674,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
           string dateString = searchFilter;
           System.DateTime dateTime = BaseClasses.Data.DateParser.ParseDate(dateString, "G");
           dateString = dateTime.ToShortDateString() + " 00:00:00";
-          wc.iAND(ApplicationsTable.AvaliableToStart, BaseFilter.ComparisonOperator.GreaterThanEquals, dateString, false, false);
+          wc.iAND(ApplicationsTable.AvaliableToStart, BaseFilter.ComparisonOperator.Greater_Than_Or_Equal, dateString, false, false);
         }
        
         searchFilter = (string)HttpContext.Current.Session[HttpContext.Current.Session.SessionID + path + "AvaliableToStartToFilter_Ajax"];
@@ -683,7 +682,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
         {
           string dateString = searchFilter;
           dateString = BaseClasses.Data.DateParser.ParseDate(dateString, "G").ToShortDateString() + " 23:59:59";
-          wc.iAND(ApplicationsTable.AvaliableToStart, BaseFilter.ComparisonOperator.LessThanEquals, dateString, false, false);
+          wc.iAND(ApplicationsTable.AvaliableToStart, BaseFilter.ComparisonOperator.Less_Than_Or_Equal, dateString, false, false);
         }
        
         searchFilter = (string)HttpContext.Current.Session[HttpContext.Current.Session.SessionID + path + "CityFilter_Ajax"];

@@ -2,7 +2,6 @@
 
 using System;
 
-using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Data;
 using BaseClasses;
 using BaseClasses.Utils;

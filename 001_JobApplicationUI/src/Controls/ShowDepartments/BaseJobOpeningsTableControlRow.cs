@@ -7,7 +7,6 @@ using System.Collections;
 using System.Web;
 using JobApplication.Business;
 using JobApplication.Data;
-using BaseClasses.Web.UI.WebControls;
 using Utils = BaseClasses.Utils;    
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -16,7 +15,6 @@ using System.Web.UI.HtmlControls;
 using BaseClasses.Data;
 using BaseClasses.Utils;    
     
-using Resources;    
     
 #endregion
 

@@ -801,7 +801,7 @@ namespace JobApplication.UI.Controls.ShowDepartments
       this.Page.ShouldSaveControlsToSession = true;
       // Outside the try, so the thread abort from Response.Redirect does not reach the catch
       // above.
-      Response.Redirect(url);
+      this.Page.Response.Redirect(url);
       } else if (navigateUrl != null)
       {
         this.Page.ShouldSaveControlsToSession = true;

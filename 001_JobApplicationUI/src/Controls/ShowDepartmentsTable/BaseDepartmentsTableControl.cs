@@ -18,11 +18,8 @@ namespace JobApplication.UI.Controls.ShowDepartmentsTable {
   using BaseClasses.Utils;
   using BaseClasses.Data.SqlProvider;
   using BaseClasses.Data;
-  using BaseClasses.Web.UI.WebControls;
   
-  using CarlosAg.ExcelXmlWriter;
   using BaseClasses;
-  using BaseClasses.Web.UI;
 
   #endregion
   
@@ -427,7 +424,7 @@ namespace JobApplication.UI.Controls.ShowDepartmentsTable {
           // separator string directly followed by the text. In any other mode, a name matches when
           // it contains the text anywhere.
           if(StringUtils.InvariantLCase(AutoTypeAheadSearch).Equals("wordsstartingwithsearchstring")) {
-                wcDepartmentsSearch.iOR(DepartmentsTable.Name, BaseFilter.ComparisonOperator.StartsWith, searchString, true, false);
+                wcDepartmentsSearch.iOR(DepartmentsTable.Name, BaseFilter.ComparisonOperator.Starts_With, searchString, true, false);
                 wcDepartmentsSearch.iOR(DepartmentsTable.Name, BaseFilter.ComparisonOperator.Contains, AutoTypeAheadWordSeparators+searchString, true, false);
           } else {
                 wcDepartmentsSearch.iOR(DepartmentsTable.Name, BaseFilter.ComparisonOperator.Contains, searchString, true, false);

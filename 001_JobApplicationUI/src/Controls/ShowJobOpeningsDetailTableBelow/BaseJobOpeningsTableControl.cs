@@ -13,7 +13,6 @@ using JobApplication.Business;
 using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Utils;
-using BaseClasses.Web.UI.WebControls;
 using ReportTools.ReportCreator;
 
 namespace JobApplication.UI.Controls.ShowJobOpeningsDetailTableBelow

@@ -11,13 +11,11 @@ using System.Web.UI.HtmlControls;
 using BaseClasses;
 using BaseClasses.Data; 
 using BaseClasses.Utils; 
-using BaseClasses.Web.UI.WebControls; 
 using JobApplication;
 using JobApplication.Business;
 using JobApplication.Data;
  
 
-using Resources;
 
 #endregion
 

@@ -9,13 +9,10 @@ using System.Web.UI.WebControls;
 using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Utils;
-using BaseClasses.Web.UI;
-using BaseClasses.Web.UI.WebControls;
 
 using JobApplication.Business;
 using JobApplication.Data;
 
-using Resources;
 
 #endregion
 

@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 using System.Web.Security;
 
 using BaseClasses;
-using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Data;
 using BaseClasses.Utils;
 

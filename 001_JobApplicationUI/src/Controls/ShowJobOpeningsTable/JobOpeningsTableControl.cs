@@ -1,8 +1,6 @@
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-using JobApplication.Business.Helper;
-using Resources;
 
 namespace JobApplication.UI.Controls.ShowJobOpeningsTable
 {

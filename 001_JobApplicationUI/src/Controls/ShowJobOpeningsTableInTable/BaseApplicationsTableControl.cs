@@ -3,7 +3,6 @@
 using System;
 using System.Web.UI.WebControls;
 using System.Web;
-using BaseClasses.Web.UI.WebControls;
 using System.Collections;
 using System.Collections.Generic;
 using JobApplication.Business;

@@ -8,7 +8,6 @@ namespace JobApplication.UI.Controls.ShowJobOpeningsTableInTable {
     using System.Web.UI.HtmlControls;
     using System.Web.SessionState;
     using System.Threading;
-    using BaseClasses.Web.UI.WebControls;
     using BaseClasses;
     using BaseClasses.Data;
     using BaseClasses.Utils;

@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Data;
 using BaseClasses;
 using BaseClasses.Utils;

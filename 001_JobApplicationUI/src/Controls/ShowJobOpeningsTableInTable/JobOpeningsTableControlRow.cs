@@ -7,7 +7,6 @@ using System.Web.SessionState;
 using BaseClasses;
 using BaseClasses.Utils;
 using BaseClasses.Data;
-using BaseClasses.Web.UI.WebControls;
 using JobApplication.UI;
 using JobApplication.Business;
 using JobApplication.Data;

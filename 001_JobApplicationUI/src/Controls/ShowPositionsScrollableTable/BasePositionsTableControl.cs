@@ -505,7 +505,7 @@ public class BasePositionsTableControl : BaseApplicationTableControl
                     // contains a word separator followed by the text.
                     if (StringUtils.InvariantLCase(AutoTypeAheadSearch).Equals("wordsstartingwithsearchstring")) {
                         // Use 'Starts With' and 'Contains' search filters to match preceeding word separators with the search text. Spaces are the most common, but carriage returns and line feeds may also be used as word separators.
-                        searchWhereClause.iOR(BasePositionsTable.Title, BaseFilter.ComparisonOperator.StartsWith, PositionsSearch_Text, true, false);
+                        searchWhereClause.iOR(BasePositionsTable.Title, BaseFilter.ComparisonOperator.Starts_With, PositionsSearch_Text, true, false);
                         searchWhereClause.iOR(BasePositionsTable.Title, BaseFilter.ComparisonOperator.Contains, AutoTypeAheadWordSeparators + PositionsSearch_Text, true, false);
                     }
                     else {

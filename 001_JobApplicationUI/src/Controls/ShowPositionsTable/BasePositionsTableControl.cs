@@ -15,7 +15,6 @@ using System.Web.UI.HtmlControls;
 using BaseClasses;
 using BaseClasses.Utils;
 using BaseClasses.Data;
-using BaseClasses.Web.UI.WebControls;
 
 using JobApplication.Business;
 using JobApplication.Data;
@@ -592,7 +591,7 @@ public class BasePositionsTableControl            : BaseApplicationTableControl
             // In word-start mode a title matches when it begins with the text, or when the text
             // follows a separator. "Dev" matches "Lead Developer" through " Dev".
             if (StringUtils.InvariantLCase(AutoTypeAheadSearch).Equals("wordsstartingwithsearchstring")) {
-              joinTemp2.iOR(BasePositionsTable.Title, BaseFilter.ComparisonOperator.BeginsWith, callerSearchText, true, false);
+              joinTemp2.iOR(BasePositionsTable.Title, BaseFilter.ComparisonOperator.Starts_With, callerSearchText, true, false);
               joinTemp2.iOR(BasePositionsTable.Title, BaseFilter.ComparisonOperator.Contains, AutoTypeAheadWordSeparators + callerSearchText, true, false);
             } else {
               joinTemp2.iOR(BasePositionsTable.Title, BaseFilter.ComparisonOperator.Contains, callerSearchText, true, false);

@@ -9,7 +9,6 @@ using JobApplication.UI;
 using JobApplication.Data;
 using JobApplication.Business;
 using BaseClasses.Data;
-using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Utils;
 using BaseClasses;
 

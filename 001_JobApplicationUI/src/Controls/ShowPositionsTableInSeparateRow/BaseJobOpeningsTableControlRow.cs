@@ -7,7 +7,6 @@ using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;
 using BaseClasses.Utils;
-using BaseClasses.Web.UI.WebControls;
 using JobApplication.Business;
 using JobApplication.Data;
 using System.Web;

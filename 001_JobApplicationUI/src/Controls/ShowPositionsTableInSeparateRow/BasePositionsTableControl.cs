@@ -12,7 +12,6 @@ using System.Web.UI.WebControls;
 using System.Xml.Serialization;
 using BaseClasses;
 using BaseClasses.Utils;
-using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Data;
 
 using JobApplication.Business;

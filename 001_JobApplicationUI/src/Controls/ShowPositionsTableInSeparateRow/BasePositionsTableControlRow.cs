@@ -6,6 +6,7 @@ using System.Web.UI.WebControls;
 using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Utils;
+using Utils = BaseClasses.Utils;
 using JobApplication.Business;
 using JobApplication.Data;
 using JobApplication.UI;
