@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="JobApplication.UI.Menu_ItemVertical" %>
+<div><asp:LinkButton ID="_Button" runat="server" /></div>
