@@ -49,7 +49,9 @@ namespace JobApplication.UI
 
         protected override void OnLoad(EventArgs e)
         {
+            // Marks this form's ticket as posted, so that a second post of it reads as a refresh.
             bool refresh = IsPageRefresh;
+            if (!IsPostBack && Request.UrlReferrer != null) ViewState["ReturnUrl"] = Request.UrlReferrer.ToString();
             base.OnLoad(e);
             if (!IsPostBack || Request["__EVENTTARGET"] == "ChildWindowPostBack")
             {
@@ -75,6 +77,40 @@ namespace JobApplication.UI
         // Loads and binds the page's root record and table controls; the page classes say which.
         protected virtual void LoadData()
         {
+        }
+
+        // The Save button of an Add or Edit page: runs the save (the root record control's SaveData,
+        // which saves its child tables) in one transaction, then returns to the page the user came
+        // from. When the save fails, the message is shown and the user's input stays on the page.
+        protected void SaveAndReturn(object sender, Action save, string listUrl)
+        {
+            bool saved = false;
+            try
+            {
+                DbUtils.StartTransaction();
+                if (!IsPageRefresh) save();
+                CommitTransaction(sender);
+                saved = true;
+            }
+            catch (Exception ex)
+            {
+                RollBackTransaction(sender);
+                ErrorOnPage = true;
+                MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+            }
+            finally
+            {
+                DbUtils.EndTransaction();
+            }
+            if (saved) ReturnToPreviousPage(listUrl);
+        }
+
+        // The Cancel button: back to the page the user came from (else the list page), unsaved.
+        protected void ReturnToPreviousPage(string listUrl)
+        {
+            string url = ViewState["ReturnUrl"] as string;
+            ShouldSaveControlsToSession = true;
+            Response.Redirect(string.IsNullOrEmpty(url) ? listUrl : url);
         }
 
         protected override void OnPreRender(EventArgs e)
