@@ -144,6 +144,17 @@ namespace JobApplication.UI
 
         #endregion
 
+        #region Page methods
+
+        // The pop-up of a long text in a row: the whole value of one field of one record.
+        [System.Web.Services.WebMethod]
+        public static object[] GetRecordFieldValue(string contextName, string tableName, string recordID, string columnName, string fieldName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
+        {
+            return JobApplication.UI.Header.GetRecordFieldValue_Base(contextName, tableName, recordID, columnName, fieldName, title, persist, popupWindowHeight, popupWindowWidth, popupWindowScrollBar);
+        }
+
+        #endregion
+
         #region Transactions
 
         public void CommitTransaction(object sender)
@@ -232,6 +243,17 @@ namespace JobApplication.UI
                 start = close + 1;
             }
             return url;
+        }
+
+        #endregion
+
+        #region Tables
+
+        // The table of this name ("Departments") or of this class ("JobApplication.Business.DepartmentsTable, JobApplication.Business").
+        public static BaseTable GetTable(string tableName)
+        {
+            string className = tableName.Contains(",") ? tableName : "JobApplication.Business." + tableName + "Table, JobApplication.Business";
+            return (BaseTable)Type.GetType(className, true).GetField("Instance").GetValue(null);
         }
 
         #endregion

@@ -305,8 +305,7 @@ namespace JobApplication.UI
                     object value = HttpContext.Current.Session[Text(args[0])];
                     return value == null ? null : value.ToString();
                 case "GETCOLUMNVALUES":
-                    Type tableType = Type.GetType("JobApplication.Business." + Text(args[0]) + "Table, JobApplication.Business", true);
-                    BaseTable table = (BaseTable)tableType.GetField("Instance").GetValue(null);
+                    BaseTable table = BaseApplicationPage.GetTable(Text(args[0]));
                     SqlBuilderColumnSelection column = new SqlBuilderColumnSelection(false, false);
                     column.AddColumn(table.TableDefinition.ColumnList.GetByUniqueName(Text(args[1])));
                     BaseFilter filter = args.Count > 2 ? new SqlFilter(Text(args[2])) : null;
