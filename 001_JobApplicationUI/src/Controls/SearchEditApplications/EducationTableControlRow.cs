@@ -1,0 +1,8 @@
+namespace JobApplication.UI.Controls.SearchEditApplications
+{
+// Code for the EducationTableControlRow Table Control
+public class EducationTableControlRow : BaseEducationTableControlRow
+{
+}
+
+}
