@@ -5,14 +5,16 @@ namespace JobApplication.UI.Controls.SearchEditApplications
   using BaseClasses.Data;
   using BaseClasses.Utils;
   using JobApplication.Business;
+  using BaseApplicationsRecordControl = JobApplication.UI.Controls.EditApplications.BaseApplicationsRecordControl;
 
 
   /// <summary>
-  /// ApplicationsRecordControl Record based user control: the application found by the search box
-  /// (first or last name), else the one of ?Applications=<key>.
+  /// ApplicationsRecordControl Record based user control.
+  /// The application found by the search box (first or last name), else the one of
+  /// ?Applications=<key>.
   /// </summary>
   
-  public class ApplicationsRecordControl : JobApplication.UI.Controls.EditApplications.BaseApplicationsRecordControl
+  public class ApplicationsRecordControl : BaseApplicationsRecordControl
   {
         // The BaseApplicationsRecordControl implements the LoadData, DataBind and other
         // methods to load and display the data in the record control.
