@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/Shared/Site.master" ValidateRequest="false" Inherits="JobApplication.UI.AddApplications" %>
+<%@ Page Language="C#" MasterPageFile="~/Shared/Site.master" Inherits="JobApplication.UI.AddApplications" %>
 <%@ Register TagPrefix="JobApplication" Namespace="JobApplication.UI.Controls.AddApplications" Assembly="JobApplication.UI" %>
 <%@ Register TagPrefix="JobApplication" TagName="Pagination" Src="../Shared/Pagination.ascx" %>
 <asp:Content ContentPlaceHolderID="PageContent" runat="server">

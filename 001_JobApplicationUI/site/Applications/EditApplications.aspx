@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/Shared/Site.master" ValidateRequest="false" Inherits="JobApplication.UI.EditApplications" %>
+<%@ Page Language="C#" MasterPageFile="~/Shared/Site.master" Inherits="JobApplication.UI.EditApplications" %>
 <%@ Register TagPrefix="JobApplication" Namespace="JobApplication.UI.Controls.EditApplications" Assembly="JobApplication.UI" %>
 <%@ Register TagPrefix="JobApplication" TagName="Pagination" Src="../Shared/Pagination.ascx" %>
 <asp:Content ContentPlaceHolderID="PageContent" runat="server">

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/Shared/Site.master" ValidateRequest="false" Inherits="JobApplication.UI.SearchEditApplications" %>
+<%@ Page Language="C#" MasterPageFile="~/Shared/Site.master" Inherits="JobApplication.UI.SearchEditApplications" %>
 <%@ Register TagPrefix="JobApplication" Namespace="JobApplication.UI.Controls.SearchEditApplications" Assembly="JobApplication.UI" %>
 <%@ Register TagPrefix="JobApplication" TagName="Pagination" Src="../Shared/Pagination.ascx" %>
 <%@ Register TagPrefix="JobApplication" TagName="ThemeButton" Src="../Shared/ThemeButton.ascx" %>
