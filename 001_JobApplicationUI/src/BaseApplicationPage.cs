@@ -125,6 +125,15 @@ namespace JobApplication.UI
             }
         }
 
+        // A file sent in place of the page (an export) leaves the form on screen, so its ticket
+        // stays good for the user's next action.
+        protected override void OnUnload(EventArgs e)
+        {
+            base.OnUnload(e);
+            if (IsPostBack && !IsPageRefresh && Response.ContentType != "text/html")
+                ((HashSet<string>)Session[UsedTicketsKey]).Remove(Request.Form[TicketField]);
+        }
+
         // True when the browser sends a form again that it has already posted (a refresh of the
         // page after a postback): each rendered form carries a ticket that is good for one post.
         public bool IsPageRefresh

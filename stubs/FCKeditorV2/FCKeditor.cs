@@ -25,11 +25,20 @@ namespace FredCK.FCKeditorV2
         /// <summary>The editor's interface language; a plain text box has none to change.</summary>
         public string DefaultLanguage { get; set; }
 
-        protected override void OnPreRender(EventArgs e)
+        // Defined from Load on, as the row registers its call: a row that the table then drops
+        // before rendering still leaves the call in the form's submit script.
+        protected override void OnLoad(EventArgs e)
         {
-            base.OnPreRender(e);
+            base.OnLoad(e);
             Page.ClientScript.RegisterClientScriptBlock(typeof(FCKeditor), "FCKUpdateLinkedField",
                 "function FCKUpdateLinkedField(id) { }", true);
+        }
+
+        // Mono indents the text after the textarea's opening line break; the browser would keep
+        // that indent in the value and post it back, one more on each save.
+        protected override void Render(System.Web.UI.HtmlTextWriter writer)
+        {
+            base.Render(new System.Web.UI.HtmlTextWriter(writer.InnerWriter, ""));
         }
     }
 }

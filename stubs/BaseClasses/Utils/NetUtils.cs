@@ -18,7 +18,12 @@ namespace BaseClasses.Utils
             response.ContentType = MimeMapping.GetMimeMapping(fileName);
             response.AddHeader("Content-Disposition", "attachment; filename=\"" + Path.GetFileName(fileName) + "\"");
             response.OutputStream.Write(data, start, data.Length - start);
-            if (endResponse) response.End();
+            if (!endResponse) return;
+            // Under Mono, End() does not always abort the page; the rest of the page must then not
+            // follow the file.
+            response.Flush();
+            response.SuppressContent = true;
+            response.End();
         }
     }
 

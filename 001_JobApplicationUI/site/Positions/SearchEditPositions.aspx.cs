@@ -1,0 +1,16 @@
+using JobApplication.UI.Controls.SearchEditPositions;
+
+namespace JobApplication.UI
+{
+    // Searches positions and edits the one found, one record a page: its Title and its job
+    // openings, saved together by the record's Save button.
+    public class SearchEditPositions : BaseApplicationPage
+    {
+        protected override void LoadData()
+        {
+            PositionsRecordControl record = (PositionsRecordControl)FindControlRecursively("PositionsRecordControl");
+            record.LoadData();
+            record.DataBind();
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using JobApplication.UI.Controls.ShowPositionsTable;
+
+namespace JobApplication.UI
+{
+    // The list of positions: it shows rows once a search text or a Title filter is set; search,
+    // filter, sort, page, delete and export them.
+    public class ShowPositionsTable : BaseApplicationPage
+    {
+        protected override void LoadData()
+        {
+            PositionsTableControl table = (PositionsTableControl)FindControlRecursively("PositionsTableControl");
+            table.LoadData();
+            table.DataBind();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace JobApplication.UI.Controls.ShowPositionsScrollableTable
+{
+
+  #region Section 1: Class Declaration and Event Handlers
+
+  
+  /// <summary>
+  /// Adds nothing of its own; all behavior comes from BasePositionsTableControlRow.
+  /// </summary>
+  public class PositionsTableControlRow : BasePositionsTableControlRow { }    
+  #endregion
+}

@@ -1,0 +1,19 @@
+namespace JobApplication.UI.Controls.ShowPositionsTable
+{
+	/// <summary>
+	/// The page-specific subclass adds nothing, so all loading, filtering, paging, deletion and
+	/// export behaviour comes from BasePositionsTableControl. Overrides placed here change that
+	/// behaviour for this table.
+	/// </summary>
+	public class PositionsTableControl : BasePositionsTableControl
+	{
+        // The BasePositionsTableControl class has all the functionality for a table control.
+        // It has the methods to load and and set the data sources for the table as well as 
+        // methods that save the data entered in the table back into the data source.
+        // 
+        // There is no layout specific markup in this class.  Those are stored in the 
+        // aspx file.
+
+    }
+
+}
