@@ -67,10 +67,10 @@ namespace BaseClasses.Data
             SetValue(new ColumnValue(column.ParseText(text)), column);
         }
 
-        /// <summary>Sets the field from what the user entered.</summary>
+        /// <summary>Sets the field from what the user entered; a list's "--PLEASE_SELECT--" or "--ANY--" choice is no value.</summary>
         public void Parse(string text, BaseColumn column)
         {
-            SetString(text, column);
+            SetString(text == "--PLEASE_SELECT--" || text == "--ANY--" ? null : text, column);
         }
 
         /// <summary>The field as it is shown: a foreign key shows its parent's display column.</summary>
