@@ -1042,6 +1042,8 @@ namespace JobApplication.UI.Controls.SearchApplications
             } else {
                 wc.iAND(JobApplication.Business.ApplicationsTable.ID0, BaseFilter.ComparisonOperator.EqualsTo, recId);
             }
+            // The URL key picks the record, so the query runs again.
+            wc.RunQuery = true;
 
             
             

@@ -42,7 +42,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
             {
                 // The sort order, page size and page index are read back from the session once and
                 // then removed, so they carry over only into the next page load.
-                this.CurrentSortOrder = OrderBy.FromXmlString(this.GetFromSession(this, "Order_By"));
+                this.CurrentSortOrder = OrderBy.FromXmlString(this.GetFromSession(this, "Order_By", null));
             }
             else
             {
@@ -294,7 +294,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
                 CurrentSortOrder.Reset();
             if (this.InSession(this, "Order_By"))
             {
-                CurrentSortOrder = OrderBy.FromXmlString(this.GetFromSession(this, "Order_By"));
+                CurrentSortOrder = OrderBy.FromXmlString(this.GetFromSession(this, "Order_By", null));
             }
             else
             {
@@ -1218,7 +1218,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
                 this.CurrentSortOrder.Reset();
                 if (this.InSession(this, "Order_By"))
                 {
-                    CurrentSortOrder = OrderBy.FromXmlString(this.GetFromSession(this, "Order_By"));
+                    CurrentSortOrder = OrderBy.FromXmlString(this.GetFromSession(this, "Order_By", null));
                 }
                 else
                 {

@@ -1530,7 +1530,7 @@ protected void SaveControlsToSession_Ajax()
 {
       // Kept in session for the type-ahead CreateWhereClause overload, which reads session instead
       // of the page.
-      Session["AppRelativeVirtualPath"] = this.Page.AppRelativeVirtualPath;
+      Page.Session["AppRelativeVirtualPath"] = this.Page.AppRelativeVirtualPath;
 }
 
 
@@ -1619,7 +1619,7 @@ public virtual WhereClause CreateWhereClause(string searchText, string fromSearc
     JobApplication.Business.EducationTable.Instance.InnerFilter = null;
     WhereClause wc = new WhereClause();
     
-    string appRelativeVirtualPath = (string)Session["AppRelativeVirtualPath"];
+    string appRelativeVirtualPath = (string)Page.Session["AppRelativeVirtualPath"];
     string joinWC = Page.Session["EducationTableControlWhereClause"] as string;
 
     // If the session value is missing or is not a key, no application condition is added.

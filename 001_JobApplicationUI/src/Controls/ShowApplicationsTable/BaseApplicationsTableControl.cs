@@ -144,7 +144,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
       {
           // On a postback, LoadViewState runs after Init and replaces the sort, page index and
           // page size read here.
-          this.CurrentSortOrder = OrderBy.FromXmlString(GetFromSession(this, "Order_By"));
+          this.CurrentSortOrder = OrderBy.FromXmlString(GetFromSession(this, "Order_By", null));
       }
       else
       {
@@ -445,7 +445,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
       this.CurrentSortOrder.Reset();
       if (this.InSession(this, "Order_By"))
         {
-            this.CurrentSortOrder = OrderBy.FromXmlString(GetFromSession(this, "Order_By"));
+            this.CurrentSortOrder = OrderBy.FromXmlString(GetFromSession(this, "Order_By", null));
         }
         else
         {
@@ -1979,7 +1979,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
         this.CurrentSortOrder.Reset();
         if (this.InSession(this, "Order_By"))
             {
-                this.CurrentSortOrder = OrderBy.FromXmlString(GetFromSession(this, "Order_By"));
+                this.CurrentSortOrder = OrderBy.FromXmlString(GetFromSession(this, "Order_By", null));
             }
             else
             {

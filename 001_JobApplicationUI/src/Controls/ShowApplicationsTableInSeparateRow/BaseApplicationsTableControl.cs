@@ -1974,7 +1974,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
       pdfReport.Page = Page.GetResourceValue("Txt:Page", "JobApplication");
       pdfReport.ApplicationPath = this.Page.MapPath(this.Page.Request.ApplicationPath);
 
-      BaseColumn[] selectedColumns = BaseApplicationsTable.GetColumnList();
+      ColumnList selectedColumns = BaseApplicationsTable.GetColumnList();
       
 
       WhereClause wc = null;
@@ -2109,7 +2109,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
       wordReport.Page = Page.GetResourceValue("Txt:Page", "JobApplication");
       wordReport.ApplicationPath = this.Page.MapPath(this.Page.Request.ApplicationPath);
 
-      BaseColumn[] selectedColumns = BaseApplicationsTable.GetColumnList();
+      ColumnList selectedColumns = BaseApplicationsTable.GetColumnList();
       
       ApplicationsRecord[] recordList = null;      
       do {

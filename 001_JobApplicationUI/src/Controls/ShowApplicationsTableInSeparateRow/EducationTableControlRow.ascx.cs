@@ -11,6 +11,7 @@ using BaseClasses.Utils;
 using JobApplication.Business;
 using JobApplication.UI;
 using JobApplication.Data;
+using Utils = BaseClasses.Utils;
 
 namespace JobApplication.UI.Controls.ShowApplicationsTableInSeparateRow
 {

@@ -1,0 +1,26 @@
+using System.Linq;
+using Xunit;
+
+namespace JobApplication.Tests
+{
+    [Collection("Site")]
+    public class ShowApplicationsTableInSeparateRowTests
+    {
+        private readonly Site _site;
+
+        public ShowApplicationsTableInSeparateRowTests(Site site) { _site = site; }
+
+        [Fact]
+        public void OpensTheFirstRowAndExpandsAnotherOnClick()
+        {
+            ApplicationsSeed.Seed(_site);
+
+            WebPage list = _site.Browser().Get("/Applications/ShowApplicationsTableInSeparateRow.aspx");
+            Assert.Matches("Anne Smith .* MIT .* Acme .* Globex .* Bob Jones", list.Text);
+            Assert.DoesNotContain("Initech", list.Text);
+
+            WebPage expanded = list.Post(click: list.Fields("ApplicationsRowExpandCollapseRowButton").Last());
+            Assert.Matches("Anne Smith .* MIT .* Bob Jones .* UT .* Initech", expanded.Text);
+        }
+    }
+}
