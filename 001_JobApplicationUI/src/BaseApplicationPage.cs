@@ -295,6 +295,13 @@ namespace JobApplication.UI
             ClientScript.RegisterStartupScript(typeof(BaseApplicationPage), "CloseWindow", script + " window.close();", true);
         }
 
+        // The pop-up of a shortened text asks for the whole value of the record's field.
+        [System.Web.Services.WebMethod]
+        public static object[] GetRecordFieldValue(string contextName, string tableName, string recordID, string columnName, string fieldName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
+        {
+            return JobApplication.UI.Header.GetRecordFieldValue_Base(contextName, tableName, recordID, columnName, fieldName, title, persist, popupWindowHeight, popupWindowWidth, popupWindowScrollBar);
+        }
+
         #endregion
 
         #region Encryption

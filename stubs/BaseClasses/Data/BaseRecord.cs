@@ -78,6 +78,12 @@ namespace BaseClasses.Data
         {
             object value;
             _values.TryGetValue(column, out value);
+            return FormatField(column, value);
+        }
+
+        /// <summary>A value of the column as it is shown: a foreign key shows its parent's display column.</summary>
+        internal static string FormatField(BaseColumn column, object value)
+        {
             if (value == null) return "";
             if (!string.IsNullOrEmpty(column.ForeignKeyDisplayColumn))
             {

@@ -46,10 +46,10 @@ namespace BaseClasses.Data
         /// <summary>The typed value of what the database returned.</summary>
         public virtual object FromDbValue(object value) { return value is DBNull ? null : value; }
 
-        /// <summary>Formats a raw value (a default, or a value read as text) for display.</summary>
+        /// <summary>Formats a raw value (a default, or a value read as text) for display; a foreign key shows its parent's display column.</summary>
         public string Format(string rawValue)
         {
-            try { return FormatValue(ParseText(rawValue)); }
+            try { return BaseRecord.FormatField(this, ParseText(rawValue)); }
             catch (FormatException) { return rawValue; }
         }
     }

@@ -162,13 +162,6 @@ using Utils = BaseClasses.Utils;
                int LenBeforeTrim = 100;
                int adjustedLength = ((formattedValue.Length > LenBeforeTrim) ? LenBeforeTrim: formattedValue.Length);
                
-               // Encoding happens before the cut, so when encoding lengthens the text, the 100
-               // counts encoded characters.
-               if (formattedValue.Length > LenBeforeTrim)
-               {
-                 formattedValue = System.Web.HttpUtility.HtmlEncode(formattedValue);
-               }
-               
                if (formattedValue.Length >= LenBeforeTrim) 
                {
                   

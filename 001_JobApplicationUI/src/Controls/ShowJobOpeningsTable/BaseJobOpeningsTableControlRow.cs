@@ -105,17 +105,15 @@ public class BaseJobOpeningsTableControlRow : BaseApplicationRecordControl
       
       int formattedValueLength = formattedValue.Length;
 
-      // formattedValueLength is the cut point and never exceeds 100. Encoding only lengthens the
-      // text, so the Substring below stays in range.
+      // formattedValueLength is the cut point and never exceeds 100.
       if (formattedValueLength > maxLength) {
         formattedValueLength = maxLength;
-        formattedValue = HttpUtility.HtmlEncode(formattedValue);
       }
       
       if (formattedValue.Length >= maxLength) {
       
-    // Texts over 100 characters are HTML-encoded first, then cut to their first 100 characters
-    // inside a link whose hover popup fetches the full Description by record ID. For example, 150
+    // Texts over 100 characters are cut to their first 100 characters, HTML-encoded, inside a
+    // link whose hover popup fetches the full Description by record ID. For example, 150
     // characters show 100 characters plus "...".
     formattedValue = "<a onclick='gPersist=true;' onmouseout='detailRolloverPopupClose();' onmouseover='SaveMousePosition(event); delayRolloverPopup(\"PageMethods.GetRecordFieldValue(\\\"NULL\\\", \\\"JobApplication.Business.JobOpeningsTable, JobApplication.Business\\\",\\\"" + System.Web.HttpUtility.UrlEncode(this.DataSource.GetID().ToString()).Replace(@"\", @"\\\\") + "\\\", \\\"Description\\\", \\\"Description\\\", \\\"Description\\\", false, 200, 300, true, PopupDisplayWindowCallBackWith20);\", 500);'>" + NetUtils.EncodeStringForHtmlDisplay(formattedValue.Substring(0, formattedValueLength));          
         if (formattedValueLength == maxLength) {
