@@ -154,11 +154,6 @@ public class BaseJobOpeningsTableControlRow : BaseApplicationRecordControl
 					int length=formattedValue.Length;
 					if (length > 100) {
 						length=100;
-						// Encoding runs only for text over 100 characters, and before the cut, so
-						// the 100 counts encoded characters. For example, a 150-character
-						// description is encoded and then its first 100 encoded characters are
-						// kept.
-						formattedValue=System.Web.HttpUtility.HtmlEncode(formattedValue);
 					}
 					if (formattedValue.Length >= maxLength) {
 						// The popup fetches this record's full Description from the server through

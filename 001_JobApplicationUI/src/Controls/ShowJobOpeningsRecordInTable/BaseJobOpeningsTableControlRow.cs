@@ -117,11 +117,9 @@ public class BaseJobOpeningsTableControlRow : BaseApplicationRecordControl
  if(formattedValue!=null) {
  int charCnt = 100; 
  int strLen = formattedValue.Length;
- // Only text longer than 100 characters is HTML-encoded before the length test and the substring.
- // Shorter text is encoded only by EncodeStringForHtmlDisplay.
+ // The text is encoded by EncodeStringForHtmlDisplay once it is cut.
  if (strLen > 100){
  		strLen = 100;
- 		formattedValue = System.Web.HttpUtility.HtmlEncode(formattedValue);
  }
  if (formattedValue.Length >= charCnt){ 
  // Descriptions of 100 characters or more become a link whose hover calls

@@ -1686,7 +1686,7 @@ namespace JobApplication.UI.Controls.ShowJobOpeningsTableInTable {
                 pdfReport.Page = this.Page.GetResourceValue("Txt:Page", "JobApplication"); 
                 pdfReport.ApplicationPath =  Page.MapPath(Page.Request.ApplicationPath);
                 JobApplication.Business.JobOpeningsRecord rec = null;
-                BaseColumn[] selectColumns = JobApplication.Business.BaseJobOpeningsTable.GetColumnList();
+                ColumnList selectColumns = JobApplication.Business.BaseJobOpeningsTable.GetColumnList();
             
                 WhereClause wc = null;
                 // The export uses the grid's current filter and sort but covers every page, not
@@ -1809,7 +1809,7 @@ namespace JobApplication.UI.Controls.ShowJobOpeningsTableInTable {
                 int totalRowCount = JobApplication.Business.BaseJobOpeningsTable.GetRecordCount(wc);
                 wordReport.Page = this.Page.GetResourceValue("Txt:Page", "JobApplication"); 
                 wordReport.ApplicationPath =  Page.MapPath(Page.Request.ApplicationPath);
-                BaseColumn[] selectColumns = JobApplication.Business.BaseJobOpeningsTable.GetColumnList();
+                ColumnList selectColumns = JobApplication.Business.BaseJobOpeningsTable.GetColumnList();
                 JobOpeningsRecord[] recList = null;
                 // Same paging as the PDF export: 5000 rows per fetch, stopping at the counted
                 // total.

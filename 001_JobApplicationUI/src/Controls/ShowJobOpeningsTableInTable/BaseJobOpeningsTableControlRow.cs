@@ -122,7 +122,6 @@ public class BaseJobOpeningsTableControlRow : BaseApplicationRecordControl
 						int numLen = formattedValue.Length;
 						if (numLen > 100) { 
 							numLen = 100;  
-							formattedValue = System.Web.HttpUtility.HtmlEncode(formattedValue);
 						}
 						if (formattedValue.Length >= colLen) { 
 							// Long text becomes a link whose hover loads the full Description into

@@ -1,0 +1,90 @@
+<%@ Page Language="C#" MasterPageFile="~/Shared/Site.master" Inherits="JobApplication.UI.ShowJobOpeningsTableInTable" %>
+<%@ Register TagPrefix="JobApplication" Namespace="JobApplication.UI.Controls.ShowJobOpeningsTableInTable" Assembly="JobApplication.UI" %>
+<%@ Register TagPrefix="JobApplication" TagName="Pagination" Src="../Shared/Pagination.ascx" %>
+<asp:Content ContentPlaceHolderID="PageContent" runat="server">
+<JobApplication:JobOpeningsTableControl ID="JobOpeningsTableControl" runat="server">
+  <h2><asp:Literal ID="JobOpeningsTitle" runat="server" Text="Job Openings and their Applications" /></h2>
+  <asp:Literal ID="DepartmentIDLabel" runat="server" Text="Department" />
+  <asp:DropDownList ID="DepartmentIDFilter" runat="server" AutoPostBack="true" />
+  <asp:Literal ID="JobPositionLabel" runat="server" Text="Position" />
+  <asp:DropDownList ID="JobPositionFilter" runat="server" AutoPostBack="true" />
+  <div>
+    <asp:ImageButton ID="JobOpeningsDeleteButton" runat="server" AlternateText="Delete" />
+    <asp:ImageButton ID="JobOpeningsRefreshButton" runat="server" AlternateText="Refresh" />
+    <asp:ImageButton ID="JobOpeningsResetButton" runat="server" AlternateText="Reset" />
+    <asp:ImageButton ID="JobOpeningsExportCSVButton" runat="server" AlternateText="Export CSV" />
+    <asp:ImageButton ID="JobOpeningsExportExcelButton" runat="server" AlternateText="Export Excel" />
+    <asp:ImageButton ID="JobOpeningsPDFButton" runat="server" AlternateText="PDF" />
+    <asp:ImageButton ID="JobOpeningsWordButton" runat="server" AlternateText="Word" />
+    <asp:ImageButton ID="JobOpeningsImportButton" runat="server" AlternateText="Import" />
+  </div>
+  <table>
+    <tr>
+      <th><asp:CheckBox ID="JobOpeningsToggleAll" runat="server" /></th>
+      <th></th>
+      <th><asp:LinkButton ID="DepartmentIDLabel1" runat="server" Text="Department" /></th>
+      <th><asp:LinkButton ID="JobPositionLabel1" runat="server" Text="Position" /></th>
+      <th><asp:LinkButton ID="OpenDateLabel" runat="server" Text="Open Date" /></th>
+      <th><asp:LinkButton ID="ExpirationDateLabel" runat="server" Text="Expiration Date" /></th>
+      <th><asp:Literal ID="DescriptionLabel" runat="server" Text="Description" /></th>
+      <th><asp:Literal ID="ChildTableLabel" runat="server" Text="Applications" /></th>
+    </tr>
+    <asp:Repeater ID="JobOpeningsTableControlRepeater" runat="server">
+      <ItemTemplate>
+        <JobApplication:JobOpeningsTableControlRow ID="JobOpeningsTableControlRow" runat="server">
+          <tr>
+            <td><asp:CheckBox ID="JobOpeningsRecordRowSelection" runat="server" /></td>
+            <td><asp:ImageButton ID="JobOpeningsRowDeleteButton" runat="server" AlternateText="Delete" /></td>
+            <td><asp:LinkButton ID="DepartmentID" runat="server" /></td>
+            <td><asp:Literal ID="JobPosition" runat="server" /></td>
+            <td><asp:Literal ID="OpenDate" runat="server" /></td>
+            <td><asp:Literal ID="ExpirationDate" runat="server" /></td>
+            <td><asp:Literal ID="Description" runat="server" /></td>
+            <td>
+              <JobApplication:ApplicationsTableControl ID="ApplicationsTableControl" runat="server">
+                <table>
+                  <tr>
+                    <th><asp:LinkButton ID="FirstNameLabel1" runat="server" Text="First Name" /></th>
+                    <th><asp:LinkButton ID="LastNameLabel1" runat="server" Text="Last Name" /></th>
+                    <th><asp:LinkButton ID="AddressLabel" runat="server" Text="Address" /></th>
+                    <th><asp:LinkButton ID="CityLabel" runat="server" Text="City" /></th>
+                    <th><asp:LinkButton ID="StateLabel" runat="server" Text="State" /></th>
+                    <th><asp:LinkButton ID="ZIPLabel" runat="server" Text="ZIP" /></th>
+                    <th><asp:LinkButton ID="EmailAddressLabel" runat="server" Text="Email Address" /></th>
+                    <th><asp:LinkButton ID="HomePhoneLabel" runat="server" Text="Home Phone" /></th>
+                    <th><asp:LinkButton ID="WorkPhoneLabel" runat="server" Text="Work Phone" /></th>
+                    <th><asp:LinkButton ID="SSNLabel" runat="server" Text="SSN" /></th>
+                    <th><asp:LinkButton ID="ImageLabel" runat="server" Text="Image" /></th>
+                    <th><asp:LinkButton ID="AvaliableToStartLabel" runat="server" Text="Available To Start" /></th>
+                  </tr>
+                  <asp:Repeater ID="ApplicationsTableControlRepeater" runat="server">
+                    <ItemTemplate>
+                      <JobApplication:ApplicationsTableControlRow ID="ApplicationsTableControlRow" runat="server">
+                        <tr>
+                          <td><asp:Literal ID="FirstName" runat="server" /></td>
+                          <td><asp:Literal ID="LastName" runat="server" /></td>
+                          <td><asp:Literal ID="Address" runat="server" /></td>
+                          <td><asp:Literal ID="City" runat="server" /></td>
+                          <td><asp:Literal ID="State" runat="server" /></td>
+                          <td><asp:Literal ID="ZIP" runat="server" /></td>
+                          <td><asp:Literal ID="EmailAddress" runat="server" /></td>
+                          <td><asp:Literal ID="HomePhone" runat="server" /></td>
+                          <td><asp:Literal ID="WorkPhone" runat="server" /></td>
+                          <td><asp:Literal ID="SSN" runat="server" /></td>
+                          <td><asp:Literal ID="Image" runat="server" /></td>
+                          <td><asp:Literal ID="AvaliableToStart" runat="server" /></td>
+                        </tr>
+                      </JobApplication:ApplicationsTableControlRow>
+                    </ItemTemplate>
+                  </asp:Repeater>
+                </table>
+              </JobApplication:ApplicationsTableControl>
+            </td>
+          </tr>
+        </JobApplication:JobOpeningsTableControlRow>
+      </ItemTemplate>
+    </asp:Repeater>
+  </table>
+  <JobApplication:Pagination ID="JobOpeningsPagination" runat="server" />
+</JobApplication:JobOpeningsTableControl>
+</asp:Content>
