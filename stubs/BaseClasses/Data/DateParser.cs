@@ -12,7 +12,9 @@ namespace BaseClasses.Data
             DateTime result;
             if (DateTime.TryParseExact(text.Trim(), "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out result))
                 return result;
-            return DateTime.Parse(text, CultureInfo.CurrentCulture);
+            if (!DateTime.TryParse(text, CultureInfo.CurrentCulture, DateTimeStyles.None, out result))
+                throw new FormatException("'" + text + "' is not a valid date.");
+            return result;
         }
     }
 }

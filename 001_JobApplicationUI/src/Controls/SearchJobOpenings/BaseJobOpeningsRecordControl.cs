@@ -401,9 +401,6 @@ this.JobOpeningsFilterButton.Button.Click += new EventHandler(this.JobOpeningsFi
         if (startIndex > maxChars) 
         {
           startIndex = maxChars;
-          // Only the over-length branch encodes here. The displayed part is encoded again through
-          // EncodeStringForHtmlDisplay below.
-          formattedValue = System.Web.HttpUtility.HtmlEncode(formattedValue);
         }
 
         if (formattedValue.Length >= maxChars) 
@@ -868,6 +865,7 @@ this.JobOpeningsFilterButton.Button.Click += new EventHandler(this.JobOpeningsFi
         
         if (urlQueryString != null && urlQueryString.Length != 0)
         {
+            wc.RunQuery = true;
             HttpContext.Current.Session["QueryString in SearchJobOpenings"] = urlQueryString;
             KeyValue kv;
             if (KeyValue.IsXmlKey(urlQueryString))

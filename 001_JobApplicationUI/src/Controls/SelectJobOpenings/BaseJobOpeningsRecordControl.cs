@@ -708,10 +708,6 @@ public class BaseJobOpeningsRecordControl : JobApplication.UI.BaseApplicationRec
               if (temp > readMoreLength)
               {
                   temp = readMoreLength;
-                  // Only text over the limit is HTML-encoded here, before it is truncated. Shorter
-                  // text is encoded in the final branch. A length of exactly 100 skips the cut and
-                  // reaches the branch at 690 unencoded.
-                  formattedValue = HttpUtility.HtmlEncode(formattedValue);
               }
 
               if (formattedValue.Length >= readMoreLength)
