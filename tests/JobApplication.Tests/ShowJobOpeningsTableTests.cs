@@ -19,6 +19,7 @@ namespace JobApplication.Tests
                 "Sell things", "Build things");
 
             WebPage list = _site.Browser().Get("/JobOpenings/ShowJobOpeningsTable.aspx");
+            Assert.Contains("Department All Research Sales Position All Engineer", list.Text);
             Assert.Contains("Sales Engineer 1/5/2026 Sell things", list.Text);
             Assert.Contains("Research Engineer 2/1/2026 Build things", list.Text);
 
