@@ -9,7 +9,7 @@ namespace JobApplication.Tests
         /// <summary>Empties the applications' tables and adds two job openings: 1 (Engineer) and 2 (Clerk).</summary>
         public static void Reset(Site site)
         {
-            site.Sql("DELETE FROM Applications; DELETE FROM Education; DELETE FROM EmploymentHistory; DELETE FROM JobOpenings; DELETE FROM Positions");
+            site.Sql("DELETE FROM Applications; DELETE FROM Education; DELETE FROM EmploymentHistory; DELETE FROM JobOpenings; DELETE FROM Positions; DELETE FROM sqlite_sequence");
             site.Sql("INSERT INTO Positions (ID0, Title) VALUES (1, @p0), (2, @p1)", "Engineer", "Clerk");
             site.Sql("INSERT INTO JobOpenings (ID0, JobPosition) VALUES (1, 1), (2, 2)");
         }
