@@ -12,5 +12,12 @@ namespace JobApplication.UI
             table.LoadData();
             table.DataBind();
         }
+
+        // The search box's type-ahead: the values that match what the user typed.
+        [System.Web.Services.WebMethod(EnableSession = true)]
+        public static string[] GetAutoCompletionList_ApplicationsSearch(string prefixText, int count)
+        {
+            return new ApplicationsTableControl().GetAutoCompletionList_ApplicationsSearch(prefixText, count);
+        }
     }
 }

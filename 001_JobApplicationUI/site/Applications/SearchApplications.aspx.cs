@@ -11,5 +11,12 @@ namespace JobApplication.UI
             record.LoadData();
             record.DataBind();
         }
+
+        // The search box's type-ahead: the values that match what the user typed.
+        [System.Web.Services.WebMethod(EnableSession = true)]
+        public static string[] GetAutoCompletionList_ApplicationsSearch(string prefixText, int count)
+        {
+            return new ApplicationsRecordControl().GetAutoCompletionList_ApplicationsSearch(prefixText, count);
+        }
     }
 }

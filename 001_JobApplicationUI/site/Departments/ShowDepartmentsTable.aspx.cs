@@ -11,5 +11,12 @@ namespace JobApplication.UI
             table.LoadData();
             table.DataBind();
         }
+
+        // The search box's type-ahead: the values that match what the user typed.
+        [System.Web.Services.WebMethod(EnableSession = true)]
+        public static string[] GetAutoCompletionList_DepartmentsSearch(string prefixText, int count)
+        {
+            return new DepartmentsTableControl().GetAutoCompletionList_DepartmentsSearch(prefixText, count);
+        }
     }
 }

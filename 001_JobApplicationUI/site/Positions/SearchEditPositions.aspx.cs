@@ -12,5 +12,12 @@ namespace JobApplication.UI
             record.LoadData();
             record.DataBind();
         }
+
+        // The search box's type-ahead: the values that match what the user typed.
+        [System.Web.Services.WebMethod(EnableSession = true)]
+        public static string[] GetAutoCompletionList_PositionsSearch(string prefixText, int count)
+        {
+            return new PositionsRecordControl().GetAutoCompletionList_PositionsSearch(prefixText, count);
+        }
     }
 }
