@@ -84,6 +84,12 @@ namespace JobApplication.UI
         // from. When the save fails, the message is shown and the user's input stays on the page.
         protected void SaveAndReturn(object sender, Action save, string listUrl)
         {
+            if (Save(sender, save)) ReturnToPreviousPage(listUrl);
+        }
+
+        // The save of SaveAndReturn without the return (a pop-up closes instead); true when saved.
+        protected bool Save(object sender, Action save)
+        {
             bool saved = false;
             try
             {
@@ -102,7 +108,7 @@ namespace JobApplication.UI
             {
                 DbUtils.EndTransaction();
             }
-            if (saved) ReturnToPreviousPage(listUrl);
+            return saved;
         }
 
         // The Cancel button: back to the page the user came from (else the list page), unsaved.
