@@ -111,9 +111,9 @@ namespace JobApplication.Tests
             return new WebPage(this, _client.GetAsync(_site.Url(path)).Result);
         }
 
-        internal WebPage Post(Uri url, Dictionary<string, string> fields)
+        internal WebPage Post(Uri url, HttpContent content)
         {
-            return new WebPage(this, _client.PostAsync(url, new FormUrlEncodedContent(fields)).Result);
+            return new WebPage(this, _client.PostAsync(url, content).Result);
         }
     }
 
@@ -207,8 +207,22 @@ namespace JobApplication.Tests
                 Match link = Regex.Match(Html, @"__doPostBack\((?:&#39;|')([^&']*\$" + Regex.Escape(target) + @")(?:&#39;|')");
                 fields["__EVENTTARGET"] = link.Success ? link.Groups[1].Value : Field(target);
             }
-            Match action = Regex.Match(Html, @"<form[^>]*action=""([^""]*)""");
-            return _browser.Post(new Uri(Url, WebUtility.HtmlDecode(action.Groups[1].Value)), fields);
+            return _browser.Post(FormUrl, new FormUrlEncodedContent(fields));
+        }
+
+        /// <summary>Posts the form with a file chosen in the named file box, as a click on the named button.</summary>
+        public WebPage Upload(string fileBox, string fileName, string content, string click)
+        {
+            MultipartFormDataContent form = new MultipartFormDataContent();
+            foreach (KeyValuePair<string, string> field in _fields) form.Add(new StringContent(field.Value), field.Key);
+            form.Add(new ByteArrayContent(System.Text.Encoding.UTF8.GetBytes(content)), Field(fileBox), fileName);
+            form.Add(new StringContent(""), Field(click));
+            return _browser.Post(FormUrl, form);
+        }
+
+        private Uri FormUrl
+        {
+            get { return new Uri(Url, WebUtility.HtmlDecode(Regex.Match(Html, @"<form[^>]*action=""([^""]*)""").Groups[1].Value)); }
         }
     }
 }
