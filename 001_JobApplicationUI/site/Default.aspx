@@ -3,6 +3,6 @@
   // The site opens on its main list.
   protected void Page_Load(object sender, EventArgs e)
   {
-    Response.Redirect("~/Departments/ShowDepartmentsTable.aspx");
+    Response.Redirect("~/Applications/ShowApplicationsTable.aspx");
   }
 </script>
