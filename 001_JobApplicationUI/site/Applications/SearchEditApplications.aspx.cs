@@ -1,6 +1,4 @@
-using System;
 using System.Web.UI;
-using BaseClasses.Utils;
 using JobApplication.UI.Controls.SearchEditApplications;
 
 namespace JobApplication.UI
@@ -27,27 +25,12 @@ namespace JobApplication.UI
         // When the save fails, the message is shown and the user's input stays on the page.
         protected void SaveButton_Click(object sender, ImageClickEventArgs e)
         {
-            try
+            Save(sender, () =>
             {
-                DbUtils.StartTransaction();
-                if (!IsPageRefresh)
-                {
-                    ((ApplicationsRecordControl)FindControlRecursively("ApplicationsRecordControl")).SaveData();
-                    ((EducationTableControl)FindControlRecursively("EducationTableControl")).SaveData();
-                    ((EmploymentHistoryTableControl)FindControlRecursively("EmploymentHistoryTableControl")).SaveData();
-                }
-                CommitTransaction(sender);
-            }
-            catch (Exception ex)
-            {
-                RollBackTransaction(sender);
-                ErrorOnPage = true;
-                MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
-            }
-            finally
-            {
-                DbUtils.EndTransaction();
-            }
+                ((ApplicationsRecordControl)FindControlRecursively("ApplicationsRecordControl")).SaveData();
+                ((EducationTableControl)FindControlRecursively("EducationTableControl")).SaveData();
+                ((EmploymentHistoryTableControl)FindControlRecursively("EmploymentHistoryTableControl")).SaveData();
+            });
         }
     }
 }
