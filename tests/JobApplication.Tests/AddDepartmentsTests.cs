@@ -24,20 +24,22 @@ namespace JobApplication.Tests
             Reset();
             WebPage rows = _site.Browser().Get("/Departments/AddDepartments.aspx")
                 .Post("JobOpeningsAddButton").Post("JobOpeningsAddButton");
-            // A new expiration date posts back at once and empties the row's open date, so it comes first.
-            rows = rows.Post(null, "ctl00$ExpirationDate", "ctl00$ExpirationDate", "2/1/2027")
-                .Post(null, "ctl01$ExpirationDate", "ctl01$ExpirationDate", "1/1/2027");
+            // An expiration date posts back at once; the open date typed before it stays. The second
+            // row opens after it expires.
+            rows = rows.Post(null, "ctl00$ExpirationDate", "ctl00$OpenDate", "1/1/2027", "ctl00$ExpirationDate", "2/1/2027")
+                .Post(null, "ctl01$ExpirationDate", "ctl01$OpenDate", "3/1/2027", "ctl01$ExpirationDate", "1/1/2027");
 
             WebPage refused = rows.Post("SaveButton", null, "Name", "Support",
-                "ctl00$JobPosition", "1", "ctl00$OpenDate", "1/1/2027", Rows + "ctl00$Description", "Build",
-                "ctl01$JobPosition", "2", "ctl01$OpenDate", "3/1/2027", Rows + "ctl01$Description", "File");
+                "ctl00$JobPosition", "1", Rows + "ctl00$Description", "Build",
+                "ctl01$JobPosition", "2", Rows + "ctl01$Description", "File");
             Assert.Equal("Error: Open Date cannot be after expiration date\r\n", refused.Alerts.Single());
 
-            WebPage list = refused.Post("SaveButton", null, "ctl01$OpenDate", "12/1/2026");
+            // Both dates typed and Save pressed at once: the expiration date's change runs first.
+            WebPage list = refused.Post("SaveButton", null, "ctl01$OpenDate", "12/1/2026", "ctl01$ExpirationDate", "1/2/2027");
             Assert.EndsWith("/Departments/ShowDepartmentsTable.aspx", list.Url.AbsolutePath);
             string show = _site.Browser().Get("/Departments/ShowDepartments.aspx?Departments=1").Text;
             Assert.Contains("Name: Support", show);
-            Assert.Contains("Engineer 1/1/2027 2/1/2027 Build Clerk 12/1/2026 1/1/2027 File Page", show);
+            Assert.Contains("Engineer 1/1/2027 2/1/2027 Build Clerk 12/1/2026 1/2/2027 File Page", show);
         }
 
         [Fact]

@@ -23,6 +23,10 @@ namespace JobApplication.Tests
 
             WebPage second = first.Post(click: "_NextPage");
             Assert.Contains("Department Research Position Engineer Open Date 2/1/2026 Expiration Date Description Build things", second.Text);
+
+            // Research has no Clerk opening: no record shows, nor the Position shown before.
+            WebPage none = second.Post(null, "JobOpeningsFilterButton$_Button", "DepartmentIDFilter", "2", "JobPositionFilter", "1");
+            Assert.Contains("Filter of 0 Go", none.Text);
         }
     }
 }

@@ -25,41 +25,31 @@ namespace JobApplication.UI
             ((Literal)FindControlRecursively("TableName")).Text = HttpUtility.HtmlEncode(Table.TableDefinition.Name);
         }
 
+        // The same form sent twice (a double-click on Import) imports once: Save skips a refresh.
         protected void ImportButton_Click(object sender, EventArgs e)
         {
+            if (Save(sender, Import)) CloseWindow(true);
+        }
+
+        private void Import()
+        {
             FileUpload file = (FileUpload)FindControlRecursively("ImportFile");
-            try
+            List<string[]> rows = ReadCsv(new StreamReader(file.FileContent, Encoding.UTF8).ReadToEnd());
+            if (rows.Count == 0) throw new Exception("Please choose a CSV file that holds a header row.");
+            BaseColumn[] columns = HeaderColumns(rows[0]);
+            for (int i = 1; i < rows.Count; i++)
             {
-                DbUtils.StartTransaction();
-                List<string[]> rows = ReadCsv(new StreamReader(file.FileContent, Encoding.UTF8).ReadToEnd());
-                if (rows.Count == 0) throw new Exception("Please choose a CSV file that holds a header row.");
-                BaseColumn[] columns = HeaderColumns(rows[0]);
-                for (int i = 1; i < rows.Count; i++)
+                try
                 {
-                    try
-                    {
-                        BaseRecord record = (BaseRecord)Table.CreateRecord();
-                        for (int c = 0; c < columns.Length && c < rows[i].Length; c++)
-                            record.Parse(ForeignKeyValue(columns[c], rows[i][c]), columns[c]);
-                        record.Save();
-                    }
-                    catch (Exception ex)
-                    {
-                        throw new Exception("Row " + (i + 1) + " of the file: " + ex.Message);
-                    }
+                    BaseRecord record = (BaseRecord)Table.CreateRecord();
+                    for (int c = 0; c < columns.Length && c < rows[i].Length; c++)
+                        record.Parse(ForeignKeyValue(columns[c], rows[i][c]), columns[c]);
+                    record.Save();
                 }
-                CommitTransaction(sender);
-                CloseWindow(true);
-            }
-            catch (Exception ex)
-            {
-                RollBackTransaction(sender);
-                ErrorOnPage = true;
-                MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
-            }
-            finally
-            {
-                DbUtils.EndTransaction();
+                catch (Exception ex)
+                {
+                    throw new Exception("Row " + (i + 1) + " of the file: " + ex.Message);
+                }
             }
         }
 

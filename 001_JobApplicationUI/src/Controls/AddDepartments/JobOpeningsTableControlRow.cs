@@ -939,11 +939,12 @@ public class BaseJobOpeningsTableControlRow : BaseApplicationRecordControl
           {
             DbUtils.StartTransaction();
             
-            // Refreshes the open date from the current record after the expiration date changes.
+            // Refreshes the open date from the current record after the expiration date changes;
+            // a row not yet saved has none and keeps the open date the user typed.
             // Failures are rolled back and not shown.
             this.DataSource = this.GetRecord();
 	        
-	          this.SetOpenDate();
+	          if (this.DataSource != null) this.SetOpenDate();
         	
             this.Page.CommitTransaction(sender);
           }
@@ -972,8 +973,8 @@ public class BaseJobOpeningsTableControlRow : BaseApplicationRecordControl
 public class JobOpeningsTableControlRow : BaseJobOpeningsTableControlRow
 {
 		/// <summary>
-		/// Overrides the base handler so that SetOpenDate runs after the transaction has ended, and
-		/// runs even when loading the record fails, because it sits outside the try block. The base
+		/// Overrides the base handler so that SetOpenDate runs after the transaction has ended,
+		/// outside the try block. The base
 		/// version calls it inside the transaction and skips it on an error.
 		/// </summary>
 		protected override void ExpirationDate_TextChanged(object sender, EventArgs args)
@@ -994,9 +995,9 @@ public class JobOpeningsTableControlRow : BaseJobOpeningsTableControlRow
           {
             DbUtils.EndTransaction();
           }
-          // SetOpenDate prefers a value in PreviousUIData, then the record's open date, then the
-          // column default, so what it shows here depends on what GetRecord put in DataSource.
-          this.SetOpenDate();      	
+          // A row not yet saved has no record (GetRecord is null): it keeps the open date the
+          // user typed rather than the column default SetOpenDate would show.
+          if (this.DataSource != null) this.SetOpenDate();      	
 		}
 }
   
