@@ -6,7 +6,6 @@ using System.Text;
 using System.Web;
 using System.Web.UI.WebControls;
 using BaseClasses.Data;
-using BaseClasses.Utils;
 
 namespace JobApplication.UI
 {

@@ -974,8 +974,7 @@ public class JobOpeningsTableControlRow : BaseJobOpeningsTableControlRow
 {
 		/// <summary>
 		/// Overrides the base handler so that SetOpenDate runs after the transaction has ended,
-		/// outside the try block. The base
-		/// version calls it inside the transaction and skips it on an error.
+		/// outside the try block. The base version calls it inside the transaction and skips it on an error.
 		/// </summary>
 		protected override void ExpirationDate_TextChanged(object sender, EventArgs args)
 		{
