@@ -467,7 +467,7 @@ public class BaseEducationTableControl : JobApplication.UI.BaseApplicationTableC
      && startLoc != 0)
 		{
 			// do a regular expression search to see if a word starts with the prefix text
-			System.Text.RegularExpressions.Regex sepRegex = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+			System.Text.RegularExpressions.Regex sepRegex = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 			if (sepRegex.IsMatch(resultItem))
 			{
 				startLoc = sepRegex.Match(resultItem).Index;
@@ -476,7 +476,7 @@ public class BaseEducationTableControl : JobApplication.UI.BaseApplicationTableC
 			// if there is a space at the index, then this is not the first word in the sentence	
 			if (resultItem[startLoc].ToString() != " ")
 			{
-				sepRegex = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+				sepRegex = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 					  if (sepRegex.IsMatch(resultItem))
 					  {
 						  startLoc = sepRegex.Match(resultItem).Index;
@@ -491,7 +491,7 @@ public class BaseEducationTableControl : JobApplication.UI.BaseApplicationTableC
 			if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
 			{
 				// extract the info to display
-				System.Text.RegularExpressions.Regex matchWord = new System.Text.RegularExpressions.Regex(@"\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+				System.Text.RegularExpressions.Regex matchWord = new System.Text.RegularExpressions.Regex(@"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 				if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && matchWord.IsMatch(resultItem))
 				{
 					startLoc = matchWord.Match(resultItem).Index;
@@ -545,12 +545,12 @@ public class BaseEducationTableControl : JobApplication.UI.BaseApplicationTableC
 					// if the search string is at the end
 					if ((startLoc + prefixText.Length) == columnLength)
 					{
-						strItem = "..." + resultItem.Substring((startLoc - columnLength), startLoc);
+						strItem = resultItem.Substring(0, columnLength) + "...";
 					}
 					// if the search string is near the end of the string
 					else if ((resultItem.Length - startLoc) < halfColumn)
 					{
-						strItem = "..." + resultItem.Substring((resultItem.Length - columnLength), resultItem.Length);
+						strItem = "..." + resultItem.Substring((resultItem.Length - columnLength), columnLength);
 					}
 					// if the search string is near the beginning
 					else if (startLoc <= halfColumn)
