@@ -206,10 +206,10 @@ namespace JobApplication.UI.Controls.AddApplications
             bool resultFound = false;
             if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && foundText != 0)
             {
-                // AutoTypeAheadWordSeparators and prefixText go into the pattern unescaped.
-                // Separators must therefore be valid regex, such as a character class, and pattern
-                // characters typed by the user act as regex.
-                Regex r = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                // AutoTypeAheadWordSeparators goes into the pattern unescaped.
+                // Separators must therefore be valid regex, such as a character class, while
+                // characters typed by the user are escaped and matched literally.
+                Regex r = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if (r.IsMatch(resultItem))
                 {
                     foundText = r.Match(resultItem).Index;
@@ -220,7 +220,7 @@ namespace JobApplication.UI.Controls.AddApplications
                 // prefix "man", the first pattern finds index 5 and the second moves it to 0.
                 if (!resultItem[foundText].ToString().Equals(" "))
                 {
-                    r = new Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                    r = new Regex("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (r.IsMatch(resultItem))
                     {
                         foundText = r.Match(resultItem).Index;
@@ -237,7 +237,7 @@ namespace JobApplication.UI.Controls.AddApplications
 
                 if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
                 {
-                    Regex r = new Regex("\\S*" + prefixText, RegexOptions.IgnoreCase);
+                    Regex r = new Regex("\\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && r.IsMatch(resultItem))
                     {
                         foundText = r.Match(resultItem).Index;
@@ -277,7 +277,7 @@ namespace JobApplication.UI.Controls.AddApplications
                     {
                         if ((foundText + prefixText.Length) == columnLength)
                         {
-                            resultString = "..." + resultItem.Substring(foundText - (columnLength), foundText); // for extreme right
+                            resultString = resultItem.Substring(0, columnLength) + "..."; // for extreme right
                         }
                         else if ((resultItem.Length - foundText) < factor)
                         {
