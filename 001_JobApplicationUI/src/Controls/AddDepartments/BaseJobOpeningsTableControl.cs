@@ -134,9 +134,9 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
 	  if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring")
 	      && columnIndex != 0)
 	  {
-        // AutoTypeAheadWordSeparators and prefixText are joined into a regex pattern, so both are
-        // read with regex syntax.
-        Regex r1 = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+        // AutoTypeAheadWordSeparators and prefixText are joined into a regex pattern. The separators
+        // are read with regex syntax and prefixText is matched literally.
+        Regex r1 = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         if (r1.IsMatch(resultItem))
         {
           columnIndex = r1.Match(resultItem).Index;
@@ -145,7 +145,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
 		
         if (resultItem[columnIndex].ToString() != " ")
 		{
-          Regex r2 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+          Regex r2 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           if (r2.IsMatch(resultItem))
           {
             columnIndex = r2.Match(resultItem).Index;
@@ -161,7 +161,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
       {  
           if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
           {
-            Regex r0 = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+            Regex r0 = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
             if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring")
 	            && r0.IsMatch(resultItem))
             {
@@ -201,7 +201,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
             }
             else if (columnIndex + prefixText.Length == columnLength)
             {
-              beautifiedResultItem = "..." + resultItem.Substring(columnIndex - columnLength, columnIndex);
+              beautifiedResultItem = resultItem.Substring(0, columnLength) + "...";
             }
             else if (resultItem.Length - columnIndex < midLength)
             {
