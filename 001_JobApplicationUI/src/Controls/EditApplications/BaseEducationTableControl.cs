@@ -522,8 +522,7 @@ public virtual bool FormatSuggestions(String prefixText, String resultItem, int 
 			}
 			else if ((startPos + prefixText.Length) == columnLength)
 			{
-				outputString = "..." 
-					+ resultItem.Substring(startPos - columnLength, startPos);
+				outputString = resultItem.Substring(0, columnLength) + "...";
 			}
 			else if ((resultItem.Length - startPos) < stringHalf)
 			{
