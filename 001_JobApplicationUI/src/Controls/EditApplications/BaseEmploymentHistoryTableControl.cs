@@ -323,7 +323,7 @@ namespace JobApplication.UI.Controls.EditApplications {
     // the word separators, which are placed in front of it as a regex fragment.
     if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && searchStartPosition != 0) 
     {
-      System.Text.RegularExpressions.Regex findItem = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+      System.Text.RegularExpressions.Regex findItem = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
       if (findItem.IsMatch(resultItem))
       {
         searchStartPosition = findItem.Match(resultItem).Index;
@@ -333,7 +333,7 @@ namespace JobApplication.UI.Controls.EditApplications {
       if (resultItem[searchStartPosition].ToString() != " ")
       {
         // This widens the match back to the start of the word that holds the separator.
-        System.Text.RegularExpressions.Regex findItem1 = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+        System.Text.RegularExpressions.Regex findItem1 = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         if (findItem1.IsMatch(resultItem))
         {
           searchStartPosition = findItem1.Match(resultItem).Index;
@@ -350,7 +350,7 @@ namespace JobApplication.UI.Controls.EditApplications {
 		 {
 			 // In anywhere mode, the start moves back to the beginning of the word that holds the
 			 // match.
-			 System.Text.RegularExpressions.Regex findItem2 = new System.Text.RegularExpressions.Regex(@"\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+			 System.Text.RegularExpressions.Regex findItem2 = new System.Text.RegularExpressions.Regex(@"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
       if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && findItem2.IsMatch(resultItem))
       {
         searchStartPosition = findItem2.Match(resultItem).Index;
@@ -390,11 +390,11 @@ namespace JobApplication.UI.Controls.EditApplications {
 			}
 			else if ((searchStartPosition + prefixText.Length) == columnLength)
 			{
-				ResultItem = "..." + (resultItem.Substring((searchStartPosition - columnLength), searchStartPosition));
+				ResultItem = resultItem.Substring(0, columnLength) + "...";
 			}
 			else if ((resultItem.Length - searchStartPosition) < middleOfColumn)
 			{
-				ResultItem = "..." + (resultItem.Substring((resultItem.Length - columnLength), resultItem.Length));
+				ResultItem = "..." + (resultItem.Substring((resultItem.Length - columnLength), columnLength));
 			}
 			else if (searchStartPosition <= middleOfColumn)
 			{
