@@ -405,7 +405,7 @@ public class BaseDepartmentsRecordControl : BaseApplicationRecordControl
 					if (resultItem.Length <= columnLength)
 						formattedResultItem = resultItem;
 					else if (prefixTextPosition + prefixText.Length == columnLength)
-						formattedResultItem = "..." + resultItem.Substring(prefixTextPosition - columnLength, prefixTextPosition);
+						formattedResultItem = resultItem.Substring(0, columnLength) + "...";
 					else if (resultItem.Length - prefixTextPosition < halfLengthofColumn)
 						formattedResultItem = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
 					else if (prefixTextPosition <= halfLengthofColumn)
