@@ -563,7 +563,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
                 }
                 else if (locationOfPrefix + prefixText.Length == columnLength)
                 {
-                    displayText = "..." + resultItem.Substring(locationOfPrefix - columnLength, locationOfPrefix);
+                    displayText = resultItem.Substring(0, columnLength) + "...";
                 }
                 else if (resultItem.Length - locationOfPrefix < wordLength)
                 {
