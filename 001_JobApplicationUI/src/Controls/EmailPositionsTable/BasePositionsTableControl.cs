@@ -322,7 +322,7 @@ ClearControlsFromSession();
            if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals(
       	    "wordsstartingwithsearchstring") && targetPosition != 0)
       	    {
-      	      Regex WordStartsWithString = new Regex(AutoTypeAheadWordSeparators + prefixText,
+      	      Regex WordStartsWithString = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText),
       	       RegexOptions.IgnoreCase);
       	   		if (WordStartsWithString.IsMatch(resultItem))
       	         { 
@@ -334,7 +334,7 @@ ClearControlsFromSession();
                    {
                    	// If the matched character is not a space, the match may be inside the first
                    	// word, so the search is widened to the non-space run before the separator.
-                   	Regex FirstWordStartsWithString = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                   	Regex FirstWordStartsWithString = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
       	   			if ( FirstWordStartsWithString.IsMatch(resultItem))
       	         	{ 
           	           targetPosition = FirstWordStartsWithString.Match(resultItem).Index;
@@ -352,7 +352,7 @@ ClearControlsFromSession();
       	    "atbeginningofmatchedstring"))
           {
             // In anywhere mode the cut starts at the beginning of the word that holds the match.
-            Regex AnywhereInstring = new Regex(@"\S*" + prefixText,
+            Regex AnywhereInstring = new Regex(@"\S*" + Regex.Escape(prefixText),
        RegexOptions.IgnoreCase);
             if (StringUtils.InvariantLCase(
       	    		autoTypeAheadSearch).Equals(
@@ -396,8 +396,8 @@ ClearControlsFromSession();
              }
            else if ((targetPosition + prefixText.Length) == columnLength )
             { 
-            resultString = "..." +
-                resultItem.Substring((targetPosition-columnLength), targetPosition);                        
+            resultString =
+                resultItem.Substring(0, columnLength) + "...";                        
            }
           else if ((resultItem.Length - targetPosition) <
                  (halfLength))
@@ -426,9 +426,11 @@ ClearControlsFromSession();
           // Shows text up to the end of the word that holds the match, that is the next whitespace
           // or the end of the string.
           Regex EndOfWord = new Regex(@"\s", RegexOptions.IgnoreCase);
-          if (EndOfWord.IsMatch(resultItem, targetPosition + 1))
+          int matchEnd = resultItem.IndexOf(prefixText, Math.Max(targetPosition, 0), StringComparison.CurrentCultureIgnoreCase);
+          matchEnd = (matchEnd < 0) ? targetPosition + 1 : matchEnd + prefixText.Length;
+          if (EndOfWord.IsMatch(resultItem, matchEnd))
             targetPosition = EndOfWord.Match(resultItem,
-               targetPosition + 1).Index;
+               matchEnd).Index;
             else
                 targetPosition = resultItem.Length;
             if (targetPosition > resultItem.Length)
