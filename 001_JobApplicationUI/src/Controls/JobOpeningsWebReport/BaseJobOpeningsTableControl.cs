@@ -521,11 +521,10 @@ public virtual void SetStatusLabel()
                 result = resultItem;
               } else if (foundAt + prefixText.Length == columnLength) {
                 // Substring's second argument is a length and not an end index, so this call and
-                // the one two branches down depend on the exact lengths reaching the end of
-                // resultItem, and throw when they do not.
-                result = "..." + resultItem.Substring(foundAt - columnLength, foundAt);
+                // the one two branches down pass columnLength as the length of the shown window.
+                result = resultItem.Substring(0, columnLength) + "...";
               } else if (resultItem.Length - foundAt < middle) {
-                result = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                result = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
               } else if(foundAt <= middle) {
                 result = resultItem.Substring(0, columnLength) + "...";
               } else {
