@@ -351,7 +351,7 @@ public class BaseDepartmentsTableControl : BaseApplicationTableControl
             // instead for a separator followed by the prefix.
             if ((StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring")) && foundIndex != 0)
             {
-                Regex regex = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                Regex regex = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if (regex.IsMatch(resultItem))
                 {
                     foundIndex = regex.Match(resultItem).Index;
@@ -360,7 +360,7 @@ public class BaseDepartmentsTableControl : BaseApplicationTableControl
 
                 if (resultItem[foundIndex].ToString() != " ")
                 {
-                    Regex regexSpace = new Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText,RegexOptions.IgnoreCase);
+                    Regex regexSpace = new Regex("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText),RegexOptions.IgnoreCase);
                     if (regexSpace.IsMatch(resultItem))
                     {
                         foundIndex = regexSpace.Match(resultItem).Index;
@@ -378,7 +378,7 @@ public class BaseDepartmentsTableControl : BaseApplicationTableControl
                 if ((StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")))
                 {
                     // Build the prefixText string
-                    Regex regex = new Regex("\\S*" + prefixText, RegexOptions.IgnoreCase);
+                    Regex regex = new Regex("\\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (StringUtils.InvariantLCase((autoTypeAheadSearch)).Equals("anywhereinstring") && regex.IsMatch(resultItem))
                     {
                         foundIndex = regex.Match(resultItem).Index;
@@ -415,11 +415,11 @@ public class BaseDepartmentsTableControl : BaseApplicationTableControl
                     }
                     else if ((foundIndex + prefixText.Length) == columnLength)
                     {
-                        temp = "..." + resultItem.Substring(foundIndex - columnLength, foundIndex);
+                        temp = resultItem.Substring(0, columnLength) + "...";
                     }
                     else if ((resultItem.Length - foundIndex) < half_columnLength)
                     {
-                        temp = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                        temp = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                     }
                     else
                     {
