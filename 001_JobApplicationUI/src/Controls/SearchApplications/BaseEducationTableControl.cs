@@ -495,11 +495,11 @@ public class BaseEducationTableControl : BaseApplicationTableControl
         {
           if (placeToSelect + prefixText.Length == columnLength)
           {
-            autoCompleteItem = "..." + resultItem.Substring(placeToSelect - columnLength, placeToSelect);
+            autoCompleteItem = resultItem.Substring(0, columnLength) + "...";
           }
           else if ((resultItem.Length - placeToSelect) < middleOfString)
           {
-            autoCompleteItem = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+            autoCompleteItem = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
           }
           else if (placeToSelect <= middleOfString)
           {
