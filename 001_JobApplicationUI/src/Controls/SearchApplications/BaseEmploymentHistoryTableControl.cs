@@ -516,7 +516,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
                         result =  resultItem;
                     } else {
                         if (startIndex+prefixText.Length == columnLength) {
-                            result =  "..."+resultItem.Substring(startIndex-columnLength,startIndex);
+                            result =  resultItem.Substring(0,columnLength)+"...";
                         } else if (resultItem.Length-startIndex < halfOfColumn) {
                             result =  "..."+resultItem.Substring(resultItem.Length-columnLength,columnLength);
                         } else if (startIndex <= halfOfColumn) {
