@@ -865,7 +865,7 @@ public class BaseEducationTableControl : JobApplication.UI.BaseApplicationTableC
 				// regex pattern text.
 				if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && index != 0)
 				{
-					Regex regExpr = new Regex(AutoTypeAheadWordSeparators + prefixText,RegexOptions.IgnoreCase);
+					Regex regExpr = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText),RegexOptions.IgnoreCase);
 					if (regExpr.IsMatch(resultItem))
 					{
 						index = regExpr.Match(resultItem).Index;
@@ -876,7 +876,7 @@ public class BaseEducationTableControl : JobApplication.UI.BaseApplicationTableC
 						// If the separator match does not land on a space, this takes the run of
 						// non-space characters before the separator. The shown text then starts at
 						// the beginning of that word.
-						Regex regExpr1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText,RegexOptions.IgnoreCase);
+						Regex regExpr1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText),RegexOptions.IgnoreCase);
 						if (regExpr1.IsMatch(resultItem))
 						{
 							index = regExpr1.Match(resultItem).Index;
@@ -891,7 +891,7 @@ public class BaseEducationTableControl : JobApplication.UI.BaseApplicationTableC
 				{
 					if(StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
 					{
-						Regex regExpr = new Regex( @"\S*" + prefixText,RegexOptions.IgnoreCase);
+						Regex regExpr = new Regex( @"\S*" + Regex.Escape(prefixText),RegexOptions.IgnoreCase);
 						if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && regExpr.IsMatch(resultItem))
 						{
 							index = regExpr.Match(resultItem).Index;
@@ -927,7 +927,7 @@ public class BaseEducationTableControl : JobApplication.UI.BaseApplicationTableC
 						if(resultItem.Length <= columnLength)
 							strRes=resultItem;
 						else if((index + prefixText.Length) == columnLength)
-							strRes = "..." + resultItem.Substring(index - columnLength, index);
+							strRes = resultItem.Substring(0, columnLength) + "...";
 						else if((resultItem.Length - index) < actColumnLength)
 							strRes = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
 						else if(index <= actColumnLength)
