@@ -805,7 +805,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
                     // if the 'resultItem.Length' matches the match index exactly...
                     else if (match + prefixText.Length == columnLength)
                     {
-                        serviceNameString = "..." + resultItem.Substring(match - columnLength, match);
+                        serviceNameString = resultItem.Substring(0, columnLength) + "...";
                     }
                     // If the remainder of the string after match occurred is less than half the column length
                     else if (resultItem.Length - match < iMiddle)
