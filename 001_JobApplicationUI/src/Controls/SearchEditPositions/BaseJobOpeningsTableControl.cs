@@ -398,14 +398,14 @@ namespace JobApplication.UI.Controls.SearchEditPositions
           bool searchOptionFlg = false;
           Regex MyRegex;
           if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && matchedStringIndex != 0) {
-            MyRegex = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+            MyRegex = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
             if (MyRegex.IsMatch(resultItem)) {
               matchedStringIndex = MyRegex.Match(resultItem).Index;
               searchOptionFlg = true;
             } 
             if (resultItem[matchedStringIndex].ToString() != " ") {
               // This is to handle when prefix text is the first word
-              MyRegex = new Regex(@"\S*"+AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+              MyRegex = new Regex(@"\S*"+AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
               if (MyRegex.IsMatch(resultItem)) {
                 matchedStringIndex = MyRegex.Match(resultItem).Index;
                 searchOptionFlg = true;
@@ -424,7 +424,7 @@ namespace JobApplication.UI.Controls.SearchEditPositions
             int secondMatched;
             // Where matched stringt is found
             if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")) {
-              myMatches = new Regex(@"\S*"+prefixText, RegexOptions.IgnoreCase);
+              myMatches = new Regex(@"\S*"+Regex.Escape(prefixText), RegexOptions.IgnoreCase);
               // When searching anywhere in the string, start at the beginning of the matched word
               if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && myMatches.IsMatch(resultItem)) {
                 matchedStringIndex = myMatches.Match(resultItem).Index;
@@ -453,9 +453,9 @@ namespace JobApplication.UI.Controls.SearchEditPositions
               if (resultItem.Length <= columnLength) {
                 matchedItem = resultItem;
               } else if ((matchedStringIndex + prefixText.Length) == columnLength) {
-                matchedItem = "..." + resultItem.Substring(matchedStringIndex - columnLength, matchedStringIndex);
+                matchedItem = resultItem.Substring(0, columnLength) + "...";
               } else if ((resultItem.Length - matchedStringIndex) < splitLength) {
-                matchedItem = "..." + resultItem.Substring((resultItem.Length - columnLength), resultItem.Length);
+                matchedItem = "..." + resultItem.Substring((resultItem.Length - columnLength), columnLength);
               } else if (matchedStringIndex <= splitLength) {
                 matchedItem = resultItem.Substring(0, columnLength) + "...";
               } else {
