@@ -819,7 +819,7 @@ public class BasePositionsRecordControl : BaseApplicationRecordControl
 		{
 			// In word-start mode, a match not at position 0 is moved to the start of a word that
 			// begins with the typed text, when such a word exists.
-			Regex r = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+			Regex r = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 			if (r.IsMatch(resultItem)) //Any characters other than whitespace
 			{
 				pos = r.Match(resultItem).Index;
@@ -828,7 +828,7 @@ public class BasePositionsRecordControl : BaseApplicationRecordControl
 			// Check to see if the match was in the middle of a word	
 			if (resultItem[pos].ToString() != " ")
 			{	
-				Regex r2 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+				Regex r2 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 				if (r2.IsMatch(resultItem))
 				{
 					pos = r2.Match(resultItem).Index;
@@ -848,7 +848,7 @@ public class BasePositionsRecordControl : BaseApplicationRecordControl
 
 			if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
 			{	
-				Regex beginningRegEx = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+				Regex beginningRegEx = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 				if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && beginningRegEx.IsMatch(resultItem)) 
 				{
 					pos = beginningRegEx.Match(resultItem).Index;
