@@ -515,11 +515,11 @@ public class BaseEducationTableControl : BaseApplicationTableControl
         }
         else if (indexFound + prefixText.Length == columnLength)
         {
-          formatedText = "..." + resultItem.Substring(indexFound - columnLength, indexFound);
+          formatedText = resultItem.Substring(0, columnLength) + "...";
         }
         else if (resultItem.Length - indexFound < MiddlePoint)
         {
-          formatedText = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+          formatedText = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
         }
         else
         {
