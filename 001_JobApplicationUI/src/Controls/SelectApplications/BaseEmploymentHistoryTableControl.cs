@@ -540,7 +540,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
 					} 
 					else if (lower + prefixText.Length == columnLength) 
 					{
-						temp = "..." + resultItem.Substring(lower - columnLength, lower);
+						temp = resultItem.Substring(0, columnLength) + "...";
 					}
 					else if ((resultItem.Length - lower) < halfWay)
 					{
@@ -1289,7 +1289,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
                                        rowsProcessed += records.Length;
 					}
 				}
-				 while (records != null && (rowsProcessed < reportTotalCount && wc.RunQuery)) ;
+				 while (records != null && records.Length > 0 && (rowsProcessed < reportTotalCount && wc.RunQuery)) ;
 				pdfRep.Close();
 				// The file name is the title plus ".pdf", here "EmploymentHistory.pdf".
 				NetUtils.WriteResponseBinaryAttachment(
@@ -1417,7 +1417,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
                         rowsProcessed += records.Length;
 					}
 				}
-                while (records != null && (rowsProcessed < reportTotalCount && wc.RunQuery));
+                while (records != null && records.Length > 0 && (rowsProcessed < reportTotalCount && wc.RunQuery));
 				wordRep.save();
 				// The file name is the title plus ".doc", here "EmploymentHistory.doc".
 				NetUtils.WriteResponseBinaryAttachment(
