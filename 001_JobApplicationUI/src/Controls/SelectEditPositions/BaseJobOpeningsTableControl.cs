@@ -448,7 +448,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
             // separators and the prefix are joined into one pattern.
             if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && startindex != 0)
             {
-                 Regex r = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                 Regex r = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if(r.IsMatch(resultItem))
                 {
                    startindex = r.Match(resultItem).Index;
@@ -457,7 +457,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
                 //To check whether next character is space or not - to match the exact word only. For eg: to match 'a' in 'a unit a device A new App'
                 if(resultItem[startindex].ToString() != " ")
                 {
-                    Regex r1 =  new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                    Regex r1 =  new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if(r1.IsMatch(resultItem))
                     {
                         startindex = r1.Match(resultItem).Index;
@@ -472,7 +472,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
             {
                 if(StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
                 {
-                    Regex r = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+                    Regex r = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && r.IsMatch(resultItem))
                     {
                         startindex = r.Match(resultItem).Index;
@@ -504,9 +504,9 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
                     if (resultItem.Length <= columnLength) 
                         displayResult = resultItem;
                     else if ((startindex + prefixText.Length) == columnLength)
-                        displayResult = "..." + resultItem.Substring(startindex - columnLength, startindex);
+                        displayResult = resultItem.Substring(0, columnLength) + "...";
                     else if ((resultItem.Length - startindex) < intExtenderLength) 
-                        displayResult = "..." + resultItem.Substring((resultItem.Length - columnLength), resultItem.Length);
+                        displayResult = "..." + resultItem.Substring((resultItem.Length - columnLength), columnLength);
                     else if (startindex <= intExtenderLength)
                         displayResult = resultItem.Substring(0, columnLength) + "...";
                     else
