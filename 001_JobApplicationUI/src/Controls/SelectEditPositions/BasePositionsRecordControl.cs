@@ -1284,6 +1284,7 @@ public class BasePositionsRecordControl
       this.PositionsSearch.Text = "";
       // Clearing the key means the next load shows the first record of the cleared filter.
       this.RecordUniqueId = null;
+      this.PageIndex = 0;
       this.DataChanged = true;
     }
     catch (Exception ex)
