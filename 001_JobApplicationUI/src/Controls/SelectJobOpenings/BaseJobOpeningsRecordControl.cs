@@ -1211,8 +1211,8 @@ public class BaseJobOpeningsRecordControl : JobApplication.UI.BaseApplicationRec
         if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && resultItemIndex != 0)
         {
             // The separator pattern is concatenated into the regex unescaped, so it must already
-            // be valid regex syntax. The same applies to prefixText.
-            Regex r = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+            // be valid regex syntax. prefixText is escaped so it matches literally.
+            Regex r = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
             if (r.IsMatch(resultItem))
             {
                 resultItemIndex = r.Match(resultItem).Index;
@@ -1222,7 +1222,7 @@ public class BaseJobOpeningsRecordControl : JobApplication.UI.BaseApplicationRec
             // Reads the character at resultItemIndex. This requires the index from 1145 to be
             // valid, which is not the case when it is -1 and the regex above did not match.
             if(resultItem[resultItemIndex].ToString() != " "){ 
-                    Regex r1 = new Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                    Regex r1 = new Regex("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (r1.IsMatch(resultItem))
                     {
                         resultItemIndex = r1.Match(resultItem).Index;
@@ -1235,7 +1235,7 @@ public class BaseJobOpeningsRecordControl : JobApplication.UI.BaseApplicationRec
         {
             if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
             {
-              Regex r2 = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+              Regex r2 = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
               if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && r2.IsMatch(resultItem))
               {
                 resultItemIndex = r2.Match(resultItem).Index;
@@ -1277,11 +1277,11 @@ public class BaseJobOpeningsRecordControl : JobApplication.UI.BaseApplicationRec
               }
               else if ((resultItemIndex + prefixText.Length) == columnLength)
               {
-                displayString = "..." + resultItem.Substring(resultItemIndex - columnLength, resultItemIndex);
+                displayString = resultItem.Substring(0, columnLength) + "...";
               }
               else if ((resultItem.Length - resultItemIndex) < columnLengthMiddle)
               {
-                displayString = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                displayString = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
               }
               else if (resultItemIndex <= columnLengthMiddle)
               {
