@@ -325,7 +325,7 @@ PositionsTable.Instance.InnerFilter = null;
     // so we search the 1. occurrence (this is not necessarily "resultItem".IndexOf("*pre")
     // because prefixText "prefoo" will return " prefoo"
 
-      System.Text.RegularExpressions.Regex normalMatch = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+      System.Text.RegularExpressions.Regex normalMatch = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         // AutoTypeAheadWordSeparators is placed directly before prefixText in the pattern, so it
         // must be valid regex syntax.
         if (normalMatch.IsMatch(resultItem))
@@ -337,11 +337,11 @@ PositionsTable.Instance.InnerFilter = null;
       
       // check if the prefixText is in the middle of a word
       // e.g. "," or " " is contained in the searchstring
-      if (resultItem[resultIndex].ToString() != " ")
+      if (resultIndex < 0 || resultItem[resultIndex].ToString() != " ")
       {
         // all strings until (and without) the 1. word seperator
         System.Text.RegularExpressions.Regex wordSeperatorMatch = 
-          new System.Text.RegularExpressions.Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText,
+          new System.Text.RegularExpressions.Regex("\\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText),
           System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         if (wordSeperatorMatch.IsMatch(resultItem)) 
         {
@@ -365,7 +365,7 @@ PositionsTable.Instance.InnerFilter = null;
         // find all characters until (and without) the 1. " " (or other word seperators) before prefixText
         // so eg prefixText = "foo" searching in "A foobar bar foobar" will result in tmpResultItem = "... foobar bar foobar"
         System.Text.RegularExpressions.Regex findAllCharUntilWordSeporator = 
-          new System.Text.RegularExpressions.Regex("\\S*" + prefixText,
+          new System.Text.RegularExpressions.Regex("\\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText),
           System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
         // In "anywhereinstring" mode the index moves back to the start of the word holding the
@@ -423,7 +423,7 @@ PositionsTable.Instance.InnerFilter = null;
         else if ((resultIndex + prefixText.Length) == columnLength)
         {
           // prefixText is on the end of the string
-          tmpResultItem = "..." + resultItem.Substring(resultIndex - columnLength, resultIndex);
+          tmpResultItem = resultItem.Substring(0, columnLength) + "...";
         }
         else if ((resultItem.Length - resultIndex) < maxMiddlePartLength)
         {
