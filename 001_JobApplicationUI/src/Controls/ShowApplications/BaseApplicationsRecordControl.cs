@@ -906,11 +906,11 @@ public class BaseApplicationsRecordControl : BaseApplicationRecordControl
                     }
                     else if (MatchDisplayMiddleColumnLength + prefixText.Length == columnLength)
                     {
-                        wordToAdd = "..." + resultItem.Substring(MatchDisplayMiddleColumnLength - columnLength, MatchDisplayMiddleColumnLength);
+                        wordToAdd = resultItem.Substring(0, columnLength) + "...";
                     }
                     else if (resultItem.Length - MatchDisplayMiddleColumnLength < MatchDisplayMiddleColumnLengthToAdd)
                     {
-                        wordToAdd = "..." + resultItem.Substring(resultItem.Length - (columnLength), resultItem.Length);
+                        wordToAdd = "..." + resultItem.Substring(resultItem.Length - (columnLength), columnLength);
                     }
                     else if (MatchDisplayMiddleColumnLength <= MatchDisplayMiddleColumnLengthToAdd)
                     {
