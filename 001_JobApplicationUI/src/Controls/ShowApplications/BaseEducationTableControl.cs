@@ -1726,9 +1726,9 @@ public virtual bool FormatSuggestions(string prefixText, string resultItem, int 
                 matchedResultItem = resultItem;
             }
             else if (indexOfMatch + prefixText.Length == columnLength)
-            {   // copy last X number of characters
+            {   // copy first X number of characters
                 matchedResultItem =
-                    "..." + resultItem.Substring(indexOfMatch - columnLength, indexOfMatch);
+                    resultItem.Substring(0, columnLength) + "...";
             }
             else if (resultItem.Length - indexOfMatch < halfLengthOfDisplayColumn)
             {       // copy last X number of characters
