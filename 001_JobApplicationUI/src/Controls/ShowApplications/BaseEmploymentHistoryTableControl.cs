@@ -451,7 +451,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
           StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") &&
           position != 0)
       {
-        Regex regEx = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+        Regex regEx = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         if (regEx.IsMatch(resultItem))
         {
           position = regEx.Match(resultItem).Index;
@@ -461,7 +461,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
         // run of non-space characters before the separator.
         if (resultItem[position].ToString() != " ")
         {
-          Regex wordRegEx = new Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+          Regex wordRegEx = new Regex("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           if (wordRegEx.IsMatch(resultItem))
           {
             position = wordRegEx.Match(resultItem).Index;
@@ -506,9 +506,9 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
           if (resultItem.Length <= columnLength)
             value = resultItem;
           else if (position + prefixText.Length == columnLength)
-            value = "..." + resultItem.Substring(position - columnLength, position);
+            value = resultItem.Substring(0, columnLength) + "...";
           else if ((resultItem.Length - position) < columnLengthDiv2)
-            value = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+            value = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
           else if (position <= columnLengthDiv2)
             value = resultItem.Substring(0, columnLength) + "...";
           else
