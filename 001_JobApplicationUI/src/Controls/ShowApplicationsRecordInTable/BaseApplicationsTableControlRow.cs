@@ -226,14 +226,14 @@ public class BaseApplicationsTableControlRow : BaseApplicationRecordControl
             string formattedValue = "<a href='mailto:" + emailValue + "'>" + emailValue + "</a>";
             if (formattedValue != null) {
                 int lengthToTruncateText = 100;
-                int length = formattedValue.Length;
+                int length = emailValue.Length;
                 if (length > 100)
                 {
                     length = 100;
                     formattedValue = HttpUtility.HtmlEncode(formattedValue);
                 }
-                if (formattedValue.Length >= lengthToTruncateText) { 
-                    formattedValue = "<a onclick='gPersist=true;' onmouseout='detailRolloverPopupClose();' onmouseover='SaveMousePosition(event); delayRolloverPopup(\"PageMethods.GetRecordFieldValue(\\\"NULL\\\", \\\"JobApplication.Business.ApplicationsTable, JobApplication.Business\\\",\\\"" + HttpUtility.UrlEncode(this.DataSource.GetID().ToString()).Replace("\\", "\\\\\\\\") + "\\\", \\\"EmailAddress\\\", \\\"EmailAddress\\\", \\\"Email Address\\\", false, 200, 300, true, PopupDisplayWindowCallBackWith20);\", 500);'>" + BaseClasses.Utils.NetUtils.EncodeStringForHtmlDisplay(formattedValue.Substring(0, length));
+                if (emailValue.Length >= lengthToTruncateText) { 
+                    formattedValue = "<a onclick='gPersist=true;' onmouseout='detailRolloverPopupClose();' onmouseover='SaveMousePosition(event); delayRolloverPopup(\"PageMethods.GetRecordFieldValue(\\\"NULL\\\", \\\"JobApplication.Business.ApplicationsTable, JobApplication.Business\\\",\\\"" + HttpUtility.UrlEncode(this.DataSource.GetID().ToString()).Replace("\\", "\\\\\\\\") + "\\\", \\\"EmailAddress\\\", \\\"EmailAddress\\\", \\\"Email Address\\\", false, 200, 300, true, PopupDisplayWindowCallBackWith20);\", 500);'>" + BaseClasses.Utils.NetUtils.EncodeStringForHtmlDisplay(emailValue.Substring(0, length));
                     if (length == 100)
                     {
                         formattedValue = formattedValue + "...</a>";
