@@ -121,14 +121,13 @@ public partial class BaseJobOpeningsRecordControl : BaseApplicationRecordControl
                 {
                     int maxlength = 100;
                     int fieldlength = formattedValue.Length;
-                    // Only text longer than 100 characters is HTML-encoded here and cut to 100. A
+                    // Only text longer than 100 characters is cut to 100 here. A
                     // 100-character value keeps fieldlength 100 too, so it also takes the pop-up
                     // branch and gets "..." appended. Shorter text is wrapped in a one-cell table
                     // instead.
                     if (fieldlength > 100)
                     {
                         fieldlength = 100;
-                        formattedValue = HttpUtility.HtmlEncode(formattedValue);
                     }
                     if (formattedValue.Length >= maxlength)
                     {
@@ -491,12 +490,12 @@ public partial class BaseJobOpeningsRecordControl : BaseApplicationRecordControl
                   }
                   else if (textMatchIndex + prefixText.Length == columnLength)
                   {
-                      textItem = @"..." + resultItem.Substring(textMatchIndex - columnLength, textMatchIndex);
+                      textItem = resultItem.Substring(0, columnLength) + @"...";
 
                   }
                   else if (resultItem.Length - textMatchIndex < middleOfColumnLength)
                   {
-                      textItem = @"..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                      textItem = @"..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
 
                   }
                   else if (textMatchIndex <= middleOfColumnLength)
