@@ -997,7 +997,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
                     }
                 }
 
-                if (formatedItem!= null && !resultList.Contains(formatedItem))
+                if (formatedItem!= null && !resultList.Contains("\"" + formatedItem + "\""))
                 {
                     // Suggestions are stored wrapped in double quotes.
                     resultList.Add("\"" + formatedItem + "\"");
