@@ -310,11 +310,12 @@ public class BaseEducationTableControl : BaseApplicationTableControl
             // The id is compared as a string.
             if (rec != null && rec.GetRecord() != null) {
               wc.iAND(BaseEducationTable.ApplicationID, BaseClasses.Data.BaseFilter.ComparisonOperator.EqualsTo, rec.GetRecord().ID0.ToString());
+              localKey.AddElement(BaseEducationTable.ApplicationID.InternalName, rec.GetRecord().ID0.ToString());
             } else {
               wc.RunQuery = false;
               return wc;
             }
-            // localKey never has a column added here, so the session receives an empty key. The
+            // localKey holds the parent ApplicationID. The
             // search overload reads ApplicationID from this same session entry.
             Context.Session["EducationTableControlWhereClause"] = localKey.ToXmlString();
             return wc;
@@ -357,19 +358,19 @@ public class BaseEducationTableControl : BaseApplicationTableControl
             bool fullResultFound = false;
 
             // In words-starting mode, a match that is not at position 0 must follow one of the
-            // word separators. The separators and the prefix are joined directly into one regex
-            // pattern, so both are read as regex syntax.
+            // word separators. The separators are read as regex syntax, and the prefix is
+            // escaped so it matches literally.
             if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && 
                 indexFound != 0) 
             {
-              Regex regMatchingWord = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+              Regex regMatchingWord = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
               if (regMatchingWord.IsMatch(resultItem)) {
                 indexFound = regMatchingWord.Match(resultItem).Index;
                 anyResultFound = true;
               }
 
               if (resultItem[indexFound].ToString() != " ") {
-                regMatchingWord = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                regMatchingWord = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if (regMatchingWord.IsMatch(resultItem)) {
                   indexFound = regMatchingWord.Match(resultItem).Index;
                   anyResultFound = true;
@@ -384,7 +385,7 @@ public class BaseEducationTableControl : BaseApplicationTableControl
             {
 
                 if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")) {
-                  Regex regResultItem = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+                  Regex regResultItem = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                   if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && regResultItem.IsMatch(resultItem)) {
                     indexFound = regResultItem.Match(resultItem).Index;
                     anyResultFound = true;
@@ -420,7 +421,7 @@ public class BaseEducationTableControl : BaseApplicationTableControl
                     formattedResult = resultItem;
                   } else {
                     if ((indexFound + prefixText.Length) == columnLength) {
-                       formattedResult = "..." + resultItem.Substring(indexFound - columnLength, indexFound);
+                       formattedResult = resultItem.Substring(0, columnLength) + "...";
 
                     } else if ((resultItem.Length - indexFound) < midPoint) {
                        formattedResult = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
