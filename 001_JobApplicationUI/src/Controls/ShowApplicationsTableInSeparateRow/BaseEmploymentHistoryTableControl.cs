@@ -60,6 +60,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
       ApplicationsTableControlRow rowControlCol = BaseClasses.Utils.MiscUtils.GetParentControlObject(this, "ApplicationsTableControlRow") as ApplicationsTableControlRow;
       if (rowControlCol != null && rowControlCol.GetRecord() != null) {
          wc.iAND(EmploymentHistoryTable.ApplicantID, BaseFilter.ComparisonOperator.EqualsTo, rowControlCol.GetRecord().ID0.ToString());
+         filterKey.AddElement(EmploymentHistoryTable.ApplicantID.InternalName, rowControlCol.GetRecord().ID0.ToString());
       }
       else
       {
@@ -118,7 +119,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
     // already be valid regex syntax.
     if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && foundStartPositionResult != 0)
     {
-      Regex regexp = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+      Regex regexp = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
       if (regexp.IsMatch(resultItem))
       {
         foundStartPositionResult = regexp.Match(resultItem).Index;
@@ -128,7 +129,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
       // the word that holds the separator, so the shown text starts on a whole word.
       if (resultItem[foundStartPositionResult].ToString() != " ")
       {
-          Regex regexp1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+          Regex regexp1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           if (regexp1.IsMatch(resultItem))
           {
               foundStartPositionResult = regexp1.Match(resultItem).Index;
@@ -144,7 +145,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
       {
         // In "anywhere" mode the displayed text starts at the beginning of the word that contains
         // the prefix, not partway through it.
-        Regex regexpFound = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+        Regex regexpFound = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && regexpFound.IsMatch(resultItem))
         {
           foundStartPositionResult = regexpFound.Match(resultItem).Index;
@@ -188,11 +189,11 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
         }
         else if(foundStartPositionResult + prefixText.Length == columnLength)
         {
-          result = "..." + resultItem.Substring(foundStartPositionResult - columnLength, foundStartPositionResult);
+          result = resultItem.Substring(0, columnLength) + "...";
         }
         else if(resultItem.Length - foundStartPositionResult < middle)
         {
-          result = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+          result = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
         }
         else if(foundStartPositionResult <= middle)
         {
