@@ -785,7 +785,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
       {
       // The pattern is the separator class followed by the typed text, so a match index points at
       // the separator just before the word rather than at the word itself.
-      Regex AutoTypeAheadWordSeparatorsRegex = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+      Regex AutoTypeAheadWordSeparatorsRegex = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
       if(AutoTypeAheadWordSeparatorsRegex.IsMatch(resultItem))
       {
       textInQuestion = AutoTypeAheadWordSeparatorsRegex.Match(resultItem).Index;
@@ -797,7 +797,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
       // separator match is at 4 and the widened match is at 0, so the whole name is shown.
       if(resultItem[textInQuestion].ToString() != " ")
       {
-      Regex findWordsThatDontStartWithAutoTypeAheadWordSeparator = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+      Regex findWordsThatDontStartWithAutoTypeAheadWordSeparator = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
       if(findWordsThatDontStartWithAutoTypeAheadWordSeparator.IsMatch(resultItem))
       {
       textInQuestion = findWordsThatDontStartWithAutoTypeAheadWordSeparator.Match(resultItem).Index;
@@ -812,7 +812,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
       {
       if(StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
       {
-      Regex findMatchesInMiddleOfWordsToDisplay = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+      Regex findMatchesInMiddleOfWordsToDisplay = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
       if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && findMatchesInMiddleOfWordsToDisplay.IsMatch(resultItem))
       {
       textInQuestion = findMatchesInMiddleOfWordsToDisplay.Match(resultItem).Index;
@@ -1721,7 +1721,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
               i += recs.Length;
             }
           }
-          while (recs != null && i < numRecords && wc.RunQuery);
+          while (recs != null && recs.Length > 0 && i < numRecords && wc.RunQuery);
           
           // The report must be closed before its bytes are read for the attachment.
           Report.Close();
