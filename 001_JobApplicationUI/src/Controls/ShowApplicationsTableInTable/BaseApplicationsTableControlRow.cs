@@ -547,29 +547,27 @@ public class BaseApplicationsTableControlRow : BaseApplicationRecordControl
         if (this.DataSource != null && this.DataSource.IsCreated == true)
         {    string emailValue = HttpUtility.HtmlEncode(this.EvaluateFormula("EmailAddress", (ApplicationsRecord)this.DataSource));
             // The address is HTML-encoded once and used both as the mailto target and as the
-            // visible text. The markup adds 22 characters, so an encoded address of 39 characters
-            // gives 22 + 2 × 39 = 100 and takes the popup path below. A 5-character address gives
-            // 32 characters and is only wrapped in a borderless table.
+            // visible text. An encoded address of 100 characters or more takes the popup path
+            // below; a shorter one keeps its mail link, wrapped in a borderless table.
             string formattedValue = "<a href='mailto:" + emailValue + "'>" + emailValue + "</a>";
             if (formattedValue != null)
             {
                 int MaxNonPopupLength = 100;
-                int FormattedValueLength = formattedValue.Length;
-                // Past 100 characters the whole anchor markup is HTML-encoded before it is cut to
-                // 100. This means a partial tag is never emitted as live markup.
+                int FormattedValueLength = emailValue.Length;
+                // Past 100 characters the address is cut to 100 and shown without its mail link.
                 if (FormattedValueLength > 100)
                 {
                     FormattedValueLength = 100;
                     formattedValue = System.Web.HttpUtility.HtmlEncode(formattedValue);
                 }
-                if (formattedValue.Length >= MaxNonPopupLength)
+                if (emailValue.Length >= MaxNonPopupLength)
                 {
                     // For long values the cell shows at most 100 characters inside an anchor.
                     // Hovering over it asks the page method GetRecordFieldValue for the full
                     // EmailAddress of this record. The key is URL-encoded, and each backslash
                     // becomes four so that it survives the nested JavaScript string literals.
                     formattedValue = "<a onclick='gPersist=true;' onmouseout='detailRolloverPopupClose();' onmouseover='SaveMousePosition(event); delayRolloverPopup(\"PageMethods.GetRecordFieldValue(\\\"NULL\\\", \\\"JobApplication.Business.ApplicationsTable, JobApplication.Business\\\",\\\"" +  System.Web.HttpUtility.UrlEncode(((BaseClasses.Data.PrimaryKeyRecord)DataSource).GetID().ToString()).Replace("\\", "\\\\\\\\") + "\\\", \\\"EmailAddress\\\", \\\"EmailAddress\\\", \\\"Email Address\\\", false, 200, 300, true, PopupDisplayWindowCallBackWith20);\", 500);'>"
-                         + BaseClasses.Utils.NetUtils.EncodeStringForHtmlDisplay(formattedValue.Substring(0, FormattedValueLength));
+                         + BaseClasses.Utils.NetUtils.EncodeStringForHtmlDisplay(emailValue.Substring(0, FormattedValueLength));
                     // FormattedValueLength equals 100 after a cut, and an ellipsis then marks the
                     // truncated text.
                     if (FormattedValueLength == 100)
