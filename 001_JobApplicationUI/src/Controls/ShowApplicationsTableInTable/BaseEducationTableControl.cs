@@ -396,6 +396,7 @@ public class BaseEducationTableControl : BaseApplicationTableControl
         {
             // Limits rows to the parent application through its ID0 value.
             wc.iAND(BaseEducationTable.ApplicationID, BaseFilter.ComparisonOperator.EqualsTo, parentRecordControl.GetRecord().ID0.ToString());
+            selectedRecordKeyValue.AddElement(BaseEducationTable.ApplicationID.InternalName, parentRecordControl.GetRecord().ID0.ToString());
         }
         else
         {
@@ -464,7 +465,7 @@ public class BaseEducationTableControl : BaseApplicationTableControl
 					if (BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && index != 0)
 					{
 					  // search for the term at the beginning of the a word in the result item
-					  Regex r = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+					  Regex r = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 					  if(r.IsMatch(resultItem))
 					  {
 					    index = r.Match(resultItem).Index;
@@ -476,7 +477,7 @@ public class BaseEducationTableControl : BaseApplicationTableControl
             if(resultItem[index].ToString()!=" ")
             {
               // search for the term as the first word
-              Regex r1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators +prefixText, RegexOptions.IgnoreCase);
+              Regex r1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 					    if(r1.IsMatch(resultItem))
 					    {
 					      index = r1.Match(resultItem).Index;
@@ -498,7 +499,7 @@ public class BaseEducationTableControl : BaseApplicationTableControl
               if (BaseClasses.Utils.StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
               {
                   // find the first space before the match is found
-                  Regex r = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+                  Regex r = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 												
                   if (BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && r.IsMatch(resultItem))
 						      {
@@ -534,9 +535,9 @@ public class BaseEducationTableControl : BaseApplicationTableControl
                   if (resultItem.Length <= columnLength)
                       buffer = resultItem; // display the entire result item
                   else if (index + prefixText.Length == columnLength) // the match occurs at the end
-                      buffer = "..." + resultItem.Substring(index - columnLength, index);
+                      buffer = resultItem.Substring(0, columnLength) + "...";
                   else if (resultItem.Length - index < middle) // you are near the end
-                      buffer = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                      buffer = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                   else if (index <= middle)
                       buffer = resultItem.Substring(0, columnLength) + "...";
                   else
