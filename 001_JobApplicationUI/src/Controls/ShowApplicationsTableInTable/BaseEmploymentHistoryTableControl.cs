@@ -325,7 +325,7 @@ public virtual bool FormatSuggestions(string prefixText, string resultItem, int 
 	if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals(@"wordsstartingwithsearchstring") && matchedIndex != 0)
 	{
 	   //Value at the character matching the searchText
-		Regex regExp = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+		Regex regExp = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 	  
 		//Case where value word starts with search text by using only one space as Word separator 
 		if (regExp.IsMatch(resultItem))
@@ -337,7 +337,7 @@ public virtual bool FormatSuggestions(string prefixText, string resultItem, int 
 		//Case where value word starts with search text by using multiple spaces as Word separator
 		if (resultItem[matchedIndex].ToString() != " ")
 		{
-		    Regex regExp1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+		    Regex regExp1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 
 			if (regExp1.IsMatch(resultItem))
 			{
@@ -351,7 +351,7 @@ public virtual bool FormatSuggestions(string prefixText, string resultItem, int 
 	{
 		    if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals(@"atbeginningofmatchedstring"))
 		    {
-			  Regex regExp = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+			  Regex regExp = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 
 			  if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals(@"anywhereinstring") && regExp.IsMatch(resultItem))
 			  {
@@ -388,7 +388,7 @@ public virtual bool FormatSuggestions(string prefixText, string resultItem, int 
 					if ((resultItem.Length) <= columnLength)
 						substrResult = resultItem;
 					else if (((matchedIndex + prefixText.Length) == columnLength))
-						substrResult = "..." + resultItem.Substring((matchedIndex - columnLength), matchedIndex);	  
+						substrResult = resultItem.Substring(0, columnLength) + "...";	  
 			    else if ((resultItem.Length - matchedIndex) < addLength)
 					substrResult = "..." + resultItem.Substring((resultItem.Length - columnLength), columnLength);
 					else if (matchedIndex <= (addLength))
