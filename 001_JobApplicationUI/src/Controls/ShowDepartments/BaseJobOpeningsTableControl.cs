@@ -438,14 +438,14 @@ namespace JobApplication.UI.Controls.ShowDepartments
 			// item is only accepted at a word boundary, meaning the separator pattern followed by
 			// the prefix.
 			if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && (indexOfPrefixText != 0)) {
-				System.Text.RegularExpressions.Regex newLine = new System.Text.RegularExpressions.Regex((string)AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+				System.Text.RegularExpressions.Regex newLine = new System.Text.RegularExpressions.Regex((string)AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 				if (newLine.IsMatch(resultItem)) {
 					indexOfPrefixText = newLine.Match(resultItem).Index;
 					hasMatchInWord = true;
 				}
 
 				if (!resultItem[indexOfPrefixText].ToString().Equals(" ")) {
-					System.Text.RegularExpressions.Regex newLine2 = new System.Text.RegularExpressions.Regex(@"\S*" + (string)AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+					System.Text.RegularExpressions.Regex newLine2 = new System.Text.RegularExpressions.Regex(@"\S*" + (string)AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 					if (newLine2.IsMatch(resultItem)) {
 						indexOfPrefixText = newLine2.Match(resultItem).Index;
 						hasMatchInWord = true;
@@ -455,7 +455,7 @@ namespace JobApplication.UI.Controls.ShowDepartments
 
 			if ((indexOfPrefixText == 0) || hasMatchInWord || StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") ) {
 				if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring") ) {
-					System.Text.RegularExpressions.Regex newLine = new System.Text.RegularExpressions.Regex(@"\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+					System.Text.RegularExpressions.Regex newLine = new System.Text.RegularExpressions.Regex(@"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 					if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring")) {
 						if (newLine.IsMatch(resultItem)) {
 							indexOfPrefixText = newLine.Match(resultItem).Index;
@@ -491,10 +491,10 @@ namespace JobApplication.UI.Controls.ShowDepartments
 						autoSuggestResult = resultItem;
 					}
 					else if (((indexOfPrefixText + prefixText.Length) == columnLength)) {
-						autoSuggestResult = "..." + resultItem.Substring(indexOfPrefixText - columnLength, indexOfPrefixText);
+						autoSuggestResult = resultItem.Substring(0, columnLength) + "...";
 					}
 					else if ((resultItem.Length - indexOfPrefixText) < half) {
-						autoSuggestResult = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+						autoSuggestResult = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
 					}
 					else if (indexOfPrefixText <= half) {
 						autoSuggestResult = resultItem.Substring(0, columnLength) + "...";
