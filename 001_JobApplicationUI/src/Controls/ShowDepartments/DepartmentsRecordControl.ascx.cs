@@ -313,7 +313,7 @@ namespace JobApplication.UI.Controls.ShowDepartments
             firstFound = regex.Match(resultItem).Index;
             MatchFound = true;
           }
-          if (resultItem[firstFound].ToString() != " " )
+          if (firstFound >= 0 && resultItem[firstFound].ToString() != " " )
           {
             // The leading \S* moves the start back to the beginning of the run of non-space
             // characters before the separator.
@@ -365,9 +365,9 @@ namespace JobApplication.UI.Controls.ShowDepartments
           if (resultItem.Length <= columnLength)
             tmpResultItem = resultItem;
           else if (firstFound + prefixText.Length == columnLength)
-            tmpResultItem = "..." + resultItem.Substring(firstFound - columnLength, firstFound);
+            tmpResultItem = resultItem.Substring(0, columnLength) + "...";
           else if (resultItem.Length - firstFound < offset)
-            tmpResultItem = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+            tmpResultItem = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
           else if (firstFound <= offset)
             tmpResultItem = resultItem.Substring(0, columnLength) + "...";
           else
