@@ -643,7 +643,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
           // if the found string is not beginning of string, then select the right index from where to start the TypeAheadSearchText
           if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && startIndexForFormat != 0)
           {
-            Regex wordsStartingWithSearchStringRegex = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+            Regex wordsStartingWithSearchStringRegex = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
             if (wordsStartingWithSearchStringRegex.IsMatch(resultItem))
             {
               startIndexForFormat = wordsStartingWithSearchStringRegex.Match(resultItem).Index;
@@ -651,7 +651,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
             }
             if(resultItem[startIndexForFormat].ToString() != (" "))
             {
-              Regex wordsContainingSearchStringRegex = new Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+              Regex wordsContainingSearchStringRegex = new Regex("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
               if (wordsContainingSearchStringRegex.IsMatch(resultItem))
               {
                 startIndexForFormat = wordsContainingSearchStringRegex.Match(resultItem).Index;
@@ -665,7 +665,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
           {
             if(StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
             {
-              Regex matchedBeginningRegex = new Regex("\\S*" + prefixText, RegexOptions.IgnoreCase);
+              Regex matchedBeginningRegex = new Regex("\\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
               if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && matchedBeginningRegex.IsMatch(resultItem))
               {
                 startIndexForFormat = matchedBeginningRegex.Match(resultItem).Index;
@@ -709,7 +709,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
               }
               else if (startIndexForFormat + prefixText.Length == columnLength)
               {
-                formattedItem = "..." + resultItem.Substring(startIndexForFormat - columnLength, (startIndexForFormat));
+                formattedItem = resultItem.Substring(0, columnLength) + "...";
               }
               else if (resultItem.Length - startIndexForFormat < halfColumnLength)
               {
