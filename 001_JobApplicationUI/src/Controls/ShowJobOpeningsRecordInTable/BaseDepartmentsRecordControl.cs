@@ -357,7 +357,7 @@ public class BaseDepartmentsRecordControl : BaseApplicationRecordControl
 		    Regex reg1;
 		    // AutoTypeAheadWordSeparators goes into the pattern as written, so it is read as regex
 		    // syntax, for example a character class.
-		    reg = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+		    reg = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 		    if (reg.IsMatch(resultItem)) 
             {
 			    matchIndex = reg.Match(resultItem).Index;
@@ -365,7 +365,7 @@ public class BaseDepartmentsRecordControl : BaseApplicationRecordControl
 		    }		
 		    if (resultItem[matchIndex].ToString() != " ")
 		    {			
-                reg1 = new Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                reg1 = new Regex("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 			    if (reg1.IsMatch(resultItem))
 			    {						
 				    matchIndex = reg1.Match(resultItem).Index;
@@ -381,7 +381,7 @@ public class BaseDepartmentsRecordControl : BaseApplicationRecordControl
 		    if(StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
 		    {
 					Regex reggwords;
-					reggwords = new Regex("\\S*" + prefixText, RegexOptions.IgnoreCase);
+					reggwords = new Regex("\\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 					if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && reggwords.IsMatch(resultItem))
 					{
 						matchIndex = reggwords.Match(resultItem).Index;
@@ -416,9 +416,9 @@ public class BaseDepartmentsRecordControl : BaseApplicationRecordControl
 				if (resultItem.Length <= columnLength)
 				    searchResultItem = resultItem;
 				else if ((matchIndex + prefixText.Length) == columnLength)                //When Typed value index and SearchPhrase Length is equal to columnLength then miss "..."
-					searchResultItem = "..."+ resultItem.Substring((matchIndex - columnLength),matchIndex);
+					searchResultItem = resultItem.Substring(0, columnLength);
 				else if((resultItem.Length - matchIndex) < startIndex)
-				    searchResultItem = "..." + resultItem.Substring((resultItem.Length-columnLength), resultItem.Length);
+				    searchResultItem = "..." + resultItem.Substring((resultItem.Length-columnLength), columnLength);
 				else if(matchIndex <= startIndex)
 				    searchResultItem = resultItem.Substring(0, (columnLength)) + "...";
 				else
