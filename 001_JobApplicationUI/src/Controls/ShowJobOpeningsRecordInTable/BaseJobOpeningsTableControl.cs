@@ -473,11 +473,12 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
 			String v = null;
 			Boolean isWordsStartingWithSearchString = false;
 			Boolean bFound = false;
-			// In word-start mode, the separators string and prefixText are joined into a regular
-			// expression pattern, so both are read as regex syntax, not literal text.
+			// In word-start mode, the separators string and the escaped prefixText are joined into a
+			// regular expression pattern, so the separators are read as regex syntax and prefixText
+			// as literal text.
 			if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && (index != 0))
 			{ 
-                Regex wordsStarting = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                Regex wordsStarting = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if (wordsStarting.IsMatch(resultItem))
                 {
                     index = wordsStarting.Match(resultItem).Index;
@@ -485,7 +486,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
                 }
 				if (resultItem[index].ToString() != " ")
 				{
-					Regex wordsStarting1 = new Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+					Regex wordsStarting1 = new Regex("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 					if (wordsStarting1.IsMatch(resultItem))
 					{
 						index = wordsStarting1.Match(resultItem).Index;
@@ -500,7 +501,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
 			{
                 if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
                 {
-                    Regex regExBeAll = new Regex("\\S*" + prefixText, RegexOptions.IgnoreCase);
+                    Regex regExBeAll = new Regex("\\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 
                     if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring"))
                     {
@@ -546,11 +547,11 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
                     }            
                     else if ((index + (prefixText.Length)) == columnLength)
                     {
-                        v = "..." + resultItem.Substring((index - columnLength), index);
+                        v = resultItem.Substring(0, columnLength) + "...";
                     }
                     else if ((resultItem.Length - index) < right)
                     {
-                        v = "..." + resultItem.Substring((resultItem.Length - columnLength), resultItem.Length);    
+                        v = "..." + resultItem.Substring((resultItem.Length - columnLength), columnLength);    
                     }
                     else if (index <= right)
                     {
