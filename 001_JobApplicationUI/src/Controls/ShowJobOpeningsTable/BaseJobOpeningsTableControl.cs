@@ -503,7 +503,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
             // If autoTypeAheadSearch is WordsStartingWithSearchString, look for prefixText in all the words.
             if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && (index != 0))
             {
-                regex = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                regex = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 if (regex.IsMatch(resultItem))
                 {
                     index = regex.Match(resultItem).Index;
@@ -511,7 +511,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
                 }
                 if (resultItem[index].ToString() != " ")
                 {
-                    regex = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    regex = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     if (regex.IsMatch(resultItem))
                     {
                         index = regex.Match(resultItem).Index;
@@ -528,7 +528,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
                 if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
                 {
                     // If AutoTypeAheadSearch is AnywhereInString, we should show what follows the match.  If the string is too long for the result, we should show the match and as much text following the match as will fit in the box.
-                    regex = new System.Text.RegularExpressions.Regex(@"\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase); // starting with match plus anything that follows
+                    regex = new System.Text.RegularExpressions.Regex(@"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase); // starting with match plus anything that follows
                     if ((StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring")) && (regex.IsMatch(resultItem)))
                     {
                         index = regex.Match(resultItem).Index;
@@ -570,7 +570,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
                     }
                     else if ((index + prefixText.Length) == columnLength)  // prefixText ends exactly at the end of displayed string.
                     {
-                        displayResult = "..." + resultItem.Substring((index - columnLength), index);
+                        displayResult = resultItem.Substring(0, columnLength) + "...";
                     }
                     else if ((resultItem.Length - index) < halfColumnLength)  // prefixText is at halfColumnLength or less from the end.
                     {
