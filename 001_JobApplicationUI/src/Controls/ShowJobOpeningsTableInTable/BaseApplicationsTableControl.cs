@@ -339,6 +339,7 @@ namespace JobApplication.UI.Controls.ShowJobOpeningsTableInTable {
 				// Applications are limited to the job opening of the enclosing
 				// JobOpeningsTableControlRow, matched on its ID0.
 				wc.iAND(BaseApplicationsTable.JobOpeningID, BaseFilter.ComparisonOperator.EqualsTo, ((BaseJobOpeningsRecord)jobsControlRow.GetRecord()).ID0.ToString());
+				jobsKey.AddElement(BaseApplicationsTable.JobOpeningID.InternalName, ((BaseJobOpeningsRecord)jobsControlRow.GetRecord()).ID0.ToString());
 			}
 			else {
 				// There is no master record, so there are no related records to display.
@@ -346,8 +347,8 @@ namespace JobApplication.UI.Controls.ShowJobOpeningsTableInTable {
 				return wc;
 			}
 
-			// jobsKey never gets a column, so the search overload reading this session entry adds
-			// no JobOpeningID filter from it. The entry is shared by every instance of this
+			// jobsKey carries the JobOpeningID, so the search overload reading this session entry
+			// adds a JobOpeningID filter from it. The entry is shared by every instance of this
 			// control in the session.
 			System.Web.HttpContext.Current.Session["ApplicationsTableControlWhereClause"] = jobsKey.ToXmlString();
 			return wc;
@@ -453,9 +454,9 @@ namespace JobApplication.UI.Controls.ShowJobOpeningsTableInTable {
 						itemForList = resultItem;
 					else {
 						if ((matchPos + prefixText.Length) == columnLength)
-							itemForList = "..." + resultItem.Substring((matchPos - columnLength), matchPos);
+							itemForList = resultItem.Substring(0, columnLength) + "...";
 						else if ((resultItem.Length - matchPos) < lengthToTake)
-							itemForList = "..." + resultItem.Substring((resultItem.Length - (columnLength)), resultItem.Length);
+							itemForList = "..." + resultItem.Substring((resultItem.Length - (columnLength)), columnLength);
 						else if (matchPos <= lengthToTake)
 							itemForList = resultItem.Substring(0, columnLength) + "...";
 						else
