@@ -567,13 +567,13 @@ namespace JobApplication.UI.Controls.ShowJobOpeningsTableInTable {
             // by the prefix does, and when the character at the match is not a space, the start is
             // moved back to the beginning of that run of non-space characters.
             if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && indexFound != 0) {
-                System.Text.RegularExpressions.Regex regex1 = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                System.Text.RegularExpressions.Regex regex1 = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 if (regex1.IsMatch(resultItem)) {
                     indexFound = regex1.Match(resultItem).Index;
                     found2 = true;
                 }
                 if (resultItem[indexFound].ToString() != " ") {
-                    System.Text.RegularExpressions.Regex regex2 = new System.Text.RegularExpressions.Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    System.Text.RegularExpressions.Regex regex2 = new System.Text.RegularExpressions.Regex("\\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     if (regex2.IsMatch(resultItem)) {
                         indexFound = regex2.Match(resultItem).Index;
                         found2 = true;
@@ -585,7 +585,7 @@ namespace JobApplication.UI.Controls.ShowJobOpeningsTableInTable {
             if ((indexFound == 0 || found2) || StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring")) {
                 //**** Format and return the matched string ****//
                 if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")) {
-                    System.Text.RegularExpressions.Regex regex1 = new System.Text.RegularExpressions.Regex("\\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    System.Text.RegularExpressions.Regex regex1 = new System.Text.RegularExpressions.Regex("\\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && regex1.IsMatch(resultItem)) {
                         indexFound = regex1.Match(resultItem).Index;
                         found2 = true;
@@ -612,9 +612,9 @@ namespace JobApplication.UI.Controls.ShowJobOpeningsTableInTable {
                     if (resultItem.Length <= columnLength) {
                         suggestion = resultItem;
                     } else if ((indexFound + prefixText.Length) == columnLength) {
-                        suggestion = "..." + resultItem.Substring((indexFound - columnLength), (indexFound));
+                        suggestion = resultItem.Substring(0, columnLength) + "...";
                     } else if ((resultItem.Length - indexFound) < middleOfColumn) {
-                        suggestion = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                        suggestion = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                     } else if (indexFound <= middleOfColumn) {
                         suggestion = resultItem.Substring(0, columnLength) + "...";
                     } else {
