@@ -106,7 +106,6 @@ public class BaseJobOpeningsTableControlRow : BaseApplicationRecordControl
         if(itemsLength > 100)
         {
           itemsLength = 100;
-          formattedValue = System.Web.HttpUtility.HtmlEncode(formattedValue);
         }
         if(formattedValue.Length >= maxLength)
         {
