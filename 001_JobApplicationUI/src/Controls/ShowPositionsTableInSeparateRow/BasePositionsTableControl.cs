@@ -909,7 +909,7 @@ public class BasePositionsTableControl : BaseApplicationTableControl
         {
         	System.Text.RegularExpressions.Regex re;
         	System.Text.RegularExpressions.Regex re2;
-          re = new System.Text.RegularExpressions.Regex((AutoTypeAheadWordSeparators + prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+          re = new System.Text.RegularExpressions.Regex((AutoTypeAheadWordSeparators + Regex.Escape(prefixText)), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
           if (re.IsMatch(resultItem))
           {
             foundTextIndex = re.Match(resultItem).Index;
@@ -919,7 +919,7 @@ public class BasePositionsTableControl : BaseApplicationTableControl
           {
             // When the separator match did not land on a space, the index is moved back to the
             // start of the run of non-space characters that holds the separator and prefix.
-            re2 = new System.Text.RegularExpressions.Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            re2 = new System.Text.RegularExpressions.Regex("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             if (re2.IsMatch(resultItem))
             {
               foundTextIndex = re2.Match(resultItem).Index;
@@ -936,7 +936,7 @@ public class BasePositionsTableControl : BaseApplicationTableControl
           System.Text.RegularExpressions.Regex re4;
           if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
           {
-            re3 = new System.Text.RegularExpressions.Regex("\\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            re3 = new System.Text.RegularExpressions.Regex("\\S*" + Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && re3.IsMatch(resultItem))
             {
               foundTextIndex = re3.Match(resultItem).Index;
