@@ -366,7 +366,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
         // prefix at the start of a word.
         if (BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && matchIndex != 0)
         {
-          System.Text.RegularExpressions.Regex doubleCheck = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+          System.Text.RegularExpressions.Regex doubleCheck = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
           if (doubleCheck.IsMatch(resultItem))
           {
             matchIndex = doubleCheck.Match(resultItem).Index;
@@ -438,11 +438,11 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
             }
             else if (matchIndex + prefixText.Length == columnLength)
             {
-              newSuggestion = "..." + resultItem.Substring(matchIndex - columnLength, matchIndex);
+              newSuggestion = resultItem.Substring(0, columnLength) + "...";
             }
             else if (resultItem.Length - matchIndex < columnLengthHalf)
             {
-              newSuggestion = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+              newSuggestion = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
             }
             else if (matchIndex <= columnLengthHalf)
             {
