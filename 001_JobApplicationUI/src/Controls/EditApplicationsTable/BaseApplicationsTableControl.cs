@@ -645,7 +645,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
             // In word-start mode, a match not at position 0 must follow a separator character;
             // this regex finds that position. The typed text goes into the pattern as written.
             if (StringUtils.InvariantLCase (autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && index != 0) {
-                Regex r = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                Regex r = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if (r.IsMatch(resultItem)) {
                     index = r.Match(resultItem).Index;
                     match = true;
@@ -654,7 +654,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
                 // preceding run of non-space characters, so the display begins at the start of
                 // that token.
                 if(resultItem[index].ToString() != " ") {
-                    Regex r1 = new Regex(@"\S*"+AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                    Regex r1 = new Regex(@"\S*"+AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (r1.IsMatch(resultItem)) {
                     index = r1.Match(resultItem).Index;
                     match = true;
@@ -664,7 +664,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
             if (index == 0 || match || StringUtils.InvariantLCase (autoTypeAheadSearch).Equals("anywhereinstring")) {
 
                 if (StringUtils.InvariantLCase (AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")) {
-                    Regex r = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+                    Regex r = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && r.IsMatch(resultItem)) {
                         index = r.Match(resultItem).Index;
                         match = true;

@@ -352,7 +352,7 @@ public class BaseDepartmentsRecordControl : BaseApplicationRecordControl
 			// AutoTypeAheadWordSeparators is used as regex pattern text joined with prefixText.
 			if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && prefixTextPosition != 0)
 			{
-				Regex WordseprsRegex = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+				Regex WordseprsRegex = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 				if (WordseprsRegex.IsMatch(resultItem) == true)
 				{
 					prefixTextPosition = WordseprsRegex.Match(resultItem).Index;
@@ -360,7 +360,7 @@ public class BaseDepartmentsRecordControl : BaseApplicationRecordControl
 				}
 				if (resultItem[prefixTextPosition].ToString() != " ")
 				{
-					Regex noneWordseprsRegex = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+					Regex noneWordseprsRegex = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 					if (noneWordseprsRegex.IsMatch(resultItem) == true)
 					{
 						prefixTextPosition = noneWordseprsRegex.Match(resultItem).Index;
@@ -375,7 +375,7 @@ public class BaseDepartmentsRecordControl : BaseApplicationRecordControl
 			{
 				if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
 				{
-					Regex noneWordseprsRegex= new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+					Regex noneWordseprsRegex= new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 					if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && noneWordseprsRegex.IsMatch(resultItem) == true) // it displays the match from first word
 					{
 						prefixTextPosition = noneWordseprsRegex.Match(resultItem).Index;

@@ -498,7 +498,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
         { //see if there is a word in the string that starts with the prefix text
             // The separators string and prefixText are both inserted into the pattern as regular
             // expression text, without escaping.
-            System.Text.RegularExpressions.Regex pattern = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            System.Text.RegularExpressions.Regex pattern = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             if (pattern.IsMatch(resultItem))
             {
                 locationOfPrefix = pattern.Match(resultItem).Index;
@@ -506,7 +506,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
             }
             if (!(resultItem[locationOfPrefix].ToString() == " "))
             { //see if prefix is the start of the string
-                System.Text.RegularExpressions.Regex pattern2 = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                System.Text.RegularExpressions.Regex pattern2 = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 if (pattern2.IsMatch(resultItem))
                 {
                     locationOfPrefix = pattern2.Match(resultItem).Index;
@@ -520,7 +520,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
         {//make sure that prefix is at the start of the string, is the start of a new word on the string, or that it is anywhere in the string
             if (BaseClasses.Utils.StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
             { //start the string at the beggining of the matching text
-                System.Text.RegularExpressions.Regex firstSpace = new System.Text.RegularExpressions.Regex(@"\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                System.Text.RegularExpressions.Regex firstSpace = new System.Text.RegularExpressions.Regex(@"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 if (BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && firstSpace.IsMatch(resultItem))
                 {
                     locationOfPrefix = firstSpace.Match(resultItem).Index;

@@ -458,7 +458,7 @@ public virtual void SetStatusLabel()
         
         //   Check if the column is not null and get the result string
         if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && foundAt != 0) {
-          rxNew = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase) ;
+          rxNew = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase) ;
           
           if (rxNew.IsMatch(resultItem)) {
             foundAt = rxNew.Match(resultItem).Index;
@@ -470,7 +470,7 @@ public virtual void SetStatusLabel()
           if (resultItem[foundAt].ToString() != " "){
             // The \S* prefix widens the match back to the start of the word that holds the
             // separator, so the suggestion is shown from that word onward.
-            rxCurrent = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase) ;
+            rxCurrent = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase) ;
             
             if (rxCurrent.IsMatch(resultItem)) {
               foundAt = rxCurrent.Match(resultItem).Index;
@@ -485,7 +485,7 @@ public virtual void SetStatusLabel()
           // The search string is found, now see where exactly is the search string relative to other characters, according to that the search string will be made bold
           
           if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")) {
-            rxNew = new System.Text.RegularExpressions.Regex(@"\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase) ;
+            rxNew = new System.Text.RegularExpressions.Regex(@"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase) ;
             if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring" ) && rxNew.IsMatch(resultItem)){
               // If the search is for any place, then the start point will start at the begining of word
               foundAt = rxNew.Match(resultItem).Index;

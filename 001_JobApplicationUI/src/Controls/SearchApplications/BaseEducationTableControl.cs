@@ -427,7 +427,7 @@ public class BaseEducationTableControl : BaseApplicationTableControl
       // The separators and the prefix are joined as regex pattern text, so the separators argument
       // is a pattern fragment. In this mode, a match not at position 0 is moved to the start of a
       // word.
-      System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+      System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
       if (regex.IsMatch(resultItem))
       {
         placeToSelect = regex.Match(resultItem).Index;
@@ -435,7 +435,7 @@ public class BaseEducationTableControl : BaseApplicationTableControl
       }
       if (resultItem[placeToSelect].ToString() != " ")
       {
-        System.Text.RegularExpressions.Regex regex1 = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+        System.Text.RegularExpressions.Regex regex1 = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         if (regex1.IsMatch(resultItem))
         {
           placeToSelect = regex1.Match(resultItem).Index;
@@ -447,7 +447,7 @@ public class BaseEducationTableControl : BaseApplicationTableControl
     {
       if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
       {
-        System.Text.RegularExpressions.Regex regex2 = new System.Text.RegularExpressions.Regex(@"\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+        System.Text.RegularExpressions.Regex regex2 = new System.Text.RegularExpressions.Regex(@"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring"))
         {
           if (regex2.IsMatch(resultItem))

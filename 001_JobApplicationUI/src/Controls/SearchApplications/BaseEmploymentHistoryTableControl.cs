@@ -467,13 +467,13 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
             if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals(("WordsStartingWithSearchString").ToLower()) && startIndex != 0) {
                 // The separators and the prefix are joined into the regex pattern as they are, so
                 // any regex characters in them act as pattern syntax.
-                Regex rx = new Regex(AutoTypeAheadWordSeparators+prefixText, RegexOptions.IgnoreCase); 
+                Regex rx = new Regex(AutoTypeAheadWordSeparators+Regex.Escape(prefixText), RegexOptions.IgnoreCase); 
                 if (rx.IsMatch(resultItem)) {
                     startIndex = rx.Match(resultItem).Index;
                     bFoundWord = true;
                 }
                 if (resultItem[startIndex].ToString() != " ") {
-                    Regex rx1 = new Regex("\\S*"+AutoTypeAheadWordSeparators+prefixText, RegexOptions.IgnoreCase); 
+                    Regex rx1 = new Regex("\\S*"+AutoTypeAheadWordSeparators+Regex.Escape(prefixText), RegexOptions.IgnoreCase); 
                     if (rx1.IsMatch(resultItem)) {
                         startIndex = rx1.Match(resultItem).Index;
                         bFoundWord = true;
@@ -484,7 +484,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
             
             if (startIndex == 0 || bFoundWord || StringUtils.InvariantLCase(autoTypeAheadSearch).Equals(("AnywhereInString").ToLower())) {
                 if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals(("AtBeginningOfMatchedString").ToLower())) {
-                    Regex rx2 = new Regex("\\S*"+prefixText, RegexOptions.IgnoreCase); 
+                    Regex rx2 = new Regex("\\S*"+Regex.Escape(prefixText), RegexOptions.IgnoreCase); 
                     if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals(("AnywhereInString").ToLower()) && rx2.IsMatch(resultItem)) {
                         startIndex = rx2.Match(resultItem).Index;
                         bFoundWord = true;

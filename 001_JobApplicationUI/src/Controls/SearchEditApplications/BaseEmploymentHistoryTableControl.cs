@@ -727,7 +727,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
                     // The separator string is used as regex text, so it must be a valid pattern
                     // fragment, such as a character class. The match index lands on the separator
                     // before the word.
-                    Regex expWordsStart = new Regex(AutoTypeAheadWordSeparators+prefixText,RegexOptions.IgnoreCase);
+                    Regex expWordsStart = new Regex(AutoTypeAheadWordSeparators+Regex.Escape(prefixText),RegexOptions.IgnoreCase);
                     if (expWordsStart.IsMatch(resultItem))
                     {
                         match = expWordsStart.Match(resultItem).Index;
@@ -737,7 +737,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
                     {
                         // The leading \S* moves the match back to the start of the run of
                         // non-space characters that holds the separator.
-                        Regex expWordsStartWithSeparator = new Regex(@"\S*"+AutoTypeAheadWordSeparators+prefixText, RegexOptions.IgnoreCase);
+                        Regex expWordsStartWithSeparator = new Regex(@"\S*"+AutoTypeAheadWordSeparators+Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                         if (expWordsStartWithSeparator.IsMatch(resultItem))
                         {
                             match = expWordsStartWithSeparator.Match(resultItem).Index;
@@ -760,7 +760,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
                  // Display Text from the beginning of matched string
                  if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
                  {
-                    Regex expBeginning = new Regex(@"\S*"+prefixText, RegexOptions.IgnoreCase);
+                    Regex expBeginning = new Regex(@"\S*"+Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && expBeginning.IsMatch(resultItem))
                     {
                         match = expBeginning.Match(resultItem).Index;

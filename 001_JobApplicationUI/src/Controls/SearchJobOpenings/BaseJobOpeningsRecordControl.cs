@@ -998,7 +998,7 @@ this.JobOpeningsFilterButton.Button.Click += new EventHandler(this.JobOpeningsFi
         
         if (BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring")) {
             if (foundIndex != 0) {
-                Regex reFoundIndex = new Regex (AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                Regex reFoundIndex = new Regex (AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if (reFoundIndex.IsMatch (resultItem)) {
                     foundIndex = reFoundIndex.Match(resultItem).Index;
                     foundWordSeparator = true;
@@ -1006,7 +1006,7 @@ this.JobOpeningsFilterButton.Button.Click += new EventHandler(this.JobOpeningsFi
                 // The matched position is the separator itself. When it is not a space, the match
                 // moves back to the start of the word run before the prefix.
                 if (resultItem[foundIndex].ToString() != " ") { // Detect if the word is the beginning of sentence or not
-                    Regex reFoundIndex2 = new Regex ("\\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                    Regex reFoundIndex2 = new Regex ("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (reFoundIndex2.IsMatch (resultItem)) {
                         foundIndex = reFoundIndex2.Match(resultItem).Index;
                         foundWordSeparator = true;
@@ -1016,7 +1016,7 @@ this.JobOpeningsFilterButton.Button.Click += new EventHandler(this.JobOpeningsFi
         }
         if (foundIndex == 0 || foundWordSeparator == true || BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch).Equals ("anywhereinstring")) {
             if (BaseClasses.Utils.StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")) {
-                Regex reFoundIndex3 = new Regex("\\S*" + prefixText, RegexOptions.IgnoreCase);
+                Regex reFoundIndex3 = new Regex("\\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if (BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch).Equals ("anywhereinstring") && reFoundIndex3.IsMatch (resultItem)) {
                     foundIndex = reFoundIndex3.Match(resultItem).Index;
                     foundWordSeparator = true;

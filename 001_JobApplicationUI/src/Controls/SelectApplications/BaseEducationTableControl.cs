@@ -446,7 +446,7 @@ public class BaseEducationTableControl : BaseApplicationTableControl
       {
         // AutoTypeAheadWordSeparators and prefixText are put into the pattern as regex text, not
         // as literals.
-        System.Text.RegularExpressions.Regex wordStartsWithMatchExpr = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+        System.Text.RegularExpressions.Regex wordStartsWithMatchExpr = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         if (wordStartsWithMatchExpr.IsMatch(resultItem))
         {
           indexFound = wordStartsWithMatchExpr.Match(resultItem).Index;
@@ -454,7 +454,7 @@ public class BaseEducationTableControl : BaseApplicationTableControl
         }
         if (resultItem[indexFound].ToString() != " ")
         {
-          System.Text.RegularExpressions.Regex wordContainsMiddleMatch = new System.Text.RegularExpressions.Regex("\\S*"+AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+          System.Text.RegularExpressions.Regex wordContainsMiddleMatch = new System.Text.RegularExpressions.Regex("\\S*"+AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
           if (wordContainsMiddleMatch.IsMatch(resultItem))
           {
             indexFound = wordContainsMiddleMatch.Match(resultItem).Index;
@@ -470,7 +470,7 @@ public class BaseEducationTableControl : BaseApplicationTableControl
     {
       if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
       {
-        System.Text.RegularExpressions.Regex wordContainsMiddleMatch = new System.Text.RegularExpressions.Regex("\\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+        System.Text.RegularExpressions.Regex wordContainsMiddleMatch = new System.Text.RegularExpressions.Regex("\\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && wordContainsMiddleMatch.IsMatch(resultItem))
         {
           indexFound = wordContainsMiddleMatch.Match(resultItem).Index;

@@ -475,7 +475,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
 
 			if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && lower != 0)	 
 			{
-				Regex reg1 = new Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+				Regex reg1 = new Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 				if(reg1.IsMatch(resultItem)) 
 				{
 					lower = reg1.Match(resultItem).Index;
@@ -483,7 +483,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
 				}
 				if(resultItem[lower] != ' ') 
 				{
-					Regex reg2 = new Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+					Regex reg2 = new Regex("\\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 					if (reg2.IsMatch(resultItem))
 					{
 						lower = reg2.Match(resultItem).Index;
@@ -498,7 +498,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
 			{
 				if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
 				{
-					Regex reg3 = new Regex("\\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+					Regex reg3 = new Regex("\\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 					if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && reg3.IsMatch(resultItem)) 
 					{
 						lower = reg3.Match(resultItem).Index;

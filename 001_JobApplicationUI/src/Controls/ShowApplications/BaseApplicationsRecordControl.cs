@@ -830,7 +830,7 @@ public class BaseApplicationsRecordControl : BaseApplicationRecordControl
 
                 {
                 
-                    Regex exp1 = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                    Regex exp1 = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     // The separator pattern and the prefix are joined into one regular expression,
                     // so a match here means the prefix begins a word rather than sitting inside
                     // one.
@@ -842,7 +842,7 @@ public class BaseApplicationsRecordControl : BaseApplicationRecordControl
                     
                     if (resultItem[MatchDisplayMiddleColumnLength].ToString() != " ")
                     {
-                        Regex exp2 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                        Regex exp2 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                         if (exp2.IsMatch(resultItem))
                         {
                             MatchDisplayMiddleColumnLength = exp2.Match(resultItem).Index;
@@ -859,7 +859,7 @@ public class BaseApplicationsRecordControl : BaseApplicationRecordControl
              
                 if (BaseClasses.Utils.StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
                 {
-                    Regex matchPrefixText = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+                    Regex matchPrefixText = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && matchPrefixText.IsMatch(resultItem))
                     {
                         MatchDisplayMiddleColumnLength = matchPrefixText.Match(resultItem).Index;

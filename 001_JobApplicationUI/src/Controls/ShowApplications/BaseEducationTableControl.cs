@@ -1655,7 +1655,7 @@ public virtual bool FormatSuggestions(string prefixText, string resultItem, int 
     if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && indexOfMatch != 0)
     {
         // find the index of the first occurence of the search phrase within each word of the full value
-        Regex wordMatchRegEx = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+        Regex wordMatchRegEx = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         // In this mode, a match not at position 0 counts only when it follows a separator. The
         // separators and prefixText are used as regular-expression pattern text as given.
         if (wordMatchRegEx.IsMatch(resultItem))
@@ -1668,7 +1668,7 @@ public virtual bool FormatSuggestions(string prefixText, string resultItem, int 
         if (resultItem[indexOfMatch].ToString() != " ")
         {
             // find the index of the first occurrence of the search phrase after the end of the first word
-            Regex wordMatchRegEx2 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+            Regex wordMatchRegEx2 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
             if (wordMatchRegEx2.IsMatch(resultItem))
             {
                 indexOfMatch = wordMatchRegEx2.Match(resultItem).Index;
@@ -1684,7 +1684,7 @@ public virtual bool FormatSuggestions(string prefixText, string resultItem, int 
         if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
         {
             // find the beginning of the first word to be returned
-            Regex wordMatchRegEx = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+            Regex wordMatchRegEx = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
             // Example with columnLength 20: "Western State University" (24 characters) and prefix
             // "State" found at 8 leave 16 characters, which fit, so the result is "...State
             // University". A long field matched at 0 keeps its first 17 characters plus "...". A

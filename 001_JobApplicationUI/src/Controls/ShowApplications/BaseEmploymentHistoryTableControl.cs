@@ -474,7 +474,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
       {
         if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
         {
-          Regex beginRegEx = new Regex("\\S*" + prefixText, RegexOptions.IgnoreCase);
+          Regex beginRegEx = new Regex("\\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && beginRegEx.IsMatch(resultItem))
           {
             position = beginRegEx.Match(resultItem).Index;

@@ -426,7 +426,7 @@ public partial class BaseJobOpeningsRecordControl : BaseApplicationRecordControl
                       // AutoTypeAheadWordSeparators and prefixText are used as regex pattern text
                       // as they stand, so the separators are expected to be a pattern fragment
                       // such as a character class.
-                      Regex findText = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                      Regex findText = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                       if (findText.IsMatch(resultItem))
                       {
                           textMatchIndex = findText.Match(resultItem).Index;
@@ -437,7 +437,7 @@ public partial class BaseJobOpeningsRecordControl : BaseApplicationRecordControl
                       // is shown.
                       if (resultItem[textMatchIndex] != ' ')
                       {
-                          Regex findText1 = new Regex(@"\S" + "*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                          Regex findText1 = new Regex(@"\S" + "*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                           if (findText1.IsMatch(resultItem))
                           {
                               textMatchIndex = findText1.Match(resultItem).Index;
@@ -452,7 +452,7 @@ public partial class BaseJobOpeningsRecordControl : BaseApplicationRecordControl
           {
             // Start of processing for Display of match text in result list.
               if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")) {
-                  Regex findText1 = new Regex(@"\S" + "*" + prefixText, RegexOptions.IgnoreCase);
+                  Regex findText1 = new Regex(@"\S" + "*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                   if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && findText1.IsMatch(resultItem))
                   {
                     textMatchIndex = findText1.Match(resultItem).Index;

@@ -748,7 +748,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
         // The match found here begins at the separator character, one position before the word. If
         // that character is not a space, the second pattern moves the start back to the beginning
         // of the non-space run that contains it.
-        System.Text.RegularExpressions.Regex fviewRegExp = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, 
+        System.Text.RegularExpressions.Regex fviewRegExp = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), 
           System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         if (fviewRegExp.IsMatch(resultItem))
         {
@@ -757,7 +757,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
         } 
         if (resultItem[strPosition].ToString() != " ")
         {
-          System.Text.RegularExpressions.Regex fview2RegExp = new System.Text.RegularExpressions.Regex("\\S*"+AutoTypeAheadWordSeparators + prefixText, 
+          System.Text.RegularExpressions.Regex fview2RegExp = new System.Text.RegularExpressions.Regex("\\S*"+AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), 
             System.Text.RegularExpressions.RegexOptions.IgnoreCase);
           if (fview2RegExp.IsMatch(resultItem))
           {
@@ -771,7 +771,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
       {
         if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
         {
-          System.Text.RegularExpressions.Regex txtRegExp = new System.Text.RegularExpressions.Regex(@"\S*"+prefixText, 
+          System.Text.RegularExpressions.Regex txtRegExp = new System.Text.RegularExpressions.Regex(@"\S*"+System.Text.RegularExpressions.Regex.Escape(prefixText), 
             System.Text.RegularExpressions.RegexOptions.IgnoreCase);
           if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && txtRegExp.IsMatch(resultItem))
           {

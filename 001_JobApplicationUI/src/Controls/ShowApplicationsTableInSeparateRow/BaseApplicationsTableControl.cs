@@ -868,7 +868,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
         // separator, and i moves to that separator. Example: "Mary-Ann" with "ann" first gives i =
         // 4, the "-".
         if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && i != 0) {
-            regEx = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+            regEx = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
             if (regEx.IsMatch(resultItem)) {
                 i = regEx.Match(resultItem).Index;
                 indexFound = true;
@@ -879,7 +879,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
                 // If the found character is not a space, i moves back to the start of the
                 // non-space run holding the match. For "Mary-Ann" that gives i = 0, so the whole
                 // hyphenated name is shown.
-                regExNoWhiteSpace = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                regExNoWhiteSpace = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if (regExNoWhiteSpace.IsMatch(resultItem)) {
                     i = regExNoWhiteSpace.Match(resultItem).Index;
                     indexFound = true;
@@ -891,7 +891,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
         // anywhere-in-string mode is set.
         if (i == 0 || indexFound || StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring")) {
                     if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")) {
-                    Regex regExStartWhiteSpace = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+                    Regex regExStartWhiteSpace = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && regExStartWhiteSpace.IsMatch(resultItem)) {
                         i = regExStartWhiteSpace.Match(resultItem).Index;
                         indexFound = true;

@@ -307,7 +307,7 @@ namespace JobApplication.UI.Controls.ShowDepartments
         {
           // AutoTypeAheadWordSeparators becomes part of the pattern, so it must be valid regex
           // text, such as a character class.
-          Regex regex = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+          Regex regex = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           if (regex.IsMatch(resultItem))
           {
             firstFound = regex.Match(resultItem).Index;
@@ -317,7 +317,7 @@ namespace JobApplication.UI.Controls.ShowDepartments
           {
             // The leading \S* moves the start back to the beginning of the run of non-space
             // characters before the separator.
-            Regex regex2 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+            Regex regex2 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
             if (regex2.IsMatch(resultItem))
             {
               firstFound = regex2.Match(resultItem).Index;
@@ -333,7 +333,7 @@ namespace JobApplication.UI.Controls.ShowDepartments
       {
         if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
         {
-          Regex regex = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+          Regex regex = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring"))
           {
             if (regex.IsMatch(resultItem))

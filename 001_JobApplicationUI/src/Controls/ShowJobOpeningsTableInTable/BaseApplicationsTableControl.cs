@@ -404,7 +404,7 @@ namespace JobApplication.UI.Controls.ShowJobOpeningsTableInTable {
 			if ((BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring")) && (matchPos != 0)) {
 				// AutoTypeAheadWordSeparators and prefixText are joined into a regex as they are,
 				// so regex metacharacters in either one change the pattern.
-				System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+				System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 				if (re.IsMatch(resultItem)) {
 					matchPos = re.Match(resultItem).Index;
 					anywherematch = true;
@@ -412,7 +412,7 @@ namespace JobApplication.UI.Controls.ShowJobOpeningsTableInTable {
 				// If neither regex matched, matchPos may still be -1 here, and indexing resultItem
 				// with it throws.
 				if (resultItem[matchPos].ToString() != " ") {
-					System.Text.RegularExpressions.Regex re1 = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+					System.Text.RegularExpressions.Regex re1 = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 					if (re1.IsMatch(resultItem)) {
 						matchPos = re1.Match(resultItem).Index;
 						anywherematch = true;
@@ -423,7 +423,7 @@ namespace JobApplication.UI.Controls.ShowJobOpeningsTableInTable {
 			// get the list item to be added to result list 
 			if ((matchPos == 0) || (anywherematch) || (BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring"))) {
 				if (BaseClasses.Utils.StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")) {
-					System.Text.RegularExpressions.Regex re1 = new System.Text.RegularExpressions.Regex(@"\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+					System.Text.RegularExpressions.Regex re1 = new System.Text.RegularExpressions.Regex(@"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 					if ((BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring")) && (re1.IsMatch(resultItem))) {
 						matchPos = re1.Match(resultItem).Index;
 						anywherematch = true;

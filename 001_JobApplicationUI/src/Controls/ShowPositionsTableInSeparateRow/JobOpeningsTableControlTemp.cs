@@ -377,7 +377,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
           // the start of that run.
           if (!" ".Equals(resultItem[matchIndex].ToString()))
           {
-            System.Text.RegularExpressions.Regex doubleCheck2 = new System.Text.RegularExpressions.Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            System.Text.RegularExpressions.Regex doubleCheck2 = new System.Text.RegularExpressions.Regex("\\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             if (doubleCheck2.IsMatch(resultItem))
             {
               matchIndex = doubleCheck2.Match(resultItem).Index;
@@ -392,7 +392,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
         {
           if (BaseClasses.Utils.StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
           {
-            System.Text.RegularExpressions.Regex doubleCheck = new System.Text.RegularExpressions.Regex("\\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            System.Text.RegularExpressions.Regex doubleCheck = new System.Text.RegularExpressions.Regex("\\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             if (BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && doubleCheck.IsMatch(resultItem))
             {
               matchIndex = doubleCheck.Match(resultItem).Index;
