@@ -694,10 +694,10 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
                         selectedResult = resultItem;
                     } else {
                         if ((index + prefixText.Length) == columnLength) {
-                            selectedResult = "..." + resultItem.Substring(index - columnLength, index);
+                            selectedResult = resultItem.Substring(0, columnLength) + "...";
                         } else {
                             if ((resultItem.Length - index) < length) {
-                             selectedResult = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                             selectedResult = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                             } else {
                                 if (index <= length) {
                                     selectedResult = resultItem.Substring(0, columnLength) + "...";

@@ -643,11 +643,11 @@ public virtual bool FormatSuggestions(string prefixText, string resultItem, int 
 		  }
 		  else if (matchedIdx + prefixText.Length == columnLength)
 		  {
-			  resultStr = "..." + resultItem.Substring(matchedIdx - columnLength, matchedIdx);
+			  resultStr = resultItem.Substring(0, columnLength) + "...";
 		  }
 		  else if ( resultItem.Length - matchedIdx < halfColumnLength)
 		  {
-			resultStr = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+			resultStr = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
 		  }
 		  else if (matchedIdx <= halfColumnLength)
 		  {

@@ -1279,9 +1279,9 @@ namespace JobApplication.UI.Controls.SearchApplications
                         strOutput = resultItem;
                     } else {
                         if ((indexAt + prefixText.Length) == columnLength) {
-                            strOutput = "..." + resultItem.Substring(indexAt - columnLength, indexAt);
+                            strOutput = resultItem.Substring(0, columnLength) + "...";
                         } else if ((resultItem.Length - indexAt) < halfColumnLength) {
-                            strOutput = "..." + resultItem.Substring((resultItem.Length) - columnLength, resultItem.Length);
+                            strOutput = "..." + resultItem.Substring((resultItem.Length) - columnLength, columnLength);
                         } else if (indexAt <= halfColumnLength) {
                             strOutput = resultItem.Substring(0, columnLength) + "...";
                         } else {

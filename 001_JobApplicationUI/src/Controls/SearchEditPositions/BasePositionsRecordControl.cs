@@ -881,11 +881,11 @@ public class BasePositionsRecordControl : BaseApplicationRecordControl
 				}
 				else if (pos + prefixText.Length == columnLength)
 				{
-					searchKeyValue = "..." + resultItem.Substring(pos - columnLength, pos);
+					searchKeyValue = resultItem.Substring(0, columnLength) + "...";
 				}
 				else if((resultItem.Length - pos < xthof2))
 				{
-					searchKeyValue = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+					searchKeyValue = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
 				}
 				else if (pos <= xthof2)
 				{

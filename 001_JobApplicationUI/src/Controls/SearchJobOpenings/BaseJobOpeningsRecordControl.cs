@@ -1041,7 +1041,7 @@ this.JobOpeningsFilterButton.Button.Click += new EventHandler(this.JobOpeningsFi
                 if (resultItem.Length <= columnLength) {
                     suggestion = resultItem;
                 } else if ((foundIndex + prefixText.Length) == columnLength) {
-                    suggestion = "..." + resultItem.Substring(foundIndex - columnLength, foundIndex);
+                    suggestion = resultItem.Substring(0, columnLength) + "...";
                 } else if ((resultItem.Length - foundIndex) < j) {
                     suggestion = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                 } else if (foundIndex <= j) {

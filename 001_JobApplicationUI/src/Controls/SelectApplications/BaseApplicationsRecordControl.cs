@@ -1084,11 +1084,11 @@ if (formattedValue != null) {
           }
           else if ((idxOfPrefix + prefixText.Length) == columnLength)
           {
-            formattedResultItem = "..." + resultItem.Substring(idxOfPrefix - columnLength, idxOfPrefix);
+            formattedResultItem = resultItem.Substring(0, columnLength) + "...";
           }
           else if (resultItem.Length - idxOfPrefix < mid)
           {
-            formattedResultItem = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+            formattedResultItem = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
           }
           else if (idxOfPrefix <= mid)
           {

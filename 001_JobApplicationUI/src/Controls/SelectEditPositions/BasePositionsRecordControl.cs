@@ -825,11 +825,11 @@ public class BasePositionsRecordControl
           resultString = resultItem;
         else
           if (found_index + prefixText.Length == columnLength)
-            resultString = "..." + resultItem.Substring(found_index - columnLength, found_index);
+            resultString = resultItem.Substring(0, columnLength) + "...";
           else
             // if the found index is very near the end ...
             if ((resultItem.Length - found_index) < halfColumn)
-              resultString = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+              resultString = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
             else
               // if the found index is near the beginning, don't put the beginning ellipsis
               if (found_index <= halfColumn)

@@ -979,11 +979,11 @@ namespace JobApplication.UI.Controls.ShowApplicationsRecordInTable
           } 
           else if ((prefixIndex + prefixText.Length) == columnLength)
           {
-            resultString = "..." + resultItem.Substring((prefixIndex - columnLength), prefixIndex);
+            resultString = resultItem.Substring(0, columnLength) + "...";
           } 
           else if ((resultItem.Length - prefixIndex) < halfColumnLength)
           {
-            resultString = "..." + resultItem.Substring((resultItem.Length - columnLength), resultItem.Length);
+            resultString = "..." + resultItem.Substring((resultItem.Length - columnLength), columnLength);
           }
           else if (prefixIndex <= halfColumnLength)
           {

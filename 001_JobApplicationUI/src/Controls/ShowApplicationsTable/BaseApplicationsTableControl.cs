@@ -811,11 +811,11 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
           }
           else if (strPosition + prefixText.Length == columnLength)
           {
-            formatedResult = "..." + resultItem.Substring(strPosition - columnLength, strPosition);
+            formatedResult = resultItem.Substring(0, columnLength) + "...";
           }
           else if (resultItem.Length - strPosition < middleColumnLength)
           {
-            formatedResult = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+            formatedResult = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
           }
           else if (strPosition <= middleColumnLength)
           {

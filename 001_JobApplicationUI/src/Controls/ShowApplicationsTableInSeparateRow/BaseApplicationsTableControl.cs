@@ -921,10 +921,10 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
                     if (resultItem.Length <= columnLength) {
                         formatedItem = resultItem;
                     } else if (i + prefixText.Length == columnLength) {
-                            //if prefix text is the last and lenth = columnsLength then just cut the prefix from the beginning
-                            formatedItem = "..." + resultItem.Substring(i - columnLength, i);
+                            //if prefix text ends at columnLength then show the text from the beginning
+                            formatedItem = resultItem.Substring(0, columnLength) + "...";
                     } else if (resultItem.Length - i < halfOfColumnLength) {
-                        formatedItem = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                        formatedItem = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                     } else if (i <= halfOfColumnLength) {
                         formatedItem = resultItem.Substring(0, columnLength) + "...";
                     } else {

@@ -858,11 +858,11 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
       }
       else if(textInQuestion+prefixText.Length == columnLength)
       {
-      substringToDisplayInSearchList = "..." + resultItem.Substring(textInQuestion-columnLength, textInQuestion);
+      substringToDisplayInSearchList = resultItem.Substring(0, columnLength) + "...";
       }
       else if(resultItem.Length - textInQuestion < halfwayPoint)
       {
-      substringToDisplayInSearchList = "..." + resultItem.Substring(resultItem.Length-columnLength, resultItem.Length);
+      substringToDisplayInSearchList = "..." + resultItem.Substring(resultItem.Length-columnLength, columnLength);
       }
       else if(textInQuestion <= halfwayPoint)
       {

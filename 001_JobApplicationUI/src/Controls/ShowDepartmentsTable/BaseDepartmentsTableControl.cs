@@ -564,11 +564,11 @@ namespace JobApplication.UI.Controls.ShowDepartmentsTable {
                 // Execute Case 4: Show first columnLength characters. Add no suffix or prefix.
                  formattedResult = resultItem;
              } else if (pos + prefixText.Length == columnLength) {
-             // Execute Case 5: 1st ... 
-                formattedResult = "..." + resultItem.Substring(pos - columnLength, pos);
+             // Execute Case 5: first columnLength characters, then ...
+                formattedResult = resultItem.Substring(0, columnLength) + "...";
             } else if (resultItem.Length - pos < middle) {
              // Execute Case 5 - > 6
-                formattedResult = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                formattedResult = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
             } else if (pos <= middle) {
             // Execute Case 7 - > 8
                 formattedResult = resultItem.Substring(0, columnLength) + "...";

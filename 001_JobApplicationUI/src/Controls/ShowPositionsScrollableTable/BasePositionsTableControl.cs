@@ -661,15 +661,15 @@ public class BasePositionsTableControl : BaseApplicationTableControl
                     else if (originalMatchIndex + prefixText.Length == columnLength)
                     {
                         //      [-------------------------]
-                        //...-------------------------]
-                        matchedResultItem = "..." + resultItem.Substring(originalMatchIndex - columnLength, originalMatchIndex);
+                        // [-------------------------]...
+                        matchedResultItem = resultItem.Substring(0, columnLength) + "...";
                     }
                     else if (resultItem.Length - originalMatchIndex < halfColumnLength)
                     {
                         
                         //      [-------------------------]
                         //            [-------------------------]
-                        matchedResultItem = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                        matchedResultItem = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                     }
                     else if (originalMatchIndex <= halfColumnLength)
                     {

@@ -731,9 +731,9 @@ public class BasePositionsTableControl            : BaseApplicationTableControl
         if (resultItem.Length <= columnLength) {
           itemToAdd = resultItem;
         } else if (index + prefixText.Length == columnLength) {
-          itemToAdd = "..." + resultItem.Substring(index - columnLength, index);
+          itemToAdd = resultItem.Substring(0, columnLength) + "...";
         } else if (resultItem.Length - index < halfLength) {
-          itemToAdd = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+          itemToAdd = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
         } else if (index <= halfLength) {
           itemToAdd = resultItem.Substring(0, columnLength) + "...";
         } else {

@@ -971,11 +971,11 @@ public class BasePositionsTableControl : BaseApplicationTableControl
             }
             else if (foundTextIndex + prefixText.Length == columnLength)
             {
-              convertedResult = "..." + resultItem.Substring(foundTextIndex - columnLength, foundTextIndex);
+              convertedResult = resultItem.Substring(0, columnLength) + "...";
             }
             else if (resultItem.Length - foundTextIndex < endPos)
             {
-              convertedResult = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+              convertedResult = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
             }
             else if (foundTextIndex <= endPos)
             {
