@@ -571,11 +571,13 @@ public class BaseEducationTableControl : JobApplication.UI.BaseApplicationTableC
 				// look for the next space after the search text
 System.Text.RegularExpressions.Regex matchWord = new System.Text.RegularExpressions.Regex(@"\s", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 				// if there is text following the prefix 
-				if (matchWord.IsMatch(resultItem, startLoc + 1))
+				int matchEnd = resultItem.IndexOf(prefixText, Math.Max(startLoc, 0), StringComparison.CurrentCultureIgnoreCase);
+				matchEnd = (matchEnd < 0) ? startLoc + 1 : matchEnd + prefixText.Length;
+				if (matchWord.IsMatch(resultItem, matchEnd))
 				{
 					// The text is cut at the first whitespace after the match, so the matched word
 					// is shown whole.
-					startLoc = matchWord.Match(resultItem, startLoc + 1).Index;
+					startLoc = matchWord.Match(resultItem, matchEnd).Index;
 				}
 				// if the prefix is the last text in the record
 				else

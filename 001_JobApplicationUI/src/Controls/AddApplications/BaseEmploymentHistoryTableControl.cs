@@ -297,12 +297,14 @@ namespace JobApplication.UI.Controls.AddApplications
                 // Where the mathced rows must be displayed at the end of the resultItem
                 else if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring"))
                 {
-                    // Moves foundText to the first whitespace after the match start, which ends
+                    // Moves foundText to the first whitespace after the match, which ends
                     // the matched word, or to the end of the item. The text shown then ends with
                     // that word.
                     Regex r = new Regex("\\s", RegexOptions.IgnoreCase);
-                    if (r.IsMatch(resultItem, foundText + 1))
-                        foundText = r.Match(resultItem, foundText + 1).Index;
+                    int matchEnd = resultItem.IndexOf(prefixText, Math.Max(foundText, 0), StringComparison.CurrentCultureIgnoreCase);
+                    matchEnd = (matchEnd < 0) ? foundText + 1 : matchEnd + prefixText.Length;
+                    if (r.IsMatch(resultItem, matchEnd))
+                        foundText = r.Match(resultItem, matchEnd).Index;
                     else
                         foundText = resultItem.Length;
                     if (foundText > resultItem.Length)                    

@@ -219,13 +219,15 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
           }
           else if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring"))
           {
-            // Moves the cut to the first whitespace after the match start, which is the end of the
+            // Moves the cut to the first whitespace after the match, which is the end of the
             // matched word. For "Senior Developer" matched at 0, the cut is at 6, giving
             // "Senior...".
             Regex r = new Regex(@"\s", RegexOptions.IgnoreCase);
-            if (r.IsMatch(resultItem, columnIndex + 1))
+            int matchEnd = resultItem.IndexOf(prefixText, Math.Max(columnIndex, 0), StringComparison.CurrentCultureIgnoreCase);
+            matchEnd = (matchEnd < 0) ? columnIndex + 1 : matchEnd + prefixText.Length;
+            if (r.IsMatch(resultItem, matchEnd))
             {
-              columnIndex = r.Match(resultItem, columnIndex + 1).Index;
+              columnIndex = r.Match(resultItem, matchEnd).Index;
             }
             else
             {

@@ -540,14 +540,16 @@ public virtual bool FormatSuggestions(String prefixText, String resultItem, int 
 		}
 		else if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring"))
 		{
-			// The cut point moves to the next whitespace after the match start, so the matched
+			// The cut point moves to the next whitespace after the match, so the matched
 			// word is shown whole.
 			System.Text.RegularExpressions.Regex regex1 = 
 				new System.Text.RegularExpressions.Regex(@"\s", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 			
-			if (regex1.IsMatch(resultItem, startPos + 1))
+			int matchEnd = resultItem.IndexOf(prefixText, Math.Max(startPos, 0), StringComparison.CurrentCultureIgnoreCase);
+			matchEnd = (matchEnd < 0) ? startPos + 1 : matchEnd + prefixText.Length;
+			if (regex1.IsMatch(resultItem, matchEnd))
 			{
-				startPos = regex1.Match(resultItem, startPos + 1).Index;
+				startPos = regex1.Match(resultItem, matchEnd).Index;
 			}
 			else
 			{

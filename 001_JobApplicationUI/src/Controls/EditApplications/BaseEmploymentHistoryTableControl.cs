@@ -411,12 +411,14 @@ namespace JobApplication.UI.Controls.EditApplications {
 		else if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring"))
 		{
               // The shown text ends at the end of the matched word. The cut point moves to the
-              // first whitespace after the match start, or to the end of the item when none
+              // first whitespace after the match, or to the end of the item when none
               // follows.
               System.Text.RegularExpressions.Regex findItem15 = new System.Text.RegularExpressions.Regex(@"\s", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-              if (findItem15.IsMatch(resultItem,searchStartPosition+1))
+              int matchEnd = resultItem.IndexOf(prefixText, Math.Max(searchStartPosition, 0), StringComparison.CurrentCultureIgnoreCase);
+              matchEnd = (matchEnd < 0) ? searchStartPosition + 1 : matchEnd + prefixText.Length;
+              if (findItem15.IsMatch(resultItem, matchEnd))
               {
-                searchStartPosition = findItem15.Match(resultItem, searchStartPosition+1).Index;
+                searchStartPosition = findItem15.Match(resultItem, matchEnd).Index;
 
               }
               else

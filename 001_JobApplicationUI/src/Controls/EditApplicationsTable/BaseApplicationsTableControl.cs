@@ -711,8 +711,10 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
                     // The display runs from the start of the value to the end of the word holding
                     // the match: up to the next whitespace after it, or to the end of the value.
                     Regex r = new Regex(@"\s", RegexOptions.IgnoreCase );
-                    if (r.IsMatch(resultItem, index + 1)) {
-                        index = r.Match(resultItem, index + 1).Index;
+                    int matchEnd = resultItem.IndexOf(prefixText, Math.Max(index, 0), StringComparison.CurrentCultureIgnoreCase);
+                    matchEnd = (matchEnd < 0) ? index + 1 : matchEnd + prefixText.Length;
+                    if (r.IsMatch(resultItem, matchEnd)) {
+                        index = r.Match(resultItem, matchEnd).Index;
                     } else {
                         index = resultItem.Length;
                     }

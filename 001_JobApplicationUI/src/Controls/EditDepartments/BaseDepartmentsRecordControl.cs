@@ -415,12 +415,14 @@ public class BaseDepartmentsRecordControl : BaseApplicationRecordControl
 				}
 				else if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring"))
 				{
-					// Extends the cut to the first whitespace after the match start, so the whole
+					// Extends the cut to the first whitespace after the match, so the whole
 					// matched word is shown.
 					Regex WhitespaceRegex = new Regex(@"\s", RegexOptions.IgnoreCase);
-					if (WhitespaceRegex.IsMatch(resultItem, prefixTextPosition+1) == true)
+					int matchEnd = resultItem.IndexOf(prefixText, Math.Max(prefixTextPosition, 0), StringComparison.CurrentCultureIgnoreCase);
+					matchEnd = (matchEnd < 0) ? prefixTextPosition + 1 : matchEnd + prefixText.Length;
+					if (WhitespaceRegex.IsMatch(resultItem, matchEnd) == true)
 					{
-						prefixTextPosition = WhitespaceRegex.Match(resultItem, prefixTextPosition + 1).Index;
+						prefixTextPosition = WhitespaceRegex.Match(resultItem, matchEnd).Index;
 					}
 					else
 						prefixTextPosition = resultItem.Length;

@@ -580,12 +580,14 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
             }
             else if (BaseClasses.Utils.StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring"))
             {//display the matching text at the end of the string
-                // The cut point moves to the first whitespace after the start of the match, or to
+                // The cut point moves to the first whitespace after the match, or to
                 // the end of the item, so the matched word is shown whole.
                 System.Text.RegularExpressions.Regex firstSpace = new System.Text.RegularExpressions.Regex(@"\s", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-                if (firstSpace.IsMatch(resultItem, locationOfPrefix + 1))
+                int matchEnd = resultItem.IndexOf(prefixText, Math.Max(locationOfPrefix, 0), StringComparison.CurrentCultureIgnoreCase);
+                matchEnd = (matchEnd < 0) ? locationOfPrefix + 1 : matchEnd + prefixText.Length;
+                if (firstSpace.IsMatch(resultItem, matchEnd))
                 {
-                    locationOfPrefix = firstSpace.Match(resultItem, locationOfPrefix + 1).Index;
+                    locationOfPrefix = firstSpace.Match(resultItem, matchEnd).Index;
                 }
                 else
                 {

@@ -663,8 +663,10 @@ public virtual bool FormatSuggestions(string prefixText, string resultItem, int 
 		  // Extends the match to the next whitespace after it, or to the end of the item, so the
 		  // shown text ends on a word boundary.
 		  Regex wsRgx = new Regex("\\s", RegexOptions.IgnoreCase);
-		  if (wsRgx.IsMatch(resultItem, matchedIdx + 1))
-			  matchedIdx = wsRgx.Match(resultItem, matchedIdx + 1).Index;
+		  int matchEnd = resultItem.IndexOf(prefixText, Math.Max(matchedIdx, 0), StringComparison.CurrentCultureIgnoreCase);
+		  matchEnd = (matchEnd < 0) ? matchedIdx + 1 : matchEnd + prefixText.Length;
+		  if (wsRgx.IsMatch(resultItem, matchEnd))
+			  matchedIdx = wsRgx.Match(resultItem, matchEnd).Index;
 		  else
 			  matchedIdx = resultItem.Length;
 		  if (matchedIdx > resultItem.Length)

@@ -533,11 +533,13 @@ public virtual void SetStatusLabel()
             } else if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring")) {
               // In this case the string will be at the end of the string to show
               rxNew = new System.Text.RegularExpressions.Regex(@"\s", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-              // Match at or after one character past foundAt, so the match itself is skipped and
+              // The search starts at the end of the match, so the match itself is skipped and
               // foundAt moves to the next whitespace, which is the end of the matched word, or to
               // the item's end when there is none.
-              if(rxNew.IsMatch(resultItem, foundAt + 1)) {
-                foundAt = rxNew.Match(resultItem, foundAt + 1).Index;
+              int matchEnd = resultItem.IndexOf(prefixText, Math.Max(foundAt, 0), StringComparison.CurrentCultureIgnoreCase);
+              matchEnd = (matchEnd < 0) ? foundAt + 1 : matchEnd + prefixText.Length;
+              if(rxNew.IsMatch(resultItem, matchEnd)) {
+                foundAt = rxNew.Match(resultItem, matchEnd).Index;
               } else {
                 foundAt = resultItem.Length;
               }

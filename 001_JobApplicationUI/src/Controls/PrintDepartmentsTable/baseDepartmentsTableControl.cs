@@ -438,8 +438,10 @@ public class BaseDepartmentsTableControl : BaseApplicationTableControl
                     // This mode extends the shown text to the first whitespace after the match
                     // start, or to the end of the item.
                     Regex regexHasSpace = new Regex("\\s", RegexOptions.IgnoreCase);
-                    if (regexHasSpace.IsMatch(resultItem, foundIndex + 1))
-                        foundIndex = regexHasSpace.Match(resultItem, foundIndex + 1).Index;
+                    int matchEnd = resultItem.IndexOf(prefixText, Math.Max(foundIndex, 0), StringComparison.CurrentCultureIgnoreCase);
+                    matchEnd = (matchEnd < 0) ? foundIndex + 1 : matchEnd + prefixText.Length;
+                    if (regexHasSpace.IsMatch(resultItem, matchEnd))
+                        foundIndex = regexHasSpace.Match(resultItem, matchEnd).Index;
                     else
                         foundIndex = resultItem.Length;
                     if (foundIndex > resultItem.Length)

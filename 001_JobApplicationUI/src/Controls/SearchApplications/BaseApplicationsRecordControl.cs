@@ -1292,8 +1292,10 @@ namespace JobApplication.UI.Controls.SearchApplications
                 } else if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring")) {
                     System.Text.RegularExpressions.Regex regExObj3 = new System.Text.RegularExpressions.Regex
                                         (@"\s", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-                    if (regExObj3.IsMatch(resultItem, indexAt+1)) {
-                        indexAt = regExObj3.Match(resultItem, indexAt + 1).Index;
+                    int matchEnd = resultItem.IndexOf(prefixText, Math.Max(indexAt, 0), StringComparison.CurrentCultureIgnoreCase);
+                    matchEnd = (matchEnd < 0) ? indexAt + 1 : matchEnd + prefixText.Length;
+                    if (regExObj3.IsMatch(resultItem, matchEnd)) {
+                        indexAt = regExObj3.Match(resultItem, matchEnd).Index;
                     } else {
                         indexAt = resultItem.Length;
                     }

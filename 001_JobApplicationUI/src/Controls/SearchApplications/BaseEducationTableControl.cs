@@ -516,9 +516,11 @@ public class BaseEducationTableControl : BaseApplicationTableControl
         // The display is extended to the next whitespace after the match, so the text ends at the
         // end of the matched word.
         System.Text.RegularExpressions.Regex regex2 = new System.Text.RegularExpressions.Regex(@"\s", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-        if (regex2.IsMatch(resultItem, placeToSelect + 1))
+        int matchEnd = resultItem.IndexOf(prefixText, Math.Max(placeToSelect, 0), StringComparison.CurrentCultureIgnoreCase);
+        matchEnd = (matchEnd < 0) ? placeToSelect + 1 : matchEnd + prefixText.Length;
+        if (regex2.IsMatch(resultItem, matchEnd))
         {
-          placeToSelect = regex2.Match(resultItem, placeToSelect + 1).Index;
+          placeToSelect = regex2.Match(resultItem, matchEnd).Index;
         }
         else
         {

@@ -528,10 +528,12 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
                 } else if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals(("AtEndOfMatchedString").ToLower())) {
 
                     Regex rx3 = new Regex("\\s", RegexOptions.IgnoreCase); 
-                    // Extends the shown text to the first whitespace after the start of the match,
+                    // Extends the shown text to the first whitespace after the match,
                     // or to the end of the item if there is none.
-                    if (rx3.IsMatch(resultItem, startIndex+1)) {
-                        startIndex = rx3.Match(resultItem, startIndex+1).Index;
+                    int matchEnd = resultItem.IndexOf(prefixText, Math.Max(startIndex, 0), StringComparison.CurrentCultureIgnoreCase);
+                    matchEnd = (matchEnd < 0) ? startIndex + 1 : matchEnd + prefixText.Length;
+                    if (rx3.IsMatch(resultItem, matchEnd)) {
+                        startIndex = rx3.Match(resultItem, matchEnd).Index;
                     } else {
                         startIndex = resultItem.Length;
                     }

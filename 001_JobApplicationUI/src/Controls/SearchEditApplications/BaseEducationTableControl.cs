@@ -941,8 +941,10 @@ public class BaseEducationTableControl : JobApplication.UI.BaseApplicationTableC
 						// match, which is the end of the matched word, or to the end of the item.
 						// The text is then cut so that it ends there.
 						Regex reg1= new Regex(@"\s",RegexOptions.IgnoreCase);
-						if(reg1.IsMatch(resultItem,index + 1))
-							index = reg1.Match(resultItem,index + 1).Index;					
+						int matchEnd = resultItem.IndexOf(prefixText, Math.Max(index, 0), StringComparison.CurrentCultureIgnoreCase);
+						matchEnd = (matchEnd < 0) ? index + 1 : matchEnd + prefixText.Length;
+						if(reg1.IsMatch(resultItem, matchEnd))
+							index = reg1.Match(resultItem,matchEnd).Index;					
 						else
 							index=resultItem.Length;
 

@@ -830,9 +830,11 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
                     // item. For example, with columnLength 20 and a 40-character item whose
                     // whitespace is at 30, the output is "..." plus 14 characters from 16, plus
                     // "...".
-                    if (expEnd.IsMatch(resultItem,match+1))
+                    int matchEnd = resultItem.IndexOf(prefixText, Math.Max(match, 0), StringComparison.CurrentCultureIgnoreCase);
+                    matchEnd = (matchEnd < 0) ? match + 1 : matchEnd + prefixText.Length;
+                    if (expEnd.IsMatch(resultItem, matchEnd))
                     {
-                        match = expEnd.Match(resultItem,match+1).Index;
+                        match = expEnd.Match(resultItem,matchEnd).Index;
                     }
                     else
                     {

@@ -462,11 +462,13 @@ namespace JobApplication.UI.Controls.SearchEditPositions
                 matchedItem = "..." + resultItem.Substring(matchedStringIndex - splitLength, columnLength) + "...";
               }
             } else if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring")) {
-              // startPointer becomes the first whitespace after the match start, which is the end
+              // startPointer becomes the first whitespace after the match, which is the end
               // of the matched word, so the shown text ends there.
               myMatches1 = new Regex(@"\s", RegexOptions.IgnoreCase);
-              if (myMatches1.IsMatch(resultItem, matchedStringIndex + 1)) {
-                startPointer = myMatches1.Match(resultItem, (matchedStringIndex + 1)).Index;
+              int matchEnd = resultItem.IndexOf(prefixText, Math.Max(matchedStringIndex, 0), StringComparison.CurrentCultureIgnoreCase);
+              matchEnd = (matchEnd < 0) ? matchedStringIndex + 1 : matchEnd + prefixText.Length;
+              if (myMatches1.IsMatch(resultItem, matchEnd)) {
+                startPointer = myMatches1.Match(resultItem, matchEnd).Index;
               } else {
                 startPointer = resultItem.Length;
               }

@@ -900,9 +900,11 @@ public class BasePositionsRecordControl : BaseApplicationRecordControl
 				Regex whitespace = new Regex(@"\s", RegexOptions.IgnoreCase);
 				// In end mode, the visible text ends at the first whitespace after the match
 				// start, or at the end of the title.
-				if (whitespace.IsMatch(resultItem, pos + 1))
+				int matchEnd = resultItem.IndexOf(prefixText, Math.Max(pos, 0), StringComparison.CurrentCultureIgnoreCase);
+				matchEnd = (matchEnd < 0) ? pos + 1 : matchEnd + prefixText.Length;
+				if (whitespace.IsMatch(resultItem, matchEnd))
                 {
-					pos = whitespace.Match(resultItem, (pos + 1)).Index;
+					pos = whitespace.Match(resultItem, matchEnd).Index;
                 }
                 else
                 {

@@ -1102,9 +1102,11 @@ if (formattedValue != null) {
         else if (BaseClasses.Utils.StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring"))
         {// The space is the end of string has to be a tab, carriage return, line feed
           Regex regEx = new Regex("[" + @"\t" + @"\r" + @"\n" + @"\s" + "]", RegexOptions.IgnoreCase);
-          if (regEx.IsMatch(resultItem, idxOfPrefix + 1))
+          int matchEnd = resultItem.IndexOf(prefixText, Math.Max(idxOfPrefix, 0), StringComparison.CurrentCultureIgnoreCase);
+          matchEnd = (matchEnd < 0) ? idxOfPrefix + 1 : matchEnd + prefixText.Length;
+          if (regEx.IsMatch(resultItem, matchEnd))
           {
-            idxOfPrefix = regEx.Match(resultItem, idxOfPrefix + 1).Index;
+            idxOfPrefix = regEx.Match(resultItem, matchEnd).Index;
           }
           else
           {

@@ -539,11 +539,13 @@ public class BaseEducationTableControl : BaseApplicationTableControl
       {
         System.Text.RegularExpressions.Regex wordContainsMatch = new System.Text.RegularExpressions.Regex("\\s", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
     
-        // The cut point moves to the first whitespace after the start of the match, which is the
+        // The cut point moves to the first whitespace after the match, which is the
         // end of the matched word. If there is none, it moves to the end of the item.
-        if (wordContainsMatch.IsMatch(resultItem, indexFound +1))
+        int matchEnd = resultItem.IndexOf(prefixText, Math.Max(indexFound, 0), StringComparison.CurrentCultureIgnoreCase);
+        matchEnd = (matchEnd < 0) ? indexFound + 1 : matchEnd + prefixText.Length;
+        if (wordContainsMatch.IsMatch(resultItem, matchEnd))
         {
-          indexFound = wordContainsMatch.Match(resultItem, indexFound+1).Index;
+          indexFound = wordContainsMatch.Match(resultItem, matchEnd).Index;
         }
         else
         {

@@ -558,9 +558,11 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
 				else if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring"))
 				{
 					Regex reg4 = new Regex("\\s", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-					if(reg4.IsMatch(resultItem, lower + 1)) 
+					int matchEnd = resultItem.IndexOf(prefixText, Math.Max(lower, 0), StringComparison.CurrentCultureIgnoreCase);
+					matchEnd = (matchEnd < 0) ? lower + 1 : matchEnd + prefixText.Length;
+					if(reg4.IsMatch(resultItem, matchEnd)) 
 					{
-						lower = reg4.Match(resultItem, lower + 1).Index;
+						lower = reg4.Match(resultItem, matchEnd).Index;
 					}
 					else 
 					{

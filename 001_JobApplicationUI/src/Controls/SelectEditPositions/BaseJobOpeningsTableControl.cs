@@ -514,11 +514,13 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
                 }    
                 else if(StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring"))
                 {
-                    // Moves the end point to the first whitespace after the match start, or to the
+                    // Moves the end point to the first whitespace after the match, or to the
                     // end of the text, so the shown text ends on the matched word.
                     Regex r = new Regex(@"\s", RegexOptions.IgnoreCase);
-                    if(r.IsMatch(resultItem, startindex + 1))
-                       startindex = r.Match(resultItem, startindex + 1).Index;
+                    int matchEnd = resultItem.IndexOf(prefixText, Math.Max(startindex, 0), StringComparison.CurrentCultureIgnoreCase);
+                    matchEnd = (matchEnd < 0) ? startindex + 1 : matchEnd + prefixText.Length;
+                    if(r.IsMatch(resultItem, matchEnd))
+                       startindex = r.Match(resultItem, matchEnd).Index;
                     else
                         startindex = resultItem.Length;
                     if (startindex > resultItem.Length) 

@@ -846,8 +846,10 @@ public class BasePositionsRecordControl
         Regex newRegExp = new Regex(@"\s", RegexOptions.IgnoreCase);
         // AtEndOfMatchedString extends the match to the next whitespace after found_index and
         // shows text up to that point.
-        if (newRegExp.IsMatch(resultItem, found_index + 1))
-          found_index = newRegExp.Match(resultItem, found_index + 1).Index;
+        int matchEnd = resultItem.IndexOf(prefixText, Math.Max(found_index, 0), StringComparison.CurrentCultureIgnoreCase);
+        matchEnd = (matchEnd < 0) ? found_index + 1 : matchEnd + prefixText.Length;
+        if (newRegExp.IsMatch(resultItem, matchEnd))
+          found_index = newRegExp.Match(resultItem, matchEnd).Index;
         else
           found_index = resultItem.Length;
         // fail-safe for IE - make sure that index doesn't exceed string length

@@ -1297,9 +1297,11 @@ public class BaseJobOpeningsRecordControl : JobApplication.UI.BaseApplicationRec
               Regex r2 = new Regex(@"\s", RegexOptions.IgnoreCase);
 
               // find next blank
-              if(r2.IsMatch(resultItem, resultItemIndex + 1))
+              int matchEnd = resultItem.IndexOf(prefixText, Math.Max(resultItemIndex, 0), StringComparison.CurrentCultureIgnoreCase);
+              matchEnd = (matchEnd < 0) ? resultItemIndex + 1 : matchEnd + prefixText.Length;
+              if(r2.IsMatch(resultItem, matchEnd))
               {
-                resultItemIndex =  r2.Match(resultItem, resultItemIndex + 1).Index;
+                resultItemIndex =  r2.Match(resultItem, matchEnd).Index;
               }
               else
               {

@@ -446,12 +446,14 @@ PositionsTable.Instance.InnerFilter = null;
         // positions the pointer on the 1. occurrence of a word seperator (" ", ",", ";") before prefixText
         System.Text.RegularExpressions.Regex wordSeperatorMatch = 
           new System.Text.RegularExpressions.Regex("\\s", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-        // The cut point moves to the first whitespace after the match start, or to the end of the
+        // The cut point moves to the first whitespace after the match, or to the end of the
         // string if there is none.
-        if (wordSeperatorMatch.IsMatch(resultItem, resultIndex + 1)) 
+        int matchEnd = resultItem.IndexOf(prefixText, Math.Max(resultIndex, 0), StringComparison.CurrentCultureIgnoreCase);
+        matchEnd = (matchEnd < 0) ? resultIndex + 1 : matchEnd + prefixText.Length;
+        if (wordSeperatorMatch.IsMatch(resultItem, matchEnd)) 
         {
           // position set on the wordSeperator after the prefixText
-          resultIndex = wordSeperatorMatch.Match(resultItem, resultIndex + 1).Index;
+          resultIndex = wordSeperatorMatch.Match(resultItem, matchEnd).Index;
         } 
         else 
         {

@@ -925,11 +925,13 @@ public class BaseApplicationsRecordControl : BaseApplicationRecordControl
                 {
                     Regex matchWhiteSpace = new Regex(@"\s", RegexOptions.IgnoreCase);
                     // This mode shows the text up to the end of the matched word. The cut point
-                    // moves to the next whitespace after the match start, or to the end of the
+                    // moves to the next whitespace after the match, or to the end of the
                     // item if there is none.
-                    if (matchWhiteSpace.IsMatch(resultItem, MatchDisplayMiddleColumnLength + 1))
+                    int matchEnd = resultItem.IndexOf(prefixText, Math.Max(MatchDisplayMiddleColumnLength, 0), StringComparison.CurrentCultureIgnoreCase);
+                    matchEnd = (matchEnd < 0) ? MatchDisplayMiddleColumnLength + 1 : matchEnd + prefixText.Length;
+                    if (matchWhiteSpace.IsMatch(resultItem, matchEnd))
                     {
-                        MatchDisplayMiddleColumnLength = matchWhiteSpace.Match(resultItem, MatchDisplayMiddleColumnLength + 1).Index;
+                        MatchDisplayMiddleColumnLength = matchWhiteSpace.Match(resultItem, matchEnd).Index;
                     }
                     else
                     {

@@ -1750,12 +1750,14 @@ public virtual bool FormatSuggestions(string prefixText, string resultItem, int 
         {
             // find space after searched for text and get cut-off of substring there
             Regex wordMatchRegEx = new Regex(@"\s", RegexOptions.IgnoreCase);
-            // The cut falls at the first whitespace after the match start, or at the end of the
+            // The cut falls at the first whitespace after the match, or at the end of the
             // string. For example, prefix "wes" in "Western State University" cuts at 7 and gives
             // "Western...".
-            if (wordMatchRegEx.IsMatch(resultItem, indexOfMatch + 1))
+            int matchEnd = resultItem.IndexOf(prefixText, Math.Max(indexOfMatch, 0), StringComparison.CurrentCultureIgnoreCase);
+            matchEnd = (matchEnd < 0) ? indexOfMatch + 1 : matchEnd + prefixText.Length;
+            if (wordMatchRegEx.IsMatch(resultItem, matchEnd))
             {
-                indexOfMatch = wordMatchRegEx.Match(resultItem, indexOfMatch + 1).Index;
+                indexOfMatch = wordMatchRegEx.Match(resultItem, matchEnd).Index;
             }
             else  // there is no space after search text, find the end of the string     
             {

@@ -516,11 +516,13 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
         }
         else if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring"))
         {
-          // The shown text runs to the first whitespace after the match start, or to the end of
+          // The shown text runs to the first whitespace after the match, or to the end of
           // the item.
           Regex regEx = new Regex("\\s", RegexOptions.IgnoreCase);
-          if (regEx.IsMatch(resultItem, position + 1))
-            position = regEx.Match(resultItem, position + 1).Index;
+          int matchEnd = resultItem.IndexOf(prefixText, Math.Max(position, 0), StringComparison.CurrentCultureIgnoreCase);
+          matchEnd = (matchEnd < 0) ? position + 1 : matchEnd + prefixText.Length;
+          if (regEx.IsMatch(resultItem, matchEnd))
+            position = regEx.Match(resultItem, matchEnd).Index;
           else
             position = resultItem.Length;
           if (position > resultItem.Length)

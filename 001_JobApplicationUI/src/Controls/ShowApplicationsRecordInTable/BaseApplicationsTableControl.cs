@@ -996,12 +996,14 @@ namespace JobApplication.UI.Controls.ShowApplicationsRecordInTable
         }
         else if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText) == "atendofmatchedstring") 
         {
-          // The shown text ends at the first whitespace after the match start, or at the end of
+          // The shown text ends at the first whitespace after the match, or at the end of
           // the item.
           Regex expression = new Regex("\\s", RegexOptions.IgnoreCase);
-          if(expression.IsMatch(resultItem, prefixIndex+1))
+          int matchEnd = resultItem.IndexOf(prefixText, Math.Max(prefixIndex, 0), StringComparison.CurrentCultureIgnoreCase);
+          matchEnd = (matchEnd < 0) ? prefixIndex + 1 : matchEnd + prefixText.Length;
+          if(expression.IsMatch(resultItem, matchEnd))
           {
-            prefixIndex = expression.Match(resultItem,prefixIndex+1).Index;
+            prefixIndex = expression.Match(resultItem,matchEnd).Index;
           }
           else
           {

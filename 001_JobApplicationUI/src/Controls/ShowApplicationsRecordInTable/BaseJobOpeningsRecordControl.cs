@@ -511,12 +511,14 @@ public partial class BaseJobOpeningsRecordControl : BaseApplicationRecordControl
               }
                else if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring"))
               {
-                  // The end of the match is moved to the next whitespace after the match start, or
+                  // The end of the match is moved to the next whitespace after the match, or
                   // to the end of the item. The shown text then ends there.
                   Regex findText1 = new Regex(@"\s", RegexOptions.IgnoreCase);
-                  if (findText1.IsMatch(resultItem, textMatchIndex + 1))
+                  int matchEnd = resultItem.IndexOf(prefixText, Math.Max(textMatchIndex, 0), StringComparison.CurrentCultureIgnoreCase);
+                  matchEnd = (matchEnd < 0) ? textMatchIndex + 1 : matchEnd + prefixText.Length;
+                  if (findText1.IsMatch(resultItem, matchEnd))
                   {
-                      textMatchIndex = findText1.Match(resultItem, textMatchIndex + 1).Index;
+                      textMatchIndex = findText1.Match(resultItem, matchEnd).Index;
                   }
                   else
                   {

@@ -830,11 +830,13 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
         {
           System.Text.RegularExpressions.Regex txt2RegExp = new System.Text.RegularExpressions.Regex("\\s", 
             System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-          // The end of the kept text moves to the first whitespace after the match start, so the
+          // The end of the kept text moves to the first whitespace after the match, so the
           // matched word is shown whole.
-          if (txt2RegExp.IsMatch(resultItem, strPosition+1))
+          int matchEnd = resultItem.IndexOf(prefixText, Math.Max(strPosition, 0), StringComparison.CurrentCultureIgnoreCase);
+          matchEnd = (matchEnd < 0) ? strPosition + 1 : matchEnd + prefixText.Length;
+          if (txt2RegExp.IsMatch(resultItem, matchEnd))
           {
-            strPosition = txt2RegExp.Match(resultItem, strPosition + 1).Index;
+            strPosition = txt2RegExp.Match(resultItem, matchEnd).Index;
           }
           else
           {

@@ -931,11 +931,13 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
                         formatedItem = "..." + resultItem.Substring(i - halfOfColumnLength, columnLength) + "...";
                     }
                 } else if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring")) {
-                    // The text is cut at the first whitespace after the match start, so it ends
+                    // The text is cut at the first whitespace after the match, so it ends
                     // with the matched word.
                     Regex regExAtEnd = new Regex(@"\s", RegexOptions.IgnoreCase);
-                    if (regExAtEnd.IsMatch(resultItem, i + 1)) {
-                        i = regExAtEnd.Match(resultItem, i + 1).Index;
+                    int matchEnd = resultItem.IndexOf(prefixText, Math.Max(i, 0), StringComparison.CurrentCultureIgnoreCase);
+                    matchEnd = (matchEnd < 0) ? i + 1 : matchEnd + prefixText.Length;
+                    if (regExAtEnd.IsMatch(resultItem, matchEnd)) {
+                        i = regExAtEnd.Match(resultItem, matchEnd).Index;
                     } else {
                         i = resultItem.Length;
                     }

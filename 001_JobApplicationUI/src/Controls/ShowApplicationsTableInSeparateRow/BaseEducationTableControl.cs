@@ -436,8 +436,10 @@ public class BaseEducationTableControl : BaseApplicationTableControl
                   // This mode extends the shown text to the next whitespace after the match, or to
                   // the end of the item if there is none.
                   Regex regResultItem = new Regex(@"\s", RegexOptions.IgnoreCase);
-                  if (regResultItem.IsMatch(resultItem, indexFound + 1)) {
-                    indexFound = regResultItem.Match(resultItem, indexFound + 1).Index;
+                  int matchEnd = resultItem.IndexOf(prefixText, Math.Max(indexFound, 0), StringComparison.CurrentCultureIgnoreCase);
+                  matchEnd = (matchEnd < 0) ? indexFound + 1 : matchEnd + prefixText.Length;
+                  if (regResultItem.IsMatch(resultItem, matchEnd)) {
+                    indexFound = regResultItem.Match(resultItem, matchEnd).Index;
 
                   } else {
                     indexFound = resultItem.Length;

@@ -206,12 +206,14 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
       }
       else if(StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring"))
       {
-        // In "at end" mode the cut point moves to the first whitespace after the match start, or
+        // In "at end" mode the cut point moves to the first whitespace after the match, or
         // to the end of the item, so the matched word is shown whole.
         Regex regexpFound = new Regex(@"\s", RegexOptions.IgnoreCase);
-        if(regexpFound.IsMatch(resultItem, foundStartPositionResult + 1))
+        int matchEnd = resultItem.IndexOf(prefixText, Math.Max(foundStartPositionResult, 0), StringComparison.CurrentCultureIgnoreCase);
+        matchEnd = (matchEnd < 0) ? foundStartPositionResult + 1 : matchEnd + prefixText.Length;
+        if(regexpFound.IsMatch(resultItem, matchEnd))
         {
-          foundStartPositionResult = regexpFound.Match(resultItem, foundStartPositionResult + 1).Index;
+          foundStartPositionResult = regexpFound.Match(resultItem, matchEnd).Index;
         }
         else
         {

@@ -880,11 +880,13 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
       // and "John Smith..." is shown.
       Regex whiteSpaceRegex = new Regex(@"\s", RegexOptions.IgnoreCase);
       
-      // The search starts one past the match so whitespace at the match position itself is not
+      // The search starts at the end of the match so whitespace before or inside it is not
       // taken as the word end.
-      if(whiteSpaceRegex.IsMatch(resultItem, textInQuestion+1))
+      int matchEnd = resultItem.IndexOf(prefixText, Math.Max(textInQuestion, 0), StringComparison.CurrentCultureIgnoreCase);
+      matchEnd = (matchEnd < 0) ? textInQuestion + 1 : matchEnd + prefixText.Length;
+      if(whiteSpaceRegex.IsMatch(resultItem, matchEnd))
       {
-      textInQuestion = whiteSpaceRegex.Match(resultItem, textInQuestion+1).Index;
+      textInQuestion = whiteSpaceRegex.Match(resultItem, matchEnd).Index;
       }
       else
       {

@@ -550,10 +550,12 @@ public class BaseEducationTableControl : BaseApplicationTableControl
               {
                   // find a space character after the index
                   Regex r = new Regex(@"\s", RegexOptions.IgnoreCase);
-                  // Searching starts one past index so a space just before the matched text is not
-                  // taken as the end of the word.
-                  if (r.IsMatch(resultItem, index+1)) // +1 ignores the space character at the search string begining
-                      index = r.Match(resultItem, index+1).Index;
+                  // Searching starts at the end of the matched text, so neither a space just before
+                  // it nor one inside it is taken as the end of the word.
+                  int matchEnd = resultItem.IndexOf(prefixText, Math.Max(index, 0), StringComparison.CurrentCultureIgnoreCase);
+                  matchEnd = (matchEnd < 0) ? index + 1 : matchEnd + prefixText.Length;
+                  if (r.IsMatch(resultItem, matchEnd))
+                      index = r.Match(resultItem, matchEnd).Index;
                   else
                       index = resultItem.Length;
                   if (index > resultItem.Length) index = resultItem.Length;

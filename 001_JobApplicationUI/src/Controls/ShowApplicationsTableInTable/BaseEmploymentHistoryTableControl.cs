@@ -405,9 +405,11 @@ public virtual bool FormatSuggestions(string prefixText, string resultItem, int 
 
 				// The text is extended to the end of the word containing the match, or to the end
 				// of the item when no whitespace follows.
-				if (regExp.IsMatch(resultItem, (matchedIndex + 1)))
+				int matchEnd = resultItem.IndexOf(prefixText, Math.Max(matchedIndex, 0), StringComparison.CurrentCultureIgnoreCase);
+				matchEnd = (matchEnd < 0) ? matchedIndex + 1 : matchEnd + prefixText.Length;
+				if (regExp.IsMatch(resultItem, matchEnd))
 				{
-						matchedIndex = regExp.Match(resultItem, (matchedIndex + 1)).Index;
+						matchedIndex = regExp.Match(resultItem, matchEnd).Index;
 				}
 				else
 				{

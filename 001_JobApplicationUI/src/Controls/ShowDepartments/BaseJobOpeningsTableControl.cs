@@ -507,8 +507,10 @@ namespace JobApplication.UI.Controls.ShowDepartments
 					// match, so the text shown ends at the end of the matched word.
 					System.Text.RegularExpressions.Regex space = new System.Text.RegularExpressions.Regex(@"\s", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
-					if (space.IsMatch(resultItem, indexOfPrefixText+1)) {
-						indexOfPrefixText = space.Match(resultItem, indexOfPrefixText+1).Index;
+					int matchEnd = resultItem.IndexOf(prefixText, Math.Max(indexOfPrefixText, 0), StringComparison.CurrentCultureIgnoreCase);
+					matchEnd = (matchEnd < 0) ? indexOfPrefixText + 1 : matchEnd + prefixText.Length;
+					if (space.IsMatch(resultItem, matchEnd)) {
+						indexOfPrefixText = space.Match(resultItem, matchEnd).Index;
 					}
 					else {
 						indexOfPrefixText = resultItem.Length;

@@ -378,8 +378,10 @@ namespace JobApplication.UI.Controls.ShowDepartments
         {
           // Extends the cut to the next whitespace after the match, or to the end of the item.
           Regex regex = new Regex(@"\s", RegexOptions.IgnoreCase);
-          if (regex.IsMatch(resultItem, firstFound + 1))
-            firstFound = regex.Match(resultItem, firstFound + 1).Index;
+          int matchEnd = resultItem.IndexOf(prefixText, Math.Max(firstFound, 0), StringComparison.CurrentCultureIgnoreCase);
+          matchEnd = (matchEnd < 0) ? firstFound + 1 : matchEnd + prefixText.Length;
+          if (regex.IsMatch(resultItem, matchEnd))
+            firstFound = regex.Match(resultItem, matchEnd).Index;
           else
             firstFound = resultItem.Length;
           if (firstFound > resultItem.Length)

@@ -580,8 +580,10 @@ namespace JobApplication.UI.Controls.ShowDepartmentsTable {
         else if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring")) {
             Regex regEx = new Regex(@"\s", RegexOptions.IgnoreCase);
             // 1st part: Find the greedy first whitespace (not the first)
-            if (regEx.IsMatch(resultItem, pos + 1))
-                pos = regEx.Match(resultItem, pos + 1).Index;
+            int matchEnd = resultItem.IndexOf(prefixText, Math.Max(pos, 0), StringComparison.CurrentCultureIgnoreCase);
+            matchEnd = (matchEnd < 0) ? pos + 1 : matchEnd + prefixText.Length;
+            if (regEx.IsMatch(resultItem, matchEnd))
+                pos = regEx.Match(resultItem, matchEnd).Index;
             // 2nd part: Take it for granted that the next whitespace is the
             // desired one. In this case, the end of a word is represented
             // by a whitspace.

@@ -726,14 +726,16 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
             }
             else if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring"))
             {
-              // Moves the end to the first whitespace after the match start, or to the end of the
+              // Moves the end to the first whitespace after the match, or to the end of the
               // item, then keeps the text up to there, trimmed from the left to fit. Example: end
               // 30, columnLength 20, not at the item's end gives "..." + Substring(16, 14) +
               // "...".
               Regex spaceRegex = new Regex(@"\s", RegexOptions.IgnoreCase);
-              if (spaceRegex.IsMatch(resultItem, startIndexForFormat + 1))
+              int matchEnd = resultItem.IndexOf(prefixText, Math.Max(startIndexForFormat, 0), StringComparison.CurrentCultureIgnoreCase);
+              matchEnd = (matchEnd < 0) ? startIndexForFormat + 1 : matchEnd + prefixText.Length;
+              if (spaceRegex.IsMatch(resultItem, matchEnd))
               {
-                startIndexForFormat = spaceRegex.Match(resultItem,startIndexForFormat + 1).Index;
+                startIndexForFormat = spaceRegex.Match(resultItem,matchEnd).Index;
               }
               else
               {

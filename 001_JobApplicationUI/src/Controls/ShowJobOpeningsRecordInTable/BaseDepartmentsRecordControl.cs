@@ -428,12 +428,14 @@ public class BaseDepartmentsRecordControl : BaseApplicationRecordControl
 			if(StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring"))
 			{
 				Regex reg = new Regex("\\s", RegexOptions.IgnoreCase);
-				// Moves the end to the first whitespace after the match start, so the text ends
+				// Moves the end to the first whitespace after the match, so the text ends
 				// with the matched word. For example, "Human Resources" matched at 0 becomes
 				// "Human..." when columnLength is at least 5.
-				if(reg.IsMatch(resultItem, matchIndex+1))
+				int matchEnd = resultItem.IndexOf(prefixText, Math.Max(matchIndex, 0), StringComparison.CurrentCultureIgnoreCase);
+				matchEnd = (matchEnd < 0) ? matchIndex + 1 : matchEnd + prefixText.Length;
+				if(reg.IsMatch(resultItem, matchEnd))
 				{
-					matchIndex = reg.Match(resultItem, matchIndex+1).Index;
+					matchIndex = reg.Match(resultItem, matchEnd).Index;
 				}
 				else
 				{

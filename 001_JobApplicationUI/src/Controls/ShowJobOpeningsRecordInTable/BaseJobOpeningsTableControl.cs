@@ -568,9 +568,11 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
                     // The index is moved to the first whitespace after the match, so the snippet
                     // ends at the end of the matched word, or at the end of the item if there is
                     // none.
-                    if (whiteSpace.IsMatch(resultItem, index + 1))
+                    int matchEnd = resultItem.IndexOf(prefixText, Math.Max(index, 0), StringComparison.CurrentCultureIgnoreCase);
+                    matchEnd = (matchEnd < 0) ? index + 1 : matchEnd + prefixText.Length;
+                    if (whiteSpace.IsMatch(resultItem, matchEnd))
                     {
-                        index = whiteSpace.Match(resultItem, index + 1).Index;
+                        index = whiteSpace.Match(resultItem, matchEnd).Index;
                     }
                     else
                     {

@@ -592,9 +592,11 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
                     regex = new System.Text.RegularExpressions.Regex(@"\s", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     // Moves index to the first whitespace after the match, or to the end of the
                     // item, so the whole matched word is shown.
-                    if (regex.IsMatch(resultItem, (index + 1)))
+                    int matchEnd = resultItem.IndexOf(prefixText, Math.Max(index, 0), StringComparison.CurrentCultureIgnoreCase);
+                    matchEnd = (matchEnd < 0) ? index + 1 : matchEnd + prefixText.Length;
+                    if (regex.IsMatch(resultItem, matchEnd))
                     {
-                        index = regex.Match(resultItem, (index + 1)).Index;
+                        index = regex.Match(resultItem, matchEnd).Index;
                     }
                     else
                     {

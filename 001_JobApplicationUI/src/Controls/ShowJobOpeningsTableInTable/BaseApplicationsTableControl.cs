@@ -466,10 +466,12 @@ namespace JobApplication.UI.Controls.ShowJobOpeningsTableInTable {
 				else if (BaseClasses.Utils.StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring")) {
 					// remove part next to prefixText by matching whitespace
 					System.Text.RegularExpressions.Regex re1 = new System.Text.RegularExpressions.Regex(@"\s", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-					// The item is cut at the first whitespace after the match start, or at the end
+					// The item is cut at the first whitespace after the match, or at the end
 					// of the string if there is none.
-					if (re1.IsMatch(resultItem, matchPos + 1))
-						matchPos = re1.Match(resultItem, matchPos + 1).Index;
+					int matchEnd = resultItem.IndexOf(prefixText, Math.Max(matchPos, 0), StringComparison.CurrentCultureIgnoreCase);
+					matchEnd = (matchEnd < 0) ? matchPos + 1 : matchEnd + prefixText.Length;
+					if (re1.IsMatch(resultItem, matchEnd))
+						matchPos = re1.Match(resultItem, matchEnd).Index;
 					else
 						matchPos = resultItem.Length;
 

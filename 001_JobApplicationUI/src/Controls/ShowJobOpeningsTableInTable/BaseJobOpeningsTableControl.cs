@@ -621,12 +621,14 @@ namespace JobApplication.UI.Controls.ShowJobOpeningsTableInTable {
                         suggestion = "..." + resultItem.Substring((indexFound - middleOfColumn), columnLength) + "...";
                     }
                 } else if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring")) {
-                    // Moves indexFound to the first whitespace after the match start, i.e. the end
+                    // Moves indexFound to the first whitespace after the match, i.e. the end
                     // of the matched word, or to the string end. Example: "Senior Software
                     // Engineer", match at 7, width 20: the space at 15 gives "Senior Software...".
                     System.Text.RegularExpressions.Regex regex1 = new System.Text.RegularExpressions.Regex("\\s", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-                    if (regex1.IsMatch(resultItem, (indexFound + 1))) {
-                        indexFound = regex1.Match(resultItem, (indexFound + 1)).Index;
+                    int matchEnd = resultItem.IndexOf(prefixText, Math.Max(indexFound, 0), StringComparison.CurrentCultureIgnoreCase);
+                    matchEnd = (matchEnd < 0) ? indexFound + 1 : matchEnd + prefixText.Length;
+                    if (regex1.IsMatch(resultItem, matchEnd)) {
+                        indexFound = regex1.Match(resultItem, matchEnd).Index;
                     } else {
                         indexFound = resultItem.Length;
                     }

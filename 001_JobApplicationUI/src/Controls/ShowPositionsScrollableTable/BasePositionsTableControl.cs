@@ -690,9 +690,11 @@ public class BasePositionsTableControl : BaseApplicationTableControl
                     // after the match, or to the end of the title if there is none, so the shown
                     // text ends on a whole word.
                     Regex wordSearch = new Regex("\\s", RegexOptions.IgnoreCase);
-                    if (wordSearch.IsMatch(resultItem, originalMatchIndex + 1))
+                    int matchEnd = resultItem.IndexOf(prefixText, Math.Max(originalMatchIndex, 0), StringComparison.CurrentCultureIgnoreCase);
+                    matchEnd = (matchEnd < 0) ? originalMatchIndex + 1 : matchEnd + prefixText.Length;
+                    if (wordSearch.IsMatch(resultItem, matchEnd))
                     {
-                        originalMatchIndex = wordSearch.Match(resultItem, originalMatchIndex + 1).Index;
+                        originalMatchIndex = wordSearch.Match(resultItem, matchEnd).Index;
                     }
                     else
                     {

@@ -742,8 +742,10 @@ public class BasePositionsTableControl            : BaseApplicationTableControl
       } else if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring")) {
         // Display the text ending at the end of the matched word.
         Regex spaceRegex = new Regex("\\s", RegexOptions.IgnoreCase);
-        if (spaceRegex.IsMatch(resultItem, index + 1)) {
-          index = spaceRegex.Match(resultItem, index + 1).Index;
+        int matchEnd = resultItem.IndexOf(prefixText, Math.Max(index, 0), StringComparison.CurrentCultureIgnoreCase);
+        matchEnd = (matchEnd < 0) ? index + 1 : matchEnd + prefixText.Length;
+        if (spaceRegex.IsMatch(resultItem, matchEnd)) {
+          index = spaceRegex.Match(resultItem, matchEnd).Index;
         } else {
           index = resultItem.Length;
         }

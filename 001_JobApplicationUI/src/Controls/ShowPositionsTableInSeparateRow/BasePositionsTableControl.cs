@@ -989,9 +989,11 @@ public class BasePositionsTableControl : BaseApplicationTableControl
           else if(StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring"))
           {
             re4 = new System.Text.RegularExpressions.Regex("\\s", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-            if (re4.IsMatch(resultItem, foundTextIndex + 1))
+            int matchEnd = resultItem.IndexOf(prefixText, Math.Max(foundTextIndex, 0), StringComparison.CurrentCultureIgnoreCase);
+            matchEnd = (matchEnd < 0) ? foundTextIndex + 1 : matchEnd + prefixText.Length;
+            if (re4.IsMatch(resultItem, matchEnd))
             {
-              foundTextIndex = re4.Match(resultItem, foundTextIndex + 1).Index;
+              foundTextIndex = re4.Match(resultItem, matchEnd).Index;
             }
             else
             {

@@ -458,9 +458,11 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
             // In this mode matchIndex moves forward to the first whitespace after the match, or to
             // the end of the item. The suggestion then ends at the end of the matched word.
             System.Text.RegularExpressions.Regex doubleCheck = new System.Text.RegularExpressions.Regex("\\s", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-            if (doubleCheck.IsMatch(resultItem, matchIndex + 1))
+            int matchEnd = resultItem.IndexOf(prefixText, Math.Max(matchIndex, 0), StringComparison.CurrentCultureIgnoreCase);
+            matchEnd = (matchEnd < 0) ? matchIndex + 1 : matchEnd + prefixText.Length;
+            if (doubleCheck.IsMatch(resultItem, matchEnd))
             {
-              matchIndex = doubleCheck.Match(resultItem, matchIndex + 1).Index;
+              matchIndex = doubleCheck.Match(resultItem, matchEnd).Index;
             }
             else
             {
