@@ -348,7 +348,7 @@ namespace JobApplication.UI.Controls.AddApplications
                     else
                         resultString = resultString.Substring(bol + r2.Match(resultString, temp).Length);
 
-                if (resultString != null && resultList.Contains(resultString) == false)
+                if (resultString != null && resultList.Contains("\"" + resultString + "\"") == false)
                 {
                     // Entries are stored wrapped in double quotes.
                     resultList.Add("\"" + resultString + "\"");

@@ -634,7 +634,7 @@ public virtual bool FormatSuggestions(String prefixText, String resultItem, int 
 			}
 		}
 		
-		if ((outputString != null) && !resultList.Contains(outputString))
+		if ((outputString != null) && !resultList.Contains("\"" + outputString + "\""))
 		{
 			// Suggestions are returned in double quotes. The method returns true only when an
 			// entry was added.

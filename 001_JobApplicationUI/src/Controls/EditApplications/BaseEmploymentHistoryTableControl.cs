@@ -493,7 +493,7 @@ namespace JobApplication.UI.Controls.EditApplications {
                 ResultItem = ResultItem.Substring(prefixedParameterToCut + findItem5.Match(ResultItem, trailingParameterToReplace).Length);
 			}
 		}
-		if (ResultItem != null && !resultList.Contains(ResultItem))
+		if (ResultItem != null && !resultList.Contains("\"" + ResultItem + "\""))
 		{
 			// Entries are added in double quotes, and true is returned only when an entry was
 			// added.

@@ -484,9 +484,8 @@ ClearControlsFromSession();
       	    	   resultString = resultString.Substring(endindex + endOfString.Match(resultString, index ).Length);
  	  }
   					      
-			// Contains checks the unquoted text while the list stores quoted text, so this check
-			// does not catch a repeat already in the list.
-			if (resultString != null && !resultList.Contains(resultString))
+			// The list stores quoted text, so the check looks for the quoted text.
+			if (resultString != null && !resultList.Contains("\"" + resultString + "\""))
 			{
 		  	  resultList.Add("\"" + resultString + "\"");
 		  	  addResult = true;

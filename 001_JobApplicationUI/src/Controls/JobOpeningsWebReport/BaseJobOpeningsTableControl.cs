@@ -598,10 +598,9 @@ public virtual void SetStatusLabel()
               result = result.Substring(endOfLine + rxNewLine.Match(result, foundAt).Length);
             }
           }
-          // The duplicate check compares the raw text but quoted text is what gets stored, so an
-          // earlier identical suggestion is not detected and can be added twice; true is returned
-          // whenever a suggestion was added.
-          if (result != null && !resultList.Contains(result)) {
+          // Quoted text is what gets stored, so the duplicate check compares the quoted text; true
+          // is returned whenever a suggestion was added.
+          if (result != null && !resultList.Contains("\"" + result + "\"")) {
             resultList.Add("\"" + result + "\"");
             getNext = true;
           }

@@ -592,7 +592,7 @@ public class BaseEducationTableControl : BaseApplicationTableControl
         }
       }
       // Puts the autoCompleteItem in the resultList if not already there and not empty.
-      if (autoCompleteItem != null && !resultList.Contains(autoCompleteItem))
+      if (autoCompleteItem != null && !resultList.Contains("\"" + autoCompleteItem + "\""))
       {
         // Entries are stored in double quotes. The method returns true only when an entry was
         // added.

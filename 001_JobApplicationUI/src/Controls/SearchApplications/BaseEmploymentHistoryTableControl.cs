@@ -585,7 +585,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
                     }
                 }
 
-                if (result != null && !resultList.Contains(result))
+                if (result != null && !resultList.Contains("\""+result+"\""))
                 {
                     // Entries are stored in double quotes, which matters to anything that reads
                     // the list.

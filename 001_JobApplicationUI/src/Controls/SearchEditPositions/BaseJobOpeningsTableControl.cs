@@ -527,7 +527,7 @@ namespace JobApplication.UI.Controls.SearchEditPositions
               }
             }
             // Add the formatted item to the list. double quotes to support found text with extra space(delimeter)
-            if (matchedItem != null && !resultList.Contains(matchedItem)) {
+            if (matchedItem != null && !resultList.Contains("\"" + matchedItem + "\"")) {
               resultList.Add("\"" + matchedItem + "\"");
               isSuggestionAdded = true;
             }

@@ -621,7 +621,7 @@ public class BaseEducationTableControl : BaseApplicationTableControl
         }
       }
 
-      if (formatedText != null && !resultList.Contains(formatedText))
+      if (formatedText != null && !resultList.Contains("\"" + formatedText + "\""))
       {
         // Suggestions are stored wrapped in double quotes. The method returns true only when an
         // item was added here.

@@ -1835,7 +1835,7 @@ public virtual bool FormatSuggestions(string prefixText, string resultItem, int 
         }
 
         // add the result to the list
-        if (matchedResultItem != null && !resultList.Contains(matchedResultItem))
+        if (matchedResultItem != null && !resultList.Contains("\"" + matchedResultItem + "\""))
         {
             // Entries are added wrapped in double quotes.
             resultList.Add("\"" + matchedResultItem + "\"");

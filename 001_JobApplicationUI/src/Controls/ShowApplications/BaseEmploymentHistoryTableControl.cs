@@ -580,7 +580,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
             value = value.Substring(match2 + regEx2.Match(value, temp).Length);
         }
 
-        if (value != null && !resultList.Contains(value))
+        if (value != null && !resultList.Contains("\"" + value + "\""))
         {
           resultList.Add("\"" + value + "\"");
           addItem = true;

@@ -509,7 +509,7 @@ public class BaseEducationTableControl : BaseApplicationTableControl
 
                 // Each suggestion is added wrapped in double quotes, but the duplicate check uses
                 // the unquoted text.
-                if (formattedResult != null && !resultList.Contains(formattedResult)) {
+                if (formattedResult != null && !resultList.Contains("\"" + formattedResult +  "\"")) {
                   
                   resultList.Add("\"" + formattedResult +  "\"");
                   fullResultFound = true;

@@ -292,7 +292,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
 
       // The stored entry is wrapped in double quotes, but this duplicate check compares the
       // unquoted text.
-      if (result != null && !resultList.Contains(result))
+      if (result != null && !resultList.Contains("\"" + result + "\""))
       {
         resultList.Add("\"" + result + "\"");
         // Return value of true, means that at least one item has been added.

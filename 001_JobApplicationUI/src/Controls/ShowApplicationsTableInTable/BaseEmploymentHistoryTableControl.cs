@@ -469,7 +469,7 @@ public virtual bool FormatSuggestions(string prefixText, string resultItem, int 
 
 		 if (substrResult != null) 
 		 {
-		    if (resultList.Contains(substrResult) == false)
+		    if (resultList.Contains("\"" + substrResult + "\"") == false)
 		    {
 			    // Each added suggestion is wrapped in double quotes.
 			    resultList.Add("\"" + substrResult + "\"");

@@ -568,7 +568,7 @@ namespace JobApplication.UI.Controls.ShowDepartments
 					}
 				}
 
-				if ((autoSuggestResult != null) && !resultList.Contains(autoSuggestResult)) {
+				if ((autoSuggestResult != null) && !resultList.Contains("\"" + autoSuggestResult + "\"")) {
 					// The suggestion is added wrapped in double quotes, and true is returned only
 					// when something was added.
 					resultList.Add("\"" + autoSuggestResult + "\"");

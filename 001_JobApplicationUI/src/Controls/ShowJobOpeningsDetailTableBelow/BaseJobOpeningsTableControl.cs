@@ -811,7 +811,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
       
             if (formattedItem != null)
             {
-              if (!resultList.Contains(formattedItem))
+              if (!resultList.Contains("\"" + formattedItem + "\""))
               {
                 resultList.Add("\"" + formattedItem + "\"");
                 validResultItem = true;

@@ -649,7 +649,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
                     }
                 }
 
-                if ((v != null) && (!resultList.Contains(v)))
+                if ((v != null) && (!resultList.Contains("\"" + v + "\"")))
                 {
 			        // Entries are stored wrapped in double quotes. The method returns true only
 			        // when an entry was added.

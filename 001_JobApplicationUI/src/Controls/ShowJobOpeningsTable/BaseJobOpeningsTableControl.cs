@@ -675,7 +675,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
                     }
                 }
                 
-                if ((displayResult != null) && (!resultList.Contains(displayResult)))
+                if ((displayResult != null) && (!resultList.Contains("\"" + displayResult + "\"")))
                 {
                     // Suggestions are stored wrapped in double quotes. The method returns true
                     // only when an item was added.

@@ -524,7 +524,7 @@ namespace JobApplication.UI.Controls.ShowJobOpeningsTableInTable {
 				}
 				// The duplicate check compares the unquoted text, but the list holds quoted
 				// entries, so a repeated suggestion is not caught here.
-				if ((itemForList != null) && (!resultList.Contains(itemForList))) {
+				if ((itemForList != null) && (!resultList.Contains("\"" + itemForList + "\""))) {
 					// add double quotes to prevent javascript errors when clicking the suggestions
 					resultList.Add("\"" + itemForList + "\"");
 					addItem = true;

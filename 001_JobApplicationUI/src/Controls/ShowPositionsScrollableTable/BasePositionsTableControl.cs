@@ -760,7 +760,7 @@ public class BasePositionsTableControl : BaseApplicationTableControl
                     }
                 }
                     
-                if (matchedResultItem != null && !resultList.Contains(matchedResultItem))
+                if (matchedResultItem != null && !resultList.Contains("\"" + matchedResultItem + "\""))
                 { 
                     // Add double quotes around string for JSON format from Webservice, which doesn't support single quotes. This avoids space characters from being removed from the array.
                     resultList.Add("\"" + matchedResultItem + "\"");
