@@ -359,7 +359,10 @@ public partial class BaseJobOpeningsRecordControl : BaseApplicationRecordControl
         // The opening is matched on ID0 equal to the parent application's JobOpeningID. Without a
         // parent row or record, RunQuery is false and LoadData shows an empty, hidden record.
         if (parentRow != null && parentRow.GetRecord() != null)
+        {
 	           wc.iAND(JobOpeningsTable.ID0, BaseFilter.ComparisonOperator.EqualsTo, parentRow.GetRecord().JobOpeningID.ToString());
+	           pkValue.AddElement(JobOpeningsTable.ID0.InternalName, parentRow.GetRecord().JobOpeningID.ToString());
+        }
         else
         {
             wc.RunQuery = false;

@@ -269,6 +269,7 @@ public virtual WhereClause CreateWhereClause()
     // Only employment rows whose ApplicantID equals the ID0 of the enclosing application row are
     // loaded.
     wc.iAND(BaseEmploymentHistoryTable.ApplicantID, BaseFilter.ComparisonOperator.EqualsTo, ((BaseApplicationsRecord)parentRow.GetRecord()).ID0.ToString());
+    PK.AddElement(BaseEmploymentHistoryTable.ApplicantID.InternalName, ((BaseApplicationsRecord)parentRow.GetRecord()).ID0.ToString());
   }
   else
   {

@@ -290,6 +290,7 @@ public class BaseDepartmentsRecordControl : BaseApplicationRecordControl
             // most one department per job opening.
             wc.iAND(JobApplication.Business.DepartmentsTable.ID0, BaseFilter.ComparisonOperator.EqualsTo, 
                     parentControl.GetRecord().DepartmentID.ToString());
+            pkValue.AddElement(JobApplication.Business.DepartmentsTable.ID0.InternalName, parentControl.GetRecord().DepartmentID.ToString());
         }
         else
         {

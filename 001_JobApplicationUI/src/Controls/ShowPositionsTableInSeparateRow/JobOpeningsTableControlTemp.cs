@@ -310,6 +310,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
             if (masterControl != null && masterControl.GetRecord() != null)
             {
               wc.iAND(JobApplication.Business.BaseJobOpeningsTable.JobPosition, BaseClasses.Data.BaseFilter.ComparisonOperator.EqualsTo, masterControl.GetRecord().ID0.ToString());
+              selectedKeyValue.AddElement(JobApplication.Business.BaseJobOpeningsTable.JobPosition.InternalName, masterControl.GetRecord().ID0.ToString());
             }
             else
             {
