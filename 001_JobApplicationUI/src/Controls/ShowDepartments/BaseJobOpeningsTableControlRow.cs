@@ -123,7 +123,6 @@ public class BaseJobOpeningsTableControlRow : BaseApplicationRecordControl
 			int totalLength = formattedValue.Length;
 			if(formattedValue.Length > 100) {
 				totalLength = 100;
-				formattedValue = HttpUtility.HtmlEncode(formattedValue);
 			}
 			if(formattedValue.Length >= maxLength) {
 				// The record ID is URL-encoded, then each backslash becomes four, because it sits
