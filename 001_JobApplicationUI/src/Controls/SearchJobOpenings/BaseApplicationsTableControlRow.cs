@@ -264,25 +264,23 @@ public class BaseApplicationsTableControlRow : BaseApplicationRecordControl
       defaultValue = "<a href='mailto:" + encodedEmail + "'>" + encodedEmail + "</a>";
       if (defaultValue != null)
       {
-        // The 100-character limit applies to the whole mailto markup, not the address alone. For
-        // an address of n characters that encoding leaves unchanged, the markup is 2n + 22 long. A
-        // 38-character address gives 98 and is wrapped in a table; a 39-character address gives
-        // exactly 100 and takes the rollover branch.
+        // The 100-character limit applies to the encoded address. A 99-character address keeps its
+        // mail link and is wrapped in a table; a 100-character address takes the rollover branch.
         int maxLength = 100;
           
-        int min = defaultValue.Length;
+        int min = encodedEmail.Length;
         if (min > 100)
         {
           min = 100;
           defaultValue = HttpUtility.HtmlEncode(defaultValue);
         }
-        if (defaultValue.Length >= maxLength)
+        if (encodedEmail.Length >= maxLength)
         {
-          // Long markup becomes an anchor showing its first 100 characters. On mouse-over it
+          // A long address becomes an anchor showing its first 100 characters. On mouse-over it
           // passes this record's key and the EmailAddress field to PageMethods.GetRecordFieldValue
           // through delayRolloverPopup. The key is URL-encoded because it sits inside nested
           // quoted script.
-          defaultValue = "<a onclick='gPersist=true;' onmouseout='detailRolloverPopupClose();' onmouseover='SaveMousePosition(event); delayRolloverPopup(\"PageMethods.GetRecordFieldValue(\\\"NULL\\\", \\\"JobApplication.Business.ApplicationsTable, JobApplication.Business\\\",\\\"" + HttpUtility.UrlEncode(this.DataSource.GetID().ToString()).Replace("\\", "\\\\\\\\") + "\\\", \\\"EmailAddress\\\", \\\"EmailAddress\\\", \\\"Email Address\\\", false, 200, 300, true, PopupDisplayWindowCallBackWith20);\", 500);'>" + NetUtils.EncodeStringForHtmlDisplay(defaultValue.Substring(0, min));
+          defaultValue = "<a onclick='gPersist=true;' onmouseout='detailRolloverPopupClose();' onmouseover='SaveMousePosition(event); delayRolloverPopup(\"PageMethods.GetRecordFieldValue(\\\"NULL\\\", \\\"JobApplication.Business.ApplicationsTable, JobApplication.Business\\\",\\\"" + HttpUtility.UrlEncode(this.DataSource.GetID().ToString()).Replace("\\", "\\\\\\\\") + "\\\", \\\"EmailAddress\\\", \\\"EmailAddress\\\", \\\"Email Address\\\", false, 200, 300, true, PopupDisplayWindowCallBackWith20);\", 500);'>" + NetUtils.EncodeStringForHtmlDisplay(encodedEmail.Substring(0, min));
           if (min == 100)
             defaultValue = defaultValue + "...</a>";
           else

@@ -169,23 +169,21 @@ public class BaseApplicationsTableControlRow : BaseApplicationRecordControl
                 string formattedValue = "<a href='mailto:" + emailAddress + "'>" + emailAddress + "</a>";
                     if (formattedValue != null) {
                             int tooltipWidth = 100;
-                            int fullTextLength = formattedValue.Length;
+                            int fullTextLength = emailAddress.Length;
                             int maxLength = fullTextLength;
-                            // The length includes the anchor markup: 22 characters plus twice the
-                            // encoded address. A 40-character address gives 22 + 80 = 102, which
-                            // is over 100, so the value is cut to 100 characters and then encoded
-                            // again for display.
+                            // The length is that of the encoded address. One over 100 characters
+                            // is cut to 100 characters for display.
                             if (fullTextLength > 100) {
                               maxLength = 100;
                               formattedValue = HttpUtility.HtmlEncode(formattedValue);
                             }
-                            if (formattedValue.Length >= tooltipWidth) {
+                            if (emailAddress.Length >= tooltipWidth) {
                               // The record key is URL-encoded and then each backslash becomes
                               // four, because the value sits in a script string nested inside
                               // another script string inside an HTML attribute, and each level of
                               // quoting halves the backslashes again. Moving the mouse over the
                               // link asks the page method for the full address after 500 ms.
-                              formattedValue = "<a onclick='gPersist=true;' onmouseout='detailRolloverPopupClose();' onmouseover='SaveMousePosition(event); delayRolloverPopup(\"PageMethods.GetRecordFieldValue(\\\"NULL\\\", \\\"JobApplication.Business.ApplicationsTable, JobApplication.Business\\\",\\\"" + HttpUtility.UrlEncode(this.DataSource.GetID().ToString()).Replace("\\", "\\\\\\\\") + "\\\", \\\"EmailAddress\\\", \\\"EmailAddress\\\", \\\"Email Address\\\", false, 200, 300, true, PopupDisplayWindowCallBackWith20);\", 500);'>" +NetUtils.EncodeStringForHtmlDisplay(formattedValue.Substring(0, maxLength));
+                              formattedValue = "<a onclick='gPersist=true;' onmouseout='detailRolloverPopupClose();' onmouseover='SaveMousePosition(event); delayRolloverPopup(\"PageMethods.GetRecordFieldValue(\\\"NULL\\\", \\\"JobApplication.Business.ApplicationsTable, JobApplication.Business\\\",\\\"" + HttpUtility.UrlEncode(this.DataSource.GetID().ToString()).Replace("\\", "\\\\\\\\") + "\\\", \\\"EmailAddress\\\", \\\"EmailAddress\\\", \\\"Email Address\\\", false, 200, 300, true, PopupDisplayWindowCallBackWith20);\", 500);'>" +NetUtils.EncodeStringForHtmlDisplay(emailAddress.Substring(0, maxLength));
                               // The three dots show that the text was cut at 100 characters.
                               if (maxLength == 100) {
                                  formattedValue += "...</a>";

@@ -501,23 +501,23 @@ public class BaseApplicationsTableControlRow : BaseApplicationRecordControl
       string formattedValue = "<a href='mailto:" + emailValue + "'>" + emailValue + "</a>";
       if (formattedValue != null) {
          int maxRowOverflow = 100;
-         // Worked numbers: a 60-character anchor string keeps renderLength 60 and is wrapped in a
-         // one-cell table. A 150-character one gets renderLength 100, is HTML-encoded again, and
-         // shows its first 100 characters followed by "...".
-         int renderLength = formattedValue.Length;
+         // Worked numbers: a 60-character address keeps renderLength 60 and its mail link, wrapped
+         // in a one-cell table. A 150-character one gets renderLength 100 and shows its first 100
+         // characters followed by "...".
+         int renderLength = emailValue.Length;
 
          if (renderLength > 100) {
            renderLength = 100;
            formattedValue = System.Web.HttpUtility.HtmlEncode(formattedValue);
          }
 
-         if (formattedValue.Length >= maxRowOverflow) {
-           // When the anchor text reaches 100 characters, it is shown truncated inside a rollover
+         if (emailValue.Length >= maxRowOverflow) {
+           // When the address reaches 100 characters, it is shown truncated inside a rollover
            // link whose mouseover asks PageMethods.GetRecordFieldValue for the full EmailAddress
            // value of this record. The record ID is URL-encoded, and its backslashes are doubled
            // twice, because the ID is embedded three quoting levels deep in JavaScript inside an
            // HTML attribute.
-           formattedValue = "<a onclick='gPersist=true;' onmouseout='detailRolloverPopupClose();' onmouseover='SaveMousePosition(event); delayRolloverPopup(\"PageMethods.GetRecordFieldValue(\\\"NULL\\\", \\\"JobApplication.Business.ApplicationsTable, JobApplication.Business\\\",\\\"" + System.Web.HttpUtility.UrlEncode(this.DataSource.GetID().ToString()).Replace("\\", "\\\\\\\\") + "\\\", \\\"EmailAddress\\\", \\\"EmailAddress\\\", \\\"Email Address\\\", false, 200, 300, true, PopupDisplayWindowCallBackWith20);\", 500);'>" + BaseClasses.Utils.NetUtils.EncodeStringForHtmlDisplay(formattedValue.Substring(0, renderLength));
+           formattedValue = "<a onclick='gPersist=true;' onmouseout='detailRolloverPopupClose();' onmouseover='SaveMousePosition(event); delayRolloverPopup(\"PageMethods.GetRecordFieldValue(\\\"NULL\\\", \\\"JobApplication.Business.ApplicationsTable, JobApplication.Business\\\",\\\"" + System.Web.HttpUtility.UrlEncode(this.DataSource.GetID().ToString()).Replace("\\", "\\\\\\\\") + "\\\", \\\"EmailAddress\\\", \\\"EmailAddress\\\", \\\"Email Address\\\", false, 200, 300, true, PopupDisplayWindowCallBackWith20);\", 500);'>" + BaseClasses.Utils.NetUtils.EncodeStringForHtmlDisplay(emailValue.Substring(0, renderLength));
            if (renderLength == 100)
              formattedValue += "...</a>";
            else {
