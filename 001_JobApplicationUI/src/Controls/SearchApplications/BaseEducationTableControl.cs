@@ -1236,7 +1236,7 @@ protected virtual void Control_PreRender(object sender, System.EventArgs e)
           offset += 1;
           totalRowsExported += pageOfData.Length;
         }
-      } while ( (pageOfData != null) && (totalRowsExported < totalCountOfRecords) && wc.RunQuery);
+      } while ( (pageOfData != null) && (pageOfData.Length > 0) && (totalRowsExported < totalCountOfRecords) && wc.RunQuery);
 
       // Close the report.
       reportObj.Close();
@@ -1375,7 +1375,7 @@ protected virtual void Control_PreRender(object sender, System.EventArgs e)
           offset += 1;
           totalRowsExported += pageOfData.Length;
         }
-      } while ( (pageOfData != null) && (totalRowsExported < totalCountOfRecords) && wc.RunQuery);
+      } while ( (pageOfData != null) && (pageOfData.Length > 0) && (totalRowsExported < totalCountOfRecords) && wc.RunQuery);
 
       // Close the report.
       reportObj.save();

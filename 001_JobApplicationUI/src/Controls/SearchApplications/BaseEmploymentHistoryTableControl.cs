@@ -1162,7 +1162,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
                         startingIndex++;
                         iRecordIndex = iRecordIndex + records.Length;
                     }
-                } while (records != null && iRecordIndex < maxRecords && wc.RunQuery);
+                } while (records != null && records.Length > 0 && iRecordIndex < maxRecords && wc.RunQuery);
                 report.Close();
                 // The file name comes from the report title, giving "EmploymentHistory.pdf".
                 NetUtils.WriteResponseBinaryAttachment(this.Page.Response, report.Title +".pdf", report.ReportInByteArray, 0, true);
@@ -1286,7 +1286,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
                         iSheetIndex++;
                         iRecordIndex = iRecordIndex + records.Length;
                     }
-                } while (records != null && iRecordIndex < maxRecords && wc.RunQuery);
+                } while (records != null && records.Length > 0 && iRecordIndex < maxRecords && wc.RunQuery);
                 report.save();
                 // The file name comes from the report title, giving "EmploymentHistory.doc".
                 NetUtils.WriteResponseBinaryAttachment(this.Page.Response, report.Title +".doc", report.ReportInByteArray, 0, true);

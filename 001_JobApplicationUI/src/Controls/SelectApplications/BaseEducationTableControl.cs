@@ -1294,7 +1294,7 @@ public class BaseEducationTableControl : BaseApplicationTableControl
               recIndex += 1;
               sz += recs.Length;
             }
-          } while (recs != null && sz < totalRecordCount && ExportReportWhereClause.RunQuery == true);
+          } while (recs != null && recs.Length > 0 && sz < totalRecordCount && ExportReportWhereClause.RunQuery == true);
 
           PDFReportCreator.Close();
 
@@ -1408,7 +1408,7 @@ public class BaseEducationTableControl : BaseApplicationTableControl
               recIndex += 1;
               sz += recs.Length;
             }
-          } while (recs != null && sz < totalRecordCount && ExportReportWhereClause.RunQuery == true );
+          } while (recs != null && recs.Length > 0 && sz < totalRecordCount && ExportReportWhereClause.RunQuery == true );
 
           WordReportCreator.save();
 

@@ -634,7 +634,7 @@ public virtual void EducationPDFButton_Click(object sender, System.Web.UI.ImageC
         // The loop ends once the rows written reach the count taken before the loop.
         recordsCounter += records.Length;
       }
-    } while (records != null && recordsCounter < totalNumberOfRecords && wc.RunQuery);
+    } while (records != null && records.Length > 0 && recordsCounter < totalNumberOfRecords && wc.RunQuery);
 
     pdfReport.Close();
     // Sent as a download named after the title, for example "Education.pdf".
@@ -758,7 +758,7 @@ public virtual void EducationWordButton_Click(object sender, System.Web.UI.Image
           iteration++;
           recordsCounter += records.Length;
         }
-      } while (records != null && recordsCounter < totalNumberOfRecords && wc.RunQuery);
+      } while (records != null && records.Length > 0 && recordsCounter < totalNumberOfRecords && wc.RunQuery);
 
       wordReport.save();
   

@@ -1262,7 +1262,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
             pageIndex += recordList.Length;
           }
         }
-        while (recordList != null && pageIndex < recordCount && wc.RunQuery);
+        while (recordList != null && recordList.Length > 0 && pageIndex < recordCount && wc.RunQuery);
         // Close finishes the PDF before its bytes are read for the download.
         report.Close();
         // The download name comes from report.Title, giving EmploymentHistory.pdf.
@@ -1389,7 +1389,7 @@ public class BaseEmploymentHistoryTableControl : BaseApplicationTableControl
             pageIndex += recordList.Length;
           }
         }
-        while (recordList != null && pageIndex < recordCount && wc.RunQuery);
+        while (recordList != null && recordList.Length > 0 && pageIndex < recordCount && wc.RunQuery);
         // save finishes the document before its bytes are read for the download.
         report.save();
 

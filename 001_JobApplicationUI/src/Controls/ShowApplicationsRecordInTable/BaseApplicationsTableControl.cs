@@ -2110,7 +2110,7 @@ namespace JobApplication.UI.Controls.ShowApplicationsRecordInTable
           StartReadAt += records.Length;
         }
         }
-        while( records != null && StartReadAt < recordCount && wc.RunQuery );
+        while( records != null && records.Length > 0 && StartReadAt < recordCount && wc.RunQuery );
         
 
         report.Close();
@@ -2260,7 +2260,7 @@ namespace JobApplication.UI.Controls.ShowApplicationsRecordInTable
           StartReadAt += records.Length;
          }
         }
-        while( records != null && StartReadAt < recordCount && wc.RunQuery );
+        while( records != null && records.Length > 0 && StartReadAt < recordCount && wc.RunQuery );
         
 
         report.save();

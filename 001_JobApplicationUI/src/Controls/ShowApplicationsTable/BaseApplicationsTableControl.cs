@@ -1926,7 +1926,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
                   }
 
               //let's make sure we don't get stuck in a loop if there are no records returned (for example query is asking for WhereClause.RunQuery == false) and the count is set to (erroneusly) to non-zero
-          } while ( (null != rds) && (totalRecordRetrieved < totalRecordCount) && (wc.RunQuery));
+          } while ( (null != rds) && (rds.Length > 0) && (totalRecordRetrieved < totalRecordCount) && (wc.RunQuery));
 
           // Close finishes the document before its bytes are sent as a download named after the
           // title.
@@ -2064,7 +2064,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
                 }
 
               // let's make sure we don't get stuck in a loop if there are no records returned (for example query is asking for WhereClause.RunQuery == false) and the count is set to (erroneusly) to non-zero
-          } while ( (null != rds) && (totalRecordRetrieved < totalRecordCount) && (wc.RunQuery));
+          } while ( (null != rds) && (rds.Length > 0) && (totalRecordRetrieved < totalRecordCount) && (wc.RunQuery));
 
            // The document is saved before its bytes are sent as a .doc download.
            rpt.save();

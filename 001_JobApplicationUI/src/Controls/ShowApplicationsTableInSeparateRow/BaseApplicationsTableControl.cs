@@ -2012,7 +2012,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
           pageIndex++;
           recordNumber += recordList.Length;                    
         }
-      } while (recordList != null && recordNumber < calculateTotalRecords && wc.RunQuery);
+      } while (recordList != null && recordList.Length > 0 && recordNumber < calculateTotalRecords && wc.RunQuery);
 
       pdfReport.Close();
       // The file is sent as an attachment named Title plus ".pdf", i.e. "Applications.pdf".
@@ -2142,7 +2142,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
           pageIndex++;
           recordNumber += recordList.Length;                    
         }
-      } while (recordList != null && recordNumber < calculateTotalRecords && wc.RunQuery);
+      } while (recordList != null && recordList.Length > 0 && recordNumber < calculateTotalRecords && wc.RunQuery);
     
 
       wordReport.save();

@@ -1856,7 +1856,7 @@ public class BaseApplicationsTableControl : BaseApplicationTableControl
               j += recs.Length;
             }
           }
-          while (recs != null && j < numRecords && wc.RunQuery);
+          while (recs != null && recs.Length > 0 && j < numRecords && wc.RunQuery);
           
           Report.save();
       

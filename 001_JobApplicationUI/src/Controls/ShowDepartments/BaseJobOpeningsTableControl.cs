@@ -1097,7 +1097,7 @@ namespace JobApplication.UI.Controls.ShowDepartments
 						startIndex = startIndex + 1;
 						recordNumber += rec.Length;
 					}
-				} while (rec != null && (recordNumber < totalRecords && wc.RunQuery));
+				} while (rec != null && rec.Length > 0 && (recordNumber < totalRecords && wc.RunQuery));
 				
 				// The report must be closed before its bytes are read for the response.
 				pdfReport.Close();
@@ -1214,7 +1214,7 @@ namespace JobApplication.UI.Controls.ShowDepartments
 						startIndex = startIndex + 1;
 						recordNumber += rec.Length;
 					}
-				} while (rec != null && (recordNumber < totalRecords && wc.RunQuery));
+				} while (rec != null && rec.Length > 0 && (recordNumber < totalRecords && wc.RunQuery));
 
 				// The document must be saved before ReportInByteArray is read.
 				wordReport.save();

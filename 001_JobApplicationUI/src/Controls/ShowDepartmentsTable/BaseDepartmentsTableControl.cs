@@ -1181,7 +1181,7 @@ namespace JobApplication.UI.Controls.ShowDepartmentsTable {
             currentPageIndex += 1;
             recordCount += recordList.Length;
           }
-        } while (recordList != null && recordCount < totalCount && wc.RunQuery == true);
+        } while (recordList != null && recordList.Length > 0 && recordCount < totalCount && wc.RunQuery == true);
         pdf.Close();
         // The finished report is sent as an attachment named after the title, "Departments.pdf".
         NetUtils.WriteResponseBinaryAttachment(Page.Response, pdf.Title + ".pdf", pdf.ReportInByteArray, 0, true);
@@ -1278,7 +1278,7 @@ namespace JobApplication.UI.Controls.ShowDepartmentsTable {
             currentPageIndex += 1;
             recordCount += recordList.Length;
           }
-        } while (recordList != null && recordCount < totalCount && wc.RunQuery == true);
+        } while (recordList != null && recordList.Length > 0 && recordCount < totalCount && wc.RunQuery == true);
         word.save();
         NetUtils.WriteResponseBinaryAttachment(Page.Response, word.Title + ".doc", word.ReportInByteArray, 0, true);
         this.Page.CommitTransaction(sender);

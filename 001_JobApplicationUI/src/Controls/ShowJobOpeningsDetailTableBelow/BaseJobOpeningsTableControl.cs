@@ -1582,7 +1582,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
                         pIndex++;
                         recordNumber += itemValues.Length;
                     }
-                } while (itemValues != null && (recordNumber < recordCount && wc.RunQuery));
+                } while (itemValues != null && itemValues.Length > 0 && (recordNumber < recordCount && wc.RunQuery));
                 
                 p.Close();
                 NetUtils.WriteResponseBinaryAttachment(this.Page.Response, p.Title + ".pdf", p.ReportInByteArray, 0, true);
@@ -1708,7 +1708,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
                         pIndex++;
                         recordNumber += itemValues.Length;
                     }
-                } while (itemValues != null && (recordNumber < recordCount && wc.RunQuery));
+                } while (itemValues != null && itemValues.Length > 0 && (recordNumber < recordCount && wc.RunQuery));
                 w.save();
                 NetUtils.WriteResponseBinaryAttachment(this.Page.Response, w.Title + ".doc", w.ReportInByteArray, 0, true);
         

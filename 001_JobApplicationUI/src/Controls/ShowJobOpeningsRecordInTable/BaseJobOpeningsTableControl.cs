@@ -1341,7 +1341,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
 				passNo += recs.Length;
 			}
 		}
-		while (recs != null && passNo < recordCount && wc.RunQuery);
+		while (recs != null && recs.Length > 0 && passNo < recordCount && wc.RunQuery);
 		pdfReport.Close();
 
   		// The PDF bytes are sent as a download named after the report title.
@@ -1455,7 +1455,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
 				passNo += recs.Length;
 			}
 		}
-		while (recs != null && passNo < recordCount && wc.RunQuery);
+		while (recs != null && recs.Length > 0 && passNo < recordCount && wc.RunQuery);
 		wordReport.save();
 
   		BaseClasses.Utils.NetUtils.WriteResponseBinaryAttachment(Page.Response, wordReport.Title + ".doc", 

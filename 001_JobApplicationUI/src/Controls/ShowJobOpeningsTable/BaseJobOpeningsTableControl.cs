@@ -1699,7 +1699,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
                 index++;
                 recordProcessed += list.Length;
             }
-        } while (list != null && recordProcessed < totalRecords && wc.RunQuery);
+        } while (list != null && list.Length > 0 && recordProcessed < totalRecords && wc.RunQuery);
         pdfr.Close();
 
         // The finished report is sent as a binary attachment named after the title, here
@@ -1828,7 +1828,7 @@ public class BaseJobOpeningsTableControl : BaseApplicationTableControl
                 index++;
                 recordProcessed += list.Length;
             }
-        } while (list != null && recordProcessed < totalRecords && wc.RunQuery);
+        } while (list != null && list.Length > 0 && recordProcessed < totalRecords && wc.RunQuery);
         wordr.save();
 
         // The document is sent as the attachment "JobOpenings.doc".

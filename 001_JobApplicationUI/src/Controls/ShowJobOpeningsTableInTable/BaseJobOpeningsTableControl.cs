@@ -1716,7 +1716,7 @@ namespace JobApplication.UI.Controls.ShowJobOpeningsTableInTable {
                         pageNumber++;
                         itemsDisplayed += recList.Length;
                     }
-                } while (recList != null && itemsDisplayed < totalRowCount && wc.RunQuery);
+                } while (recList != null && recList.Length > 0 && itemsDisplayed < totalRowCount && wc.RunQuery);
                 
                 pdfReport.Close();
                 NetUtils.WriteResponseBinaryAttachment(this.Page.Response, pdfReport.Title + ".pdf", pdfReport.ReportInByteArray, 0, true);
@@ -1830,7 +1830,7 @@ namespace JobApplication.UI.Controls.ShowJobOpeningsTableInTable {
                         pageNumber++;
                         itemsDisplayed += recList.Length;
                     }
-                } while (recList != null && itemsDisplayed < totalRowCount && wc.RunQuery);
+                } while (recList != null && recList.Length > 0 && itemsDisplayed < totalRowCount && wc.RunQuery);
                 
                 wordReport.save();
                 NetUtils.WriteResponseBinaryAttachment(this.Page.Response, wordReport.Title + ".doc", wordReport.ReportInByteArray, 0, true);

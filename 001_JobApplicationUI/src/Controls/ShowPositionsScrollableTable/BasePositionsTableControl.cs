@@ -1729,7 +1729,7 @@ public class BasePositionsTableControl : BaseApplicationTableControl
                             startRecord += 1;
                             recordCount += records.Length;
                         }
-                    } while (records != null && recordCount < recordsNoTotal && wc.RunQuery);
+                    } while (records != null && records.Length > 0 && recordCount < recordsNoTotal && wc.RunQuery);
 
                     report.Close();
                     // The PDF is written directly to the response as an attachment, which is why
@@ -1838,7 +1838,7 @@ public class BasePositionsTableControl : BaseApplicationTableControl
                             startRecord += 1;
                             recordCount += records.Length;
                         }
-                    } while (records != null && recordCount < recordsNoTotal && wc.RunQuery);
+                    } while (records != null && records.Length > 0 && recordCount < recordsNoTotal && wc.RunQuery);
 
                     report.save();
                     BaseClasses.Utils.NetUtils.WriteResponseBinaryAttachment(Page.Response, report.Title + ".doc", report.ReportInByteArray, 0, true);

@@ -1423,7 +1423,7 @@ public class BasePositionsTableControl            : BaseApplicationTableControl
           recordsRetreived += records.Length;
         }
       }
-      while (records != null && recordsRetreived < totalRecords && wc.RunQuery);
+      while (records != null && records.Length > 0 && recordsRetreived < totalRecords && wc.RunQuery);
 
       
 
@@ -1538,7 +1538,7 @@ public class BasePositionsTableControl            : BaseApplicationTableControl
           recordsRetreived += records.Length;
         }
       }
-      while (records != null && recordsRetreived < totalRecords && wc.RunQuery);
+      while (records != null && records.Length > 0 && recordsRetreived < totalRecords && wc.RunQuery);
             
       wordReport.save();
       NetUtils.WriteResponseBinaryAttachment(Page.Response, wordReport.Title + ".doc", wordReport.ReportInByteArray, 0, true);

@@ -1721,7 +1721,7 @@ public class BasePositionsTableControl : BaseApplicationTableControl
       	  			pageIndex++;
       	  			recordIndex = recordIndex + recList.Length;
       	  		}
-      	  	} while (recList != null && recordIndex < recordCount && wc.RunQuery);
+      	  	} while (recList != null && recList.Length > 0 && recordIndex < recordCount && wc.RunQuery);
 
             report.Close();
 
@@ -1841,7 +1841,7 @@ public class BasePositionsTableControl : BaseApplicationTableControl
       	  			pageIndex++;
       	  			recordIndex = recordIndex + recList.Length;
       	  		}
-      	  	} while (recList != null && recordIndex < recordCount && wc.RunQuery);
+      	  	} while (recList != null && recList.Length > 0 && recordIndex < recordCount && wc.RunQuery);
           
             report.save();
 
