@@ -1445,6 +1445,7 @@ public class BasePositionsRecordControl : BaseApplicationRecordControl
 				// Clearing the record identity with DataChanged makes PreRender load the first
 				// match for the now empty criteria.
 				this.RecordUniqueId = null;
+				this.PageIndex = 0;
 				this.DataChanged = true;
 			}
 			catch (Exception ex)
