@@ -29,5 +29,20 @@ namespace JobApplication.Tests
             Assert.Contains("Night bus", saved.Text);
             Assert.DoesNotContain("Van route", saved.Text);
         }
+
+        [Fact]
+        public void ResetAfterPagingShowsTheFirstPositionAgain()
+        {
+            _site.Sql("DELETE FROM Positions");
+            _site.Sql("DELETE FROM JobOpenings");
+            _site.Sql("INSERT INTO Positions (ID0, Title) VALUES (1, 'Clerk'), (2, 'Driver')");
+            _site.Sql("INSERT INTO JobOpenings (JobPosition, Description) VALUES (1, 'Front desk'), (2, 'Van route')");
+
+            WebPage second = _site.Browser().Get("/Positions/SelectEditPositions.aspx").Post(click: "ctl00$PageContent$PositionsPagination$_NextPage");
+            Assert.Contains("Van route", second.Text);
+            WebPage reset = second.Post(click: "PositionsResetButton");
+            Assert.Contains("Front desk", reset.Text);
+            Assert.DoesNotContain("Van route", reset.Text);
+        }
     }
 }

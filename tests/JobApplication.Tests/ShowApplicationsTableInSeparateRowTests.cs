@@ -22,5 +22,14 @@ namespace JobApplication.Tests
             WebPage expanded = list.Post(click: list.Fields("ApplicationsRowExpandCollapseRowButton").Last());
             Assert.Matches("Anne Smith .* MIT .* Bob Jones .* UT .* Initech", expanded.Text);
         }
+
+        [Fact]
+        public void TypeAheadSuggestsANameSharedByTwoApplicantsOnce()
+        {
+            ApplicationsSeed.Seed(_site);
+            _site.Sql("UPDATE Applications SET FirstName = 'Anne'");
+
+            Assert.Equal("{\"d\":[\"\\\"Anne\\\"\"]}", _site.TypeAhead("/Applications/ShowApplicationsTableInSeparateRow.aspx/GetAutoCompletionList_ApplicationsSearch", "ann"));
+        }
     }
 }

@@ -23,5 +23,17 @@ namespace JobApplication.Tests
             WebPage opened = list.Post(click: "ctl00$PageContent$PositionsTableControlRepeater$ctl01$PositionsRowExpandCollapseRowButton");
             Assert.Contains("Description Front desk Driver Department Open Date Expiration Date Description Van route Page", opened.Text);
         }
+
+        [Fact]
+        public void ShowsALongDescriptionEncodedOnceAndSuggestsATitleTypedWithPlusSigns()
+        {
+            _site.Sql("DELETE FROM Positions");
+            _site.Sql("DELETE FROM JobOpenings");
+            _site.Sql("INSERT INTO Positions (ID0, Title) VALUES (1, 'C++ Developer'), (2, 'Clerk')");
+            _site.Sql("INSERT INTO JobOpenings (JobPosition, Description) VALUES (1, @p0)", "Research & development of the engine, " + new string('x', 100));
+
+            Assert.Contains("Research & development of the engine, xxx", _site.Browser().Get("/Positions/ShowPositionsTableInSeparateRow.aspx").Text);
+            Assert.Equal("{\"d\":[\"\\\"C++ Developer\\\"\"]}", _site.TypeAhead("/Positions/ShowPositionsTableInSeparateRow.aspx/GetAutoCompletionList_PositionsSearch", "c++"));
+        }
     }
 }

@@ -77,6 +77,16 @@ namespace JobApplication.Tests
             }
         }
 
+        /// <summary>The JSON answer of a page's type-ahead page method to the typed text.</summary>
+        public string TypeAhead(string pageMethod, string prefixText)
+        {
+            using (HttpClient client = new HttpClient())
+            {
+                string request = "{\"prefixText\":\"" + prefixText + "\",\"count\":10}";
+                return client.PostAsync(Url(pageMethod), new StringContent(request, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+            }
+        }
+
         /// <summary>A new browser: its own cookies, so its own session.</summary>
         public Browser Browser() { return new Browser(this); }
 
