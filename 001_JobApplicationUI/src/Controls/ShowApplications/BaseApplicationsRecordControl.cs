@@ -817,7 +817,7 @@ public class BaseApplicationsRecordControl : BaseApplicationRecordControl
             // This holds the index of the prefix under culture-aware upper-casing, or -1 when the
             // prefix does not occur. The later branches move it to the point the display should
             // start or end at.
-            int MatchDisplayMiddleColumnLength = resultItem.ToUpper(System.Threading.Thread.CurrentThread.CurrentCulture).IndexOf(prefixText.ToUpper(System.Threading.Thread.CurrentThread.CurrentCulture));
+            int matchIndex = resultItem.ToUpper(System.Threading.Thread.CurrentThread.CurrentCulture).IndexOf(prefixText.ToUpper(System.Threading.Thread.CurrentThread.CurrentCulture));
             string wordToAdd = null;
             bool fromWordsStartingWithSearchString = false;
             bool FormattedSuggestionsAdded = false;
@@ -826,7 +826,7 @@ public class BaseApplicationsRecordControl : BaseApplicationRecordControl
             
             {
                 
-                if (MatchDisplayMiddleColumnLength != 0)
+                if (matchIndex != 0)
 
                 {
                 
@@ -836,16 +836,16 @@ public class BaseApplicationsRecordControl : BaseApplicationRecordControl
                     // one.
                     if (exp1.IsMatch(resultItem))
                     {
-                        MatchDisplayMiddleColumnLength = exp1.Match(resultItem).Index;
+                        matchIndex = exp1.Match(resultItem).Index;
                         fromWordsStartingWithSearchString = true;
                     }
                     
-                    if (resultItem[MatchDisplayMiddleColumnLength].ToString() != " ")
+                    if (resultItem[matchIndex].ToString() != " ")
                     {
                         Regex exp2 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                         if (exp2.IsMatch(resultItem))
                         {
-                            MatchDisplayMiddleColumnLength = exp2.Match(resultItem).Index;
+                            matchIndex = exp2.Match(resultItem).Index;
                             fromWordsStartingWithSearchString = true;
                         }
                     }
@@ -854,7 +854,7 @@ public class BaseApplicationsRecordControl : BaseApplicationRecordControl
             // A suggestion is kept only if the prefix is at the very start, was found at a word
             // start above, or the search mode is "anywhereinstring". Otherwise the method returns
             // false and adds nothing.
-            if ((MatchDisplayMiddleColumnLength == 0 || fromWordsStartingWithSearchString == true || BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring")) )
+            if ((matchIndex == 0 || fromWordsStartingWithSearchString == true || BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring")) )
             {
              
                 if (BaseClasses.Utils.StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
@@ -862,7 +862,7 @@ public class BaseApplicationsRecordControl : BaseApplicationRecordControl
                     Regex matchPrefixText = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && matchPrefixText.IsMatch(resultItem))
                     {
-                        MatchDisplayMiddleColumnLength = matchPrefixText.Match(resultItem).Index;
+                        matchIndex = matchPrefixText.Match(resultItem).Index;
                         fromWordsStartingWithSearchString = true;
                     }
                         
@@ -871,26 +871,26 @@ public class BaseApplicationsRecordControl : BaseApplicationRecordControl
                     // match at 12 leaves 18 characters, which fit, so the result is "..." plus
                     // those 18. A match at 5 leaves 25, which do not fit, so the result is "..."
                     // plus 14 characters plus "...", 20 characters in all.
-                    if (resultItem.Length - MatchDisplayMiddleColumnLength <= columnLength)
+                    if (resultItem.Length - matchIndex <= columnLength)
                     {
-                        if ((MatchDisplayMiddleColumnLength == 0))
+                        if ((matchIndex == 0))
                         {
                             wordToAdd = resultItem;
                         }
                         else
                         {
-                            wordToAdd = "..." + resultItem.Substring(MatchDisplayMiddleColumnLength, resultItem.Length - MatchDisplayMiddleColumnLength);
+                            wordToAdd = "..." + resultItem.Substring(matchIndex, resultItem.Length - matchIndex);
                         }
                     }
                     else
                     {
-                        if ((MatchDisplayMiddleColumnLength == 0))
+                        if ((matchIndex == 0))
                         {
-                            wordToAdd = resultItem.Substring(MatchDisplayMiddleColumnLength, columnLength - 3) + "...";
+                            wordToAdd = resultItem.Substring(matchIndex, columnLength - 3) + "...";
                         }
                         else
                         {
-                            wordToAdd = "..." + resultItem.Substring(MatchDisplayMiddleColumnLength, columnLength - 6) + "...";
+                            wordToAdd = "..." + resultItem.Substring(matchIndex, columnLength - 6) + "...";
                         }
                     }                          
                 }
@@ -899,26 +899,26 @@ public class BaseApplicationsRecordControl : BaseApplicationRecordControl
                     // This mode centres the match in a window of columnLength characters, with
                     // half the width on each side. For example, with columnLength 20, a match at
                     // 25 in a 60-character item gives "..." plus characters 15 to 34 plus "...".
-                    int MatchDisplayMiddleColumnLengthToAdd = columnLength/2;
+                    int halfColumnLength = columnLength/2;
                     if (resultItem.Length <= columnLength)
                     {
                         wordToAdd = resultItem;
                     }
-                    else if (MatchDisplayMiddleColumnLength + prefixText.Length == columnLength)
+                    else if (matchIndex + prefixText.Length == columnLength)
                     {
                         wordToAdd = resultItem.Substring(0, columnLength) + "...";
                     }
-                    else if (resultItem.Length - MatchDisplayMiddleColumnLength < MatchDisplayMiddleColumnLengthToAdd)
+                    else if (resultItem.Length - matchIndex < halfColumnLength)
                     {
                         wordToAdd = "..." + resultItem.Substring(resultItem.Length - (columnLength), columnLength);
                     }
-                    else if (MatchDisplayMiddleColumnLength <= MatchDisplayMiddleColumnLengthToAdd)
+                    else if (matchIndex <= halfColumnLength)
                     {
                         wordToAdd = resultItem.Substring(0, columnLength) + "...";
                     }
                     else
                     {
-                        wordToAdd = "..." + resultItem.Substring(MatchDisplayMiddleColumnLength - (MatchDisplayMiddleColumnLengthToAdd), columnLength) + "...";
+                        wordToAdd = "..." + resultItem.Substring(matchIndex - (halfColumnLength), columnLength) + "...";
                     }
                 }
                 else if (BaseClasses.Utils.StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring"))
@@ -927,41 +927,41 @@ public class BaseApplicationsRecordControl : BaseApplicationRecordControl
                     // This mode shows the text up to the end of the matched word. The cut point
                     // moves to the next whitespace after the match, or to the end of the
                     // item if there is none.
-                    int matchEnd = resultItem.IndexOf(prefixText, Math.Max(MatchDisplayMiddleColumnLength, 0), StringComparison.CurrentCultureIgnoreCase);
-                    matchEnd = (matchEnd < 0) ? MatchDisplayMiddleColumnLength + 1 : matchEnd + prefixText.Length;
+                    int matchEnd = resultItem.IndexOf(prefixText, Math.Max(matchIndex, 0), StringComparison.CurrentCultureIgnoreCase);
+                    matchEnd = (matchEnd < 0) ? matchIndex + 1 : matchEnd + prefixText.Length;
                     if (matchWhiteSpace.IsMatch(resultItem, matchEnd))
                     {
-                        MatchDisplayMiddleColumnLength = matchWhiteSpace.Match(resultItem, matchEnd).Index;
+                        matchIndex = matchWhiteSpace.Match(resultItem, matchEnd).Index;
                     }
                     else
                     {
-                        MatchDisplayMiddleColumnLength = resultItem.Length;
+                        matchIndex = resultItem.Length;
                     }
                         
-                    if (MatchDisplayMiddleColumnLength > resultItem.Length)
+                    if (matchIndex > resultItem.Length)
                     {
-                        MatchDisplayMiddleColumnLength = resultItem.Length;
+                        matchIndex = resultItem.Length;
                     }
-                    if (MatchDisplayMiddleColumnLength <= columnLength)
+                    if (matchIndex <= columnLength)
                     {
-                        if (MatchDisplayMiddleColumnLength == resultItem.Length)
+                        if (matchIndex == resultItem.Length)
                         {
-                            wordToAdd = resultItem.Substring(0, MatchDisplayMiddleColumnLength);
+                            wordToAdd = resultItem.Substring(0, matchIndex);
                         }
                         else
                         {
-                            wordToAdd = resultItem.Substring(0, MatchDisplayMiddleColumnLength) + "...";
+                            wordToAdd = resultItem.Substring(0, matchIndex) + "...";
                         }
                     }
                     else
                     {
-                        if (MatchDisplayMiddleColumnLength == resultItem.Length)
+                        if (matchIndex == resultItem.Length)
                         {
-                            wordToAdd = "..." + resultItem.Substring(MatchDisplayMiddleColumnLength - (columnLength - 3), columnLength - 3);
+                            wordToAdd = "..." + resultItem.Substring(matchIndex - (columnLength - 3), columnLength - 3);
                         }
                         else
                         {
-                            wordToAdd = "..." + resultItem.Substring(MatchDisplayMiddleColumnLength - (columnLength - 6), columnLength - 6) + "...";
+                            wordToAdd = "..." + resultItem.Substring(matchIndex - (columnLength - 6), columnLength - 6) + "...";
                         }
                     }
                 }
