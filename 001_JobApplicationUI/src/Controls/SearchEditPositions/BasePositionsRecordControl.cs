@@ -874,7 +874,7 @@ public class BasePositionsRecordControl : BaseApplicationRecordControl
 			{	
 				// In middle mode, the visible window is centred on the match using half the column
 				// length. For example, 50 gives 25 characters on either side.
-				int xthof2 = columnLength/2;
+				int halfColumn = columnLength/2;
 				if( resultItem.Length <= columnLength )
 				{
 					searchKeyValue = resultItem;
@@ -883,16 +883,16 @@ public class BasePositionsRecordControl : BaseApplicationRecordControl
 				{
 					searchKeyValue = resultItem.Substring(0, columnLength) + "...";
 				}
-				else if((resultItem.Length - pos < xthof2))
+				else if((resultItem.Length - pos < halfColumn))
 				{
 					searchKeyValue = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
 				}
-				else if (pos <= xthof2)
+				else if (pos <= halfColumn)
 				{
 					searchKeyValue = resultItem.Substring(0, columnLength) + "...";
 				}
 				else 
-					searchKeyValue = "..." + resultItem.Substring(pos-xthof2, columnLength) + "...";
+					searchKeyValue = "..." + resultItem.Substring(pos-halfColumn, columnLength) + "...";
 			}
 
 			else if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atendofmatchedstring"))
