@@ -460,7 +460,7 @@ public class BaseEducationTableControl : JobApplication.UI.BaseApplicationTableC
     int startLoc = resultItem.ToUpper(System.Threading.Thread.CurrentThread.CurrentCulture).IndexOf(prefixText.ToUpper(System.Threading.Thread.CurrentThread.CurrentCulture));
 		string strItem = null;
 		bool useItem = false;
-		bool bFoodFound = false;
+		bool bItemAdded = false;
     // In word-start mode, a match not at position 0 is accepted only if a separator immediately
     // precedes the prefix.
     if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") 
@@ -664,10 +664,10 @@ System.Text.RegularExpressions.Regex matchWord = new System.Text.RegularExpressi
 			if(strItem != null && !resultList.Contains("\"" + strItem + "\""))
 			{
 				resultList.Add("\"" + strItem + "\"");
-				bFoodFound = true;
+				bItemAdded = true;
 			}
 		}
-		return bFoodFound;
+		return bItemAdded;
 	}
 
   protected virtual void GetPageSize()
