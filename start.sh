@@ -2,23 +2,23 @@
 # Starts the site on http://127.0.0.1:$PORT/ (8080 when unset): builds it, makes its database from
 # the schema when there is none, and runs mono-fastcgi-server4 behind nginx with their
 # configuration and logs in a run folder. Ctrl-C stops both.
-#   PORT  the port (8080)         SITE  the site folder (001_JobApplicationUI/site)
+#   PORT  the port (8080)         SITE  the site folder (JobApplication.UI/site)
 #   RUN   the run folder (run/)   NO_BUILD=1 skips the build
 set -euo pipefail
 here="$(cd "$(dirname "$0")" && pwd)"
 PORT="${PORT:-8080}"
-SITE="$(cd "${SITE:-$here/001_JobApplicationUI/site}" && pwd)"
+SITE="$(cd "${SITE:-$here/JobApplication.UI/site}" && pwd)"
 RUN="${RUN:-$here/run}"
 mkdir -p "$RUN" "$SITE/App_Data"
 RUN="$(cd "$RUN" && pwd)"
 
 if [ "${NO_BUILD:-}" != 1 ]; then
-  dotnet build "$here/001_JobApplicationUI/JobApplication.UI.csproj" -nologo -v q
+  dotnet build "$here/JobApplication.UI/JobApplication.UI.csproj" -nologo -v q
 fi
 
 if [ ! -f "$SITE/App_Data/JobApplication.db" ]; then
   python3 -c 'import sqlite3, sys; sqlite3.connect(sys.argv[1]).executescript(open(sys.argv[2]).read())' \
-    "$SITE/App_Data/JobApplication.db" "$here/002_JobApplicationBusiness/db/JobApplication.sql"
+    "$SITE/App_Data/JobApplication.db" "$here/JobApplication.Business/db/JobApplication.sql"
 fi
 
 # mono-fastcgi-server4 listens on a free port of its own, which only nginx calls.

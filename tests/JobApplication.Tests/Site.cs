@@ -27,7 +27,7 @@ namespace JobApplication.Tests
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "start.sh"))) root = Path.GetDirectoryName(root);
             _folder = Path.Combine(Path.GetTempPath(), "JobApplication.Site." + Guid.NewGuid().ToString("N"));
-            Copy(Path.Combine(root, "001_JobApplicationUI", "site"), Path.Combine(_folder, "site"));
+            Copy(Path.Combine(root, "JobApplication.UI", "site"), Path.Combine(_folder, "site"));
             File.Delete(DatabaseFile);
 
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
