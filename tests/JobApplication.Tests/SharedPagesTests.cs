@@ -1,5 +1,3 @@
-using System.Net.Http;
-using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -47,12 +45,7 @@ namespace JobApplication.Tests
             _site.Sql("DELETE FROM Departments");
             _site.Sql("INSERT INTO Departments (Name) VALUES (@p0), (@p1), (@p2)", "Research", "Resources", "Sales");
 
-            using (HttpClient client = new HttpClient())
-            {
-                HttpResponseMessage answer = client.PostAsync(_site.Url("/Departments/ShowDepartmentsTable.aspx/GetAutoCompletionList_DepartmentsSearch"),
-                    new StringContent("{\"prefixText\":\"res\",\"count\":10}", Encoding.UTF8, "application/json")).Result;
-                Assert.Equal("{\"d\":[\"\\\"Research\\\"\",\"\\\"Resources\\\"\"]}", answer.Content.ReadAsStringAsync().Result);
-            }
+            Assert.Equal("{\"d\":[\"\\\"Research\\\"\",\"\\\"Resources\\\"\"]}", _site.TypeAhead("/Departments/ShowDepartmentsTable.aspx/GetAutoCompletionList_DepartmentsSearch", "res"));
         }
     }
 }
