@@ -17,11 +17,14 @@ namespace JobApplication.Tests
             _site.Sql("INSERT INTO Positions (ID0, Title) VALUES (1, @p0)", "Engineer");
             _site.Sql("INSERT INTO JobOpenings (JobPosition, OpenDate, Description, DepartmentID) VALUES (1, '2026-01-05', @p0, 1), (1, '2026-02-01', @p1, 2)",
                 "Sell things", "Build things");
+            _site.Sql("INSERT INTO JobOpenings (JobPosition, OpenDate, Description, DepartmentID) VALUES (1, '2026-03-01', @p0, 1)",
+                "R&D on \"<core>\" tools, " + new string('x', 100));
 
             WebPage list = _site.Browser().Get("/JobOpenings/ShowJobOpeningsTable.aspx");
             Assert.Contains("Department All Research Sales Position All Engineer", list.Text);
             Assert.Contains("Sales Engineer 1/5/2026 Sell things", list.Text);
             Assert.Contains("Research Engineer 2/1/2026 Build things", list.Text);
+            Assert.Contains("R&D on \"<core>\" tools, xxx", list.Text);
 
             WebPage research = list.Post(target: "DepartmentIDFilter", values: new[] { "DepartmentIDFilter", "2" });
             Assert.Contains("Build things", research.Text);
